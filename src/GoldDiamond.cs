@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty class with no fields or methods.
+/// </summary>
+public class GoldDiamond {
+
+}
