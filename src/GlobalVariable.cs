@@ -10,6 +10,7 @@ public class GlobalVariable
 	public DateTime timeLogin;
 	public float TIME_WAIT_POPUP = 1.5f;
 	public string cacheMailFileName = "MailCache";
+	public static class TypeScreen { public const int Shop = 9; public const int MiniGameNoHuThanTai = 33; }
 
 	private static GlobalVariable instance;
 	public GlobalVariable() {}

@@ -161,7 +161,7 @@ public class LanguageMenu : MonoBehaviour {
         labelSettingTitle.text = DefineLanguage.SettingTitle[indexLanguage];
         labelGroup1Shared.text = DefineLanguage.SettingShareFriend[indexLanguage];
         labelGroup1FB.text = DefineLanguage.SettingAccFB[indexLanguage];
-        labelGroup1GStudio.text = DefineLanguage.SettingAccGStudio[indexLanguage];
+        labelGroup1GStudio.text = DefineLanguage.SettingAccZalraVan[indexLanguage];
         labelGroup1Guest.text = DefineLanguage.SettingAccGuest[indexLanguage];
         labelGroup1Password.text = DefineLanguage.SettingPW[indexLanguage];
         labelGroup1Email.text = DefineLanguage.SettingEmail[indexLanguage];

@@ -16,6 +16,7 @@ public class Tutorial : MonoBehaviour
 	/// </summary>
 	public int acitve;
 	public Texture2D imageTexture;
+	public const int Acount = 8;
 
 	public Tutorial(string id, string image, int active)
 	{

@@ -19,6 +19,11 @@ namespace Observer
             // The sender is not forwarded here; listeners register by event ID alone.
             EventDispatcher.Instance.RegisterListener(eventID, callback);
         }
+        // Registers a listener that only takes the posted param.
+        public static void RegisterListener(this MonoBehaviour sender, EventID eventID, Action<object> callback)
+        {
+            EventDispatcher.Instance.RegisterListener(eventID, (s, param) => callback(param));
+        }
         //
         // Posts the event.
         //

@@ -1,0 +1,6 @@
+/// <summary>
+/// One source image packed into a SpAtlas.
+/// </summary>
+public class SpSource
+{
+}

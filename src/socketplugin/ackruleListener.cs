@@ -1,0 +1,10 @@
+namespace socketplugin
+{
+    /// <summary>
+    /// The server acknowledged a rule command.
+    /// </summary>
+    public interface ackruleListener
+    {
+        void doneackrule();
+    }
+}
