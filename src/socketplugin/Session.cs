@@ -117,7 +117,7 @@ namespace socketplugin
 			try
 			{   
 				var socketEventArgs = new SocketAsyncEventArgs {RemoteEndPoint = new IPEndPoint(ip, port)};
-				socketEventArgs.Completed += (s, e) =>
+				EventHandler<SocketAsyncEventArgs> connected = (s, e) =>
 				{
 					iconnectudp = 2;
 					// Error code 10056 means the socket is already connected. It is treated like
@@ -138,7 +138,8 @@ namespace socketplugin
 						UnityEngine.Debug.Log("connect e.SocketError = "+e.SocketError);
 					}
 				};
-				UDPSocket.ConnectAsync(socketEventArgs);
+				socketEventArgs.Completed += connected;
+				if (!UDPSocket.ConnectAsync(socketEventArgs)) ThreadPool.QueueUserWorkItem(_ => connected(UDPSocket, socketEventArgs));
 				//
 			}
 			catch (Exception ex)
@@ -156,7 +157,7 @@ namespace socketplugin
 			try
 			{
 				var socketEventArgs = new SocketAsyncEventArgs {RemoteEndPoint = new IPEndPoint(ip, port)};
-				socketEventArgs.Completed += (s, e) =>
+				EventHandler<SocketAsyncEventArgs> connected = (s, e) =>
 				{
 					iconnectudp = 2;
 					if (e.SocketError == SocketError.Success|| (int) e.SocketError == 10056) // 10056 exception alway connect
@@ -176,7 +177,8 @@ namespace socketplugin
 					
 				};
 				
-				UDPSocket.ConnectAsync(socketEventArgs);
+				socketEventArgs.Completed += connected;
+				if (!UDPSocket.ConnectAsync(socketEventArgs)) ThreadPool.QueueUserWorkItem(_ => connected(UDPSocket, socketEventArgs));
 				
 			}
 			catch (Exception ex)
