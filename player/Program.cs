@@ -34,22 +34,7 @@ public static class Program
                     return 2;
             }
         }
-        // The client parses the server's float strings in the current culture.
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-
-        Directory.CreateDirectory(data);
-        EngineHost.PersistentDataPath = Path.GetFullPath(data);
-        EngineHost.DeviceId = device;
-        EngineHost.Log = log;
-
-        int colon = server.LastIndexOf(':');
-        ShareNetWork.session.hostname = server.Substring(0, colon);
-        ShareNetWork.session.port = int.Parse(server.Substring(colon + 1));
-        GameConfig.pathAPI = api;
-
-        Scenes.Register();
-        SceneManager.LoadScene("Login");
+        Setup(server, api, data, device, log);
 
         BlockingCollection<string> lines = new BlockingCollection<string>();
         Thread reader = new Thread(() =>
@@ -75,5 +60,29 @@ public static class Program
         Console.Out.Flush();
         Environment.Exit(0);
         return 0;
+    }
+
+    /// <summary>
+    /// Points the client at this machine (UDP server "host:port", HTTP API root, data directory,
+    /// device id, logging), registers the scene table and loads "Login". Main and the tests use it.
+    /// </summary>
+    public static void Setup(string server, string api, string data, string device, bool log)
+    {
+        // The client parses the server's float strings in the current culture.
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+
+        Directory.CreateDirectory(data);
+        EngineHost.PersistentDataPath = Path.GetFullPath(data);
+        EngineHost.DeviceId = device;
+        EngineHost.Log = log;
+
+        int colon = server.LastIndexOf(':');
+        ShareNetWork.session.hostname = server.Substring(0, colon);
+        ShareNetWork.session.port = int.Parse(server.Substring(colon + 1));
+        GameConfig.pathAPI = api;
+
+        Scenes.Register();
+        SceneManager.LoadScene("Login");
     }
 }
