@@ -26,11 +26,14 @@ public static partial class Scenes
             },
             new SceneRoot("TutorialBida", typeof(TutorialBida)),
             new SceneRoot("PublicPortal", typeof(PublicPortal)),
-            new SceneRoot("MenuGameLayout", typeof(MenuGameLayout)));
+            new SceneRoot("MenuGameLayout", typeof(MenuGameLayout), typeof(MenuLayout)),
+            new SceneRoot("MovingNotification", typeof(MovingNotification)));
 
         RegisterMenu();
         RegisterBilliards();
         RegisterMini();
+        RegisterShop();
+        RegisterDice();
     }
 }
 

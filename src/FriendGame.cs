@@ -179,7 +179,7 @@ public class FriendGame : MonoBehaviour, banbeListener, moibanListener, xinchoiL
         if (isErrorInvite)
         {
             isErrorInvite = false;
-            notiMessage.SendMessage(messageFriend);
+            notiMessage.ShowNotification(messageFriend);
             panelLoading.StopLoad();
             panelDialogInvite.SetActive(false);
         }
@@ -576,7 +576,6 @@ public class FriendGame : MonoBehaviour, banbeListener, moibanListener, xinchoiL
     string messageFriend = string.Empty;
     public void doneketban(string message)
     {
-        isErrorAddFriend = true;
         this.messageFriend = message;
         isDoneAddFriend = true;
     }

@@ -225,10 +225,10 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
             AutoFade.LoadLevel("Login", 0.5f, 0.5f, Color.clear);
         }
         // This branch is shared by the password and email replies, so both dialogs are cleared and
-        // closed. The player's email is taken from the input field, which holds the new email only
-        // after an email change.
+        // closed. The player's email is taken from the input field only when the email dialog
+        // was the one open.
         if (isServerSuccess) {
-            ShareNetWork.player.email = inputEmail.value;
+            if (panelChangeEmail.activeSelf) ShareNetWork.player.email = inputEmail.value;
             isServerSuccess = false;
             ClearChangePasswordDialog();
             ClearEmailDialog();
@@ -628,6 +628,7 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
     public void LogOut(UserAuth.LoginType loginType)
     {
         isDialog = true;
+        lastLoginType = UserAuth.loginType;
         SoundManager.instance.PlayEfxChangeScene();
         switch (loginType)
         {
@@ -680,9 +681,11 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
         AutoFade.LoadLevel("Login", 0.5f, 0.2f, Color.clear);
     }
 
+    UserAuth.LoginType lastLoginType;
     public void CancelLogOut()
     {
         isDialog = false;
+        UserAuth.loginType = lastLoginType;
         panelLogout.SetActive(false);
     }
 

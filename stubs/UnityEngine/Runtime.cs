@@ -207,10 +207,18 @@ namespace UnityEngine
             }
         }
 
+        // Like Unity, a component whose class has no parameterless constructor is made without one.
+        static Component New(Type type)
+        {
+            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+                return (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            return (Component)Activator.CreateInstance(type, true);
+        }
+
         internal static Component AddComponent(GameObject go, Type type, int depth, List<Type> path)
         {
             Component c;
-            try { c = (Component)Activator.CreateInstance(type, true); }
+            try { c = New(type); }
             catch (Exception e) { Report(e); return null; }
             c.go = go;
             go.components.Add(c);
@@ -360,7 +368,7 @@ namespace UnityEngine
             {
                 if (c is Transform || c.destroyed) continue;
                 Component n;
-                try { n = (Component)Activator.CreateInstance(c.GetType(), true); }
+                try { n = New(c.GetType()); }
                 catch (Exception e) { Report(e); continue; }
                 n.go = go;
                 go.components.Add(n);
