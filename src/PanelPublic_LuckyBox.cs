@@ -388,7 +388,7 @@ public class PanelPublic_LuckyBox : MonoBehaviour,luckyboxListener
 
 	public void exceptionquayluckybox (string message)
 	{
-        isErrorLoadGocQuay = false;
+        isErrorLoadGocQuay = true;
 		this.message = message;
 	}
 

@@ -1224,6 +1224,7 @@ public class ShopGame : MonoBehaviour, shopListener, luckyboxListener, muavipLis
 		}
 			
 		countDoneLoadThongtinGay++;
+		isloadedTTGayG = true;
 		if (currState == ShopState.BuyGoldDetail && thongtinGayGData.Count > 0) {
 			currCardUsed = InitGroupButtonCard (thongtinGayGData);
 			SwitchDataGoldByCard (currCardUsed, thongtinGayGData);
@@ -1242,6 +1243,7 @@ public class ShopGame : MonoBehaviour, shopListener, luckyboxListener, muavipLis
 		}
 			
 		countDoneLoadThongtinGay++;
+		isloadedTTGayD = true;
 		if (currState == ShopState.BuyDiamondDetail && thongtinGayDData.Count > 0) {
 			currCardUsed = InitGroupButtonCard (thongtinGayDData);
 			SwitchDataDiamondByCard (currCardUsed, thongtinGayDData);
@@ -2077,5 +2079,7 @@ public class ShopGame : MonoBehaviour, shopListener, luckyboxListener, muavipLis
 
 	public void donenapgiftcode (string message, long money)
 	{
+		isDoneBuyByCard = true;
+		messageServerShop = message;
 	}
 }
