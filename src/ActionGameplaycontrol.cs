@@ -426,7 +426,7 @@ public class ActionGameplaycontrol : MonoBehaviour,xinroibanListener,startgameno
 			Roiban objroiban = Messenger.lstroiban [0];
 			Messenger.lstroiban.RemoveAt (0);
 			if (objroiban!=null) {
-				donexinroibannotify (objroiban.uid, objroiban.pos, objroiban.status);
+				donexinroibannotify (objroiban.pos, objroiban.status, objroiban.uid);
 			}
 		}
 	}

@@ -487,7 +487,7 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endtim
 		if (ShareNetWork.player.table.isroiban2 && !isrecv)
 		{
 			ShareNetWork.player.table.isroiban2 = false;
-			xulydonexinroiban2(ShareNetWork.player.table.sac, ShareNetWork.player.table.sdec, ShareNetWork.player.table.stablestatus, ShareNetWork.player.table.shasshoted, ShareNetWork.player.table.iscueballat1pos, ShareNetWork.player.table.stienthang, ShareNetWork.player.table.supos, ShareNetWork.player.table.sustatus, ShareNetWork.player.table.suid);
+			xulydonexinroiban2(ShareNetWork.player.table.sac, ShareNetWork.player.table.sdec, ShareNetWork.player.table.stablestatus, ShareNetWork.player.table.shasshoted, ShareNetWork.player.table.siscueball1pos, ShareNetWork.player.table.stienthang, ShareNetWork.player.table.supos, ShareNetWork.player.table.sustatus, ShareNetWork.player.table.suid);
 			for (int i = 0; i < 4; i++)
 			{
 				if (ShareNetWork.player.table.isuserroiban[i])
@@ -514,7 +514,7 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endtim
 			ShareNetWork.player.table.isroiban = false;
 			// This call also replaces actioncode and the card counts. Setting isrecv makes the
 			// block below apply them in the same frame.
-			xulydonexinroiban(ShareNetWork.player.table.sac, ShareNetWork.player.table.sdec, ShareNetWork.player.table.stn, ShareNetWork.player.table.stablestatus, ShareNetWork.player.table.scurturn, ShareNetWork.player.table.snextturn, ShareNetWork.player.table.scardOpenEndTurn, ShareNetWork.player.table.scardCloseEndTurn, ShareNetWork.player.table.scardOpenStartTurn, ShareNetWork.player.table.scardOpenExist, ShareNetWork.player.table.sdataCardOpenEndTurn, ShareNetWork.player.table.sdataCardCloseEndTurn, ShareNetWork.player.table.sdataCardOpenStartTurn, ShareNetWork.player.table.sdataCardOpenExist, ShareNetWork.player.table.slistplayer, ShareNetWork.player.table.slistpenalty, ShareNetWork.player.table.snhbihplayer, ShareNetWork.player.table.scardpointer, ShareNetWork.player.table.sballinupmiddle, ShareNetWork.player.table.sballindownmiddle, ShareNetWork.player.table.shasshoted, ShareNetWork.player.table.iscueballat1pos, ShareNetWork.player.table.stienthang, ShareNetWork.player.table.suid, ShareNetWork.player.table.supos, ShareNetWork.player.table.sustatus);
+			xulydonexinroiban(ShareNetWork.player.table.sac, ShareNetWork.player.table.sdec, ShareNetWork.player.table.stn, ShareNetWork.player.table.stablestatus, ShareNetWork.player.table.scurturn, ShareNetWork.player.table.snextturn, ShareNetWork.player.table.scardOpenEndTurn, ShareNetWork.player.table.scardCloseEndTurn, ShareNetWork.player.table.scardOpenStartTurn, ShareNetWork.player.table.scardOpenExist, ShareNetWork.player.table.sdataCardOpenEndTurn, ShareNetWork.player.table.sdataCardCloseEndTurn, ShareNetWork.player.table.sdataCardOpenStartTurn, ShareNetWork.player.table.sdataCardOpenExist, ShareNetWork.player.table.slistplayer, ShareNetWork.player.table.slistpenalty, ShareNetWork.player.table.snhbihplayer, ShareNetWork.player.table.scardpointer, ShareNetWork.player.table.sballinupmiddle, ShareNetWork.player.table.sballindownmiddle, ShareNetWork.player.table.shasshoted, ShareNetWork.player.table.siscueball1pos, ShareNetWork.player.table.stienthang, ShareNetWork.player.table.suid, ShareNetWork.player.table.supos, ShareNetWork.player.table.sustatus);
 			isrecv = true;
             
 		}
@@ -701,7 +701,7 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endtim
 		}
 		if (ShareNetWork.isHuongdangameplay)
 		{
-			showRule(ShareNetWork.player.table.preturn, ShareNetWork.player.table.curturn, ShareNetWork.player.table.posofcurplayer, actioncode[ShareNetWork.player.table.preturn], decision, ShareNetWork.player.table.tablestatus, ShareNetWork.player.table.playerontable[ShareNetWork.player.table.posofcurplayer].status);
+			showRule(ShareNetWork.player.table.preturn, ShareNetWork.player.table.curturn, ShareNetWork.player.table.posofcurplayer, actioncode[ShareNetWork.player.table.preturn], decision, ShareNetWork.player.table.tablestatus, (ShareNetWork.player.table.posofcurplayer < 0) ? 0 : ShareNetWork.player.table.playerontable[ShareNetWork.player.table.posofcurplayer].status);
 		}
 		// Shootable is decided here from the seat whose turn it is, and it overrides the code-3
 		// result above.
@@ -1074,7 +1074,7 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endtim
 			ShareNetWork.player.table.slsteventgame.RemoveAt(0);
 		}
 		ShareNetWork.player.table.RemovePlayerOnTable(upos, ustatus, uid);
-		ShareNetWork.player.table.SetXinRoiBan(upos, isroiban: true);
+		ShareNetWork.player.table.SetXinRoiBan(upos, true);
 	}
 
 	public void stickmove()

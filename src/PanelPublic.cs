@@ -1194,6 +1194,9 @@ public class PanelPublic : MonoBehaviour, taidanhsachphongListener, chonchedocho
                 scr.songuoi = numPlayers;
                 scr.setItem();
             }
+        }
+        for (int i = 0; i < ShareNetWork.player.liroom.Count; ++i)
+        {
 			if(tableid == ShareNetWork.player.liroom[i].tableid)
 			{
                 ShareNetWork.player.liroom[i].songuoi = numPlayers;
@@ -1216,6 +1219,9 @@ public class PanelPublic : MonoBehaviour, taidanhsachphongListener, chonchedocho
                 scr.status = (byte)(isWait ? 1 : 0);
                 scr.setItem();
             }
+        }
+        for (int i = 0; i < ShareNetWork.player.liroom.Count; ++i)
+        {
 			if(tableid == ShareNetWork.player.liroom[i].tableid)
             {
                 ShareNetWork.player.liroom[i].status = (byte)(isWait ? 1 : 0);

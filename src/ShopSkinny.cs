@@ -74,6 +74,11 @@ public class ShopSkinny : MonoBehaviour, shopListener
             ChangeSkinnyUsed(idUsedSkinny);
             EightBallClientGamePlay.isdoistick = true;
         }
+        if (isErrorItemShop || isErrorUsedSkinny) {
+            isErrorItemShop = isErrorUsedSkinny = false;
+            MessageGameplayControl.messagetext = messageErrorShop;
+            MessageGameplayControl.iscallopenmessage = true;
+        }
     }
 
     #region Handler Buy Spinny
