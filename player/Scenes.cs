@@ -27,7 +27,8 @@ public static partial class Scenes
             new SceneRoot("TutorialBida", typeof(TutorialBida)),
             new SceneRoot("PublicPortal", typeof(PublicPortal)),
             new SceneRoot("MenuGameLayout", typeof(MenuGameLayout), typeof(MenuLayout)),
-            new SceneRoot("MovingNotification", typeof(MovingNotification)));
+            new SceneRoot("MovingNotification", typeof(MovingNotification)),
+            MiniGameRoot(false, typeof(DiceGamesLayout)));
 
         RegisterMenu();
         RegisterBilliards();

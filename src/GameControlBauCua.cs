@@ -52,6 +52,7 @@ public class GameControlBauCua : MonoBehaviour, baucuatomListener {
 	/// ping.
 	/// </summary>
 	private bool putMoney, upMoney;
+	private string notice;
 
 	private void Awake() {
 		ShareNetWork.session.itsMessenger.setBauCuaTomListener(this);
@@ -291,6 +292,15 @@ public class GameControlBauCua : MonoBehaviour, baucuatomListener {
 		if (putMoney) {
 			MManager.ShowMessage(DefineLanguage.MiniGameBauCuaPutOk[GlobalVariable.Instance.indexLanguage]);
 			putMoney = false;
+		}
+
+		// A refused bet was not taken, so the next sync must not count it as confirmed.
+		if (notice != null) {
+			MManager.ShowMessage(notice);
+			notice = null;
+			for (int i = 0; i < 18; i++) {
+				data.ListMoneyGoldPutCheck[i] = data.ListMoneyGoldPut[i];
+			}
 		}
 
 		if (upUI) {
@@ -951,9 +961,10 @@ public class GameControlBauCua : MonoBehaviour, baucuatomListener {
 	}
 
 	/// <summary>
-	/// Listener callback with no handling here.
+	/// A refused request: Update shows the server's text.
 	/// </summary>
 	public void exceptionrequestbaucuatom(string notice2) {
+		notice = notice2;
 	}
 
 	/// <summary>

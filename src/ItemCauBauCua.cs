@@ -59,8 +59,8 @@ public class ItemCauBauCua : MonoBehaviour
     }
 
     /// <summary>
-    /// k is the position in his of the round this row shows, yet the colour checks read mangXucSac,
-    /// xHis and posHis at k directly, not at his[k].
+    /// k is the position in his of the round this row shows; the colour checks read that round's
+    /// dice row his[k] of mangXucSac, and xHis and posHis at k.
     /// </summary>
     void SetSpriteBG(int k, DataBauCua data)
     {
@@ -75,19 +75,19 @@ public class ItemCauBauCua : MonoBehaviour
                 // Faces are stored one-based, so subtracting 1 puts them on the same zero-based
                 // scale as posHis. Only the first die that matches in the order 0, 1, 2 is marked,
                 // even when several show the same face.
-                if (data.mangXucSac[k, 0] - 1 == data.posHis[k])
+                if (data.mangXucSac[data.his[k], 0] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "vang";
                     sp[2].spriteName = "tim";
                     sp[4].spriteName = "tim";
                 }
-                else if (data.mangXucSac[k, 1] - 1 == data.posHis[k])
+                else if (data.mangXucSac[data.his[k], 1] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "tim";
                     sp[2].spriteName = "vang";
                     sp[4].spriteName = "tim";
                 }
-                else if (data.mangXucSac[k, 2] - 1 == data.posHis[k])
+                else if (data.mangXucSac[data.his[k], 2] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "tim";
                     sp[2].spriteName = "tim";
@@ -102,19 +102,19 @@ public class ItemCauBauCua : MonoBehaviour
             }
             else if (data.xHis[k] == 3)
             {
-                if (data.mangXucSac[k, 0] - 1 == data.posHis[k])
+                if (data.mangXucSac[data.his[k], 0] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "cam";
                     sp[2].spriteName = "tim";
                     sp[4].spriteName = "tim";
                 }
-                else if (data.mangXucSac[k, 1] - 1 == data.posHis[k])
+                else if (data.mangXucSac[data.his[k], 1] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "tim";
                     sp[2].spriteName = "cam";
                     sp[4].spriteName = "tim";
                 }
-                else if (data.mangXucSac[k, 2] - 1 == data.posHis[k])
+                else if (data.mangXucSac[data.his[k], 2] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "tim";
                     sp[2].spriteName = "tim";
@@ -135,19 +135,19 @@ public class ItemCauBauCua : MonoBehaviour
         {
             if (data.xHis[k] == 2)
             {
-                if (data.mangXucSac[k, 0] - 1 == data.posHis[k])
+                if (data.mangXucSac[data.his[k], 0] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "vang";
                     sp[2].spriteName = "trang";
                     sp[4].spriteName = "trang";
                 }
-                else if (data.mangXucSac[k, 1] - 1 == data.posHis[k])
+                else if (data.mangXucSac[data.his[k], 1] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "trang";
                     sp[2].spriteName = "vang";
                     sp[4].spriteName = "trang";
                 }
-                else if (data.mangXucSac[k, 2] - 1 == data.posHis[k])
+                else if (data.mangXucSac[data.his[k], 2] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "trang";
                     sp[2].spriteName = "trang";
@@ -162,19 +162,19 @@ public class ItemCauBauCua : MonoBehaviour
             }
             else if (data.xHis[k] == 3)
             {
-                if (data.mangXucSac[k, 0] - 1 == data.posHis[k])
+                if (data.mangXucSac[data.his[k], 0] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "cam";
                     sp[2].spriteName = "trang";
                     sp[4].spriteName = "trang";
                 }
-                else if (data.mangXucSac[k, 1] - 1 == data.posHis[k])
+                else if (data.mangXucSac[data.his[k], 1] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "trang";
                     sp[2].spriteName = "cam";
                     sp[4].spriteName = "trang";
                 }
-                else if (data.mangXucSac[k, 2] - 1 == data.posHis[k])
+                else if (data.mangXucSac[data.his[k], 2] - 1 == data.posHis[k])
                 {
                     sp[0].spriteName = "trang";
                     sp[2].spriteName = "trang";

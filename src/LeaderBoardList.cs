@@ -422,13 +422,13 @@ public class LeaderBoardList : MonoBehaviour
                     betLine = ":tom:";
                     break;
                 case 3:
-                    betLine = ":cua:";
+                    betLine = ":bau:";
                     break;
                 case 4:
                     betLine = ":ga:";
                     break;
                 case 5:
-                    betLine = ":bau:";
+                    betLine = ":cua:";
                     break;
             }
             string result = jSONFrame["result"].Value;
