@@ -35,6 +35,7 @@ public static partial class Scenes
         RegisterMini();
         RegisterShop();
         RegisterDice();
+        RegisterCards();
     }
 }
 

@@ -215,7 +215,7 @@ public class ChatCardGameControl : MonoBehaviour, chatListener
 				AddMessage(tempchat.name, System.DateTime.Now.ToString("d. M. yyyy hh:mm tt"), tempchat.message);
 				for (int i = 0; i < table.playerontable.Length; i++)
 				{
-					if (table.playerontable[i].player.userid == tempchat.userid)
+					if (table.playerontable[i].player != null && table.playerontable[i].player.userid == tempchat.userid)
 					{
 						realpos = table.convpos(i);
 						if (realpos >= 0)

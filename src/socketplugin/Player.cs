@@ -74,15 +74,15 @@ namespace socketplugin
 		public Player(){}
 
 		/// <summary>
-		/// This overload stores the card XP in the private uXpCard field, so the public xpcard
-		/// stays 0; the internal setPlayerInfo with the same parameters writes xpcard instead.
+		/// This overload stores the card XP in the public xpcard, as the internal setPlayerInfo
+		/// with the same parameters does.
 		/// </summary>
 		public Player(int uId, string uNick, string uName, long uXpCard, long uMoney, int uVip, int uILogin, string avatar)
 		{
 			userid = uId;
 			nick = uNick;
 			name = uName;
-			this.uXpCard = uXpCard;
+			this.xpcard = uXpCard;
 			this.money = uMoney;
 			this.vip = uVip;
 			this.ilogin = uILogin;

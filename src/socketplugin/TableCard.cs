@@ -832,7 +832,7 @@ namespace socketplugin
 					//4 doi thong
 					if (!found2)
 					{
-						tmpcards = GetACardSet(aryCurrHandCard, CardSet.TYPE_BONDOITHONG, cardselected, 4);
+						tmpcards = GetACardSet(aryCurrHandCard, CardSet.TYPE_TUQUY, cardselected, 4);
 						for (i = 0; i < aryCurrHandCard.Length; i++)
 						{
 							if (tmpcards[i] > 0 && remindcards[i] < 0 && aryCurrHandCard[i] >= 0)
@@ -1043,7 +1043,7 @@ namespace socketplugin
 								remindcards [i] = aryCurrHandCard [i];
 							}
 						}
-						availablecards = checkAvailablePos (aryCurrHandCard, CardSet.TYPE_BONDOITHONG, -1, 4);
+						availablecards = checkAvailablePos (aryCurrHandCard, CardSet.TYPE_TUQUY, -1, 4);
 						for (i = 0; i < aryCurrHandCard.Length; i++)
 						{
 							if (availablecards [i] > 0 && remindcards [i] < 0)
@@ -1435,9 +1435,9 @@ namespace socketplugin
 								countpair=0;
 								for (j = 0; j <aryCurrHandCard.Length; j++)
 								{
-									// Uses > 0 rather than >= 0, so card value 0 is never picked
+									// Uses >= 0, so card value 0 is picked too, and -1 (not playable) is not,
 									// as a pair member here.
-									if (aryCurrHandCard[j]>0 && (aryCurrHandCard[j] / 4) == ((int)(maxvalueinpos [i] / 4)))
+									if (aryCurrHandCard[j]>=0 && (aryCurrHandCard[j] / 4) == ((int)(maxvalueinpos [i] / 4)))
 									{
 										remindcards[j] = 1;
 										countpair++;
@@ -1459,7 +1459,7 @@ namespace socketplugin
 								}
 								for (j = 0; j < aryCurrHandCard.Length; j++)
 								{
-									if (aryCurrHandCard[j]>0 && aryCurrHandCard[j] != cardselected && (aryCurrHandCard[j] / 4) == ((int)(maxvalueinpos [i] / 4)) )
+									if (aryCurrHandCard[j]>=0 && aryCurrHandCard[j] != cardselected && (aryCurrHandCard[j] / 4) == ((int)(maxvalueinpos [i] / 4)) )
 									{
 										remindcards[j] = 1;
 										countpair++;
@@ -1512,7 +1512,7 @@ namespace socketplugin
 								countpair=0;
 								for (j = 0; j <aryCurrHandCard.Length; j++)
 								{
-									if(aryCurrHandCard[j]>0 && (aryCurrHandCard[j] / 4) == ((int)(maxvalueinpos [i] / 4)))
+									if(aryCurrHandCard[j]>=0 && (aryCurrHandCard[j] / 4) == ((int)(maxvalueinpos [i] / 4)))
 									{
 										remindcards[j] = 1;
 										countpair++;
@@ -1534,7 +1534,7 @@ namespace socketplugin
 								}
 								for (j = 0; j < aryCurrHandCard.Length; j++)
 								{
-									if (aryCurrHandCard[j]>0 && aryCurrHandCard [j] != cardselected && (aryCurrHandCard [j] / 4) == ((int)(maxvalueinpos [i] / 4)))
+									if (aryCurrHandCard[j]>=0 && aryCurrHandCard [j] != cardselected && (aryCurrHandCard [j] / 4) == ((int)(maxvalueinpos [i] / 4)))
 									{
 										remindcards [j] = 1;
 										countpair++;
@@ -2050,7 +2050,7 @@ namespace socketplugin
                     cardindex = (int)Scards[pos]; //Card
                     // Adding 10 to the owner value moves the card out of the 1-based seat range,
                     // so the seat-filtered lookups above stop counting it as held.
-                    scardsposition[pos] = (byte)(scardsposition[cardindex] + 10);
+                    scardsposition[pos] = (byte)(scardsposition[pos] + 10);
                 }
             }
 		}

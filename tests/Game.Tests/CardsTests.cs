@@ -1,0 +1,262 @@
+// Issue 7's jobs, run as the player runs them: the menu's card buttons, the table list, the table,
+// against the stand-in server (a phantom player sits with a lone player; it passes or folds).
+// Then TableCard's hint rules, directly (CardSet's own rules are in CardSetTests).
+using System;
+using System.Linq;
+using System.Reflection;
+using socketplugin;
+using UnityEngine;
+using Xunit;
+
+public class CardsTests
+{
+    const string Lobby = "Bàn: 1 Cược: 100";
+
+    /// <summary>Guest login, the menu button, then the first table of the list.</summary>
+    static void Sit(Harness h, string menuButton, string row)
+    {
+        h.Do("call UserAuth.ButtonPlayNow");
+        Assert.True(h.RunUntil(() => h.Scene == "MenuGame"), h.Show());
+        h.Do("call MenuGame." + menuButton);
+        Assert.True(h.RunUntil(() => h.Show().Contains(Lobby)), h.Show());
+        h.Do("call " + row + ".Button1Pick");
+        Assert.True(h.RunUntil(() => h.Show().Contains("Bot")), h.Show());
+    }
+
+    static int Cards(TienLenMienNamController c) { return c.listCard.Count(s => s.gameObject.activeSelf); }
+
+    static bool MyTurn(TienLenMienNamController c) { return c.btnDanhBai.activeSelf; }
+
+    /// <summary>On my turn: raises the first card the hints leave playable and plays it, or passes when none is.</summary>
+    static void PlayFirst(Harness h, TienLenMienNamController c)
+    {
+        Assert.True(h.RunUntil(() => MyTurn(c)), h.Show());
+        int before = Cards(c), turn = ShareNetWork.player.tablecard.Turnnum;
+        int i = Array.FindIndex(c.listCard, s => s.gameObject.activeSelf && s.color == Color.white);
+        if (i < 0)
+        {
+            h.Do("call TienLenMienNamController.boLuot");
+            Assert.True(h.RunUntil(() => ShareNetWork.player.tablecard.Turnnum != turn), h.Show());
+            return;
+        }
+        h.Do("call TienLenMienNamController.chonBai " + i);
+        h.Do("call TienLenMienNamController.danhBai");
+        Assert.True(h.RunUntil(() => Cards(c) < before), h.Show());
+    }
+
+    /// <summary>Plays until my hand is empty (the phantom only leads when it is free to, so I win).</summary>
+    static void PlayOut(Harness h, TienLenMienNamController c)
+    {
+        while (Cards(c) > 0)
+        {
+            Assert.True(h.RunUntil(() => MyTurn(c) || Cards(c) == 0), h.Show());
+            if (Cards(c) > 0) PlayFirst(h, c);
+        }
+        Assert.True(h.RunUntil(() => c.btnBatDau.activeSelf), h.Show());
+        Assert.Equal("thang_tienlen", c.players[0].transform.Find("WinLose").GetComponent<UISprite>().spriteName);
+    }
+
+    static string MoneyOf(Component seat) { return seat.transform.GetChild(1).Find("Money").GetComponent<UILabel>().text; }
+
+    [Fact]
+    public void Tlmn_LobbyListsTables_SitAndStartDealsThirteen()
+    {
+        using (Harness h = new Harness())
+        {
+            Sit(h, "ButtonMenu16", "ItemChonBan");
+            TienLenMienNamController c = h.Find<TienLenMienNamController>();
+            Assert.True(c.panelBan.activeSelf && c.btnBatDau.activeSelf && c.lbCountDown.gameObject.activeSelf);
+            h.Do("call TienLenMienNamController.batDau");
+            Assert.True(h.RunUntil(() => Cards(c) == 13 && h.Show().Contains("TotalCard:")), h.Show());
+            Assert.False(c.btnBatDau.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void Tlmn_PlayAndPass_HandEndsWithWinnerAndMoney_NewHand()
+    {
+        using (Harness h = new Harness())
+        {
+            Sit(h, "ButtonMenu16", "ItemChonBan");
+            TienLenMienNamController c = h.Find<TienLenMienNamController>();
+            bool passed = false;
+            for (int hand = 0; hand < 8 && !passed; hand++)
+            {
+                h.Do("call TienLenMienNamController.batDau");
+                Assert.True(h.RunUntil(() => Cards(c) == 13 && MyTurn(c)), h.Show());
+                if (c.btnBoLuot.activeSelf)
+                {
+                    // The phantom led: pass, it leads again, the table shows my pass.
+                    h.Do("call TienLenMienNamController.boLuot");
+                    Assert.True(h.RunUntil(() => c.players[0].transform.Find("Boluot").gameObject.activeSelf), h.Show());
+                    passed = true;
+                }
+                PlayOut(h, c);
+            }
+            Assert.True(passed);
+            long money = h.Server.Accounts[0].Money;
+            Assert.True(money > 100000);
+            Assert.True(h.RunUntil(() => MoneyOf(c.players[0]) == CommonFunction.FormatMoney(money), 12f), h.Show());
+            Assert.True(c.btnBatDau.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void Tlmn_RefusedPlayShowsServerReason()
+    {
+        using (Harness h = new Harness())
+        {
+            Sit(h, "ButtonMenu16", "ItemChonBan");
+            TienLenMienNamController c = h.Find<TienLenMienNamController>();
+            h.Do("call TienLenMienNamController.batDau");
+            Assert.True(h.RunUntil(() => Cards(c) == 13 && MyTurn(c)), h.Show());
+            PlayFirst(h, c);
+            Assert.True(h.RunUntil(() => MyTurn(c) && !c.btnBoLuot.activeSelf), h.Show());
+            h.Do("call TienLenMienNamController.boLuot");   // I lead: the server refuses the pass
+            Assert.True(h.RunUntil(() => h.Show().Contains(h.Server.Data("server/cards")["texts"]["CannotPass"].ToString())), h.Show());
+        }
+    }
+
+    [Fact]
+    public void Tlmn_ChatAndInvite()
+    {
+        using (Harness h = new Harness())
+        {
+            GameServer.Account friend = h.Server.CreateAccount("user:friend", 1);
+            friend.Name = "Friend";
+            friend.Online = true;
+            Sit(h, "ButtonMenu16", "ItemChonBan");
+            h.Do("set ChatCardGameControl.inputtextchat xin chao");
+            h.Do("call ChatCardGameControl.callsend");
+            Assert.Contains("xin chao", h.Show("ChatCardGameControl"));
+            h.Do("call TienLenMienNamController.moiChoi");
+            InvitePlayCard invite = h.Find<InvitePlayCard>();
+            Assert.True(h.RunUntil(() => invite.scrollViewInVitePlay.GetComponent<InfiniteListPopulator>().listItemsScrollView.Count == 1), h.Show());
+            h.Do("set InvitePlayCard.checkBoxAll true");
+            h.Do("call InvitePlayCard.CheckAll");
+            h.Do("call InvitePlayCard.SendInvite");
+            Assert.True(h.RunUntil(() => h.Server.CardInvites.ContainsKey(friend.UserId)), h.Show());
+            Assert.False(invite.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void Tlmn_LeaveToLobby_HistoryAndTop()
+    {
+        using (Harness h = new Harness())
+        {
+            Sit(h, "ButtonMenu16", "ItemChonBan");
+            TienLenMienNamController c = h.Find<TienLenMienNamController>();
+            h.Do("call TienLenMienNamController.batDau");
+            Assert.True(h.RunUntil(() => Cards(c) == 13), h.Show());
+            PlayOut(h, c);
+            h.Do("call TienLenMienNamController.roiBan");
+            Assert.True(h.RunUntil(() => c.panelChonBan.activeSelf && h.Show().Contains("History/") && h.Show().Contains("Top/")), h.Show());
+            string shown = h.Show();
+            Assert.Contains("note: Thắng", shown);
+            Assert.Contains("userName: PLAYER" + h.Server.Accounts[0].UserId, shown);
+            Assert.Contains(Lobby, shown);
+        }
+    }
+
+    [Fact]
+    public void Tlmn_ReconnectToRunningHand()
+    {
+        using (Harness h = new Harness())
+        {
+            Sit(h, "ButtonMenu16", "ItemChonBan");
+            TienLenMienNamController c = h.Find<TienLenMienNamController>();
+            h.Do("call TienLenMienNamController.batDau");
+            Assert.True(h.RunUntil(() => Cards(c) == 13 && MyTurn(c)), h.Show());
+            foreach (UISprite s in c.listCard) s.gameObject.SetActive(false);
+            ShareNetWork.session.disconnectUDP();
+            Assert.True(h.RunUntil(() => h.Find<GameCardNetworkControl>().reconnectscene.activeSelf), h.Show());
+            Assert.True(h.RunUntil(() => !h.Find<GameCardNetworkControl>().reconnectscene.activeSelf && Cards(c) == 13, 20f), h.Show());
+        }
+    }
+
+    [Fact]
+    public void Lieng_SitStart_CallFoldAndRaise_LeaveToLobby()
+    {
+        using (Harness h = new Harness())
+        {
+            Sit(h, "ButtonMenu17", "ItemChonBanLieng");
+            LiengController c = h.Find<LiengController>();
+            Func<int, string> status = seat => c.players[seat].transform.GetChild(3).GetChild(0).Find("Status").GetComponent<UILabel>().text;
+            // Call: the phantom checks, the hands are shown and compared.
+            h.Do("call LiengController.batDau");
+            Assert.True(h.RunUntil(() => c.panelAction.activeSelf && c.lbTienThang.text == "200"), h.Show());
+            Assert.Equal("QUAN BAI UP", c.players[1].transform.Find("Pocker").GetChild(0).GetComponent<UISprite>().spriteName);
+            h.Do("call LiengController.theo");
+            Assert.True(h.RunUntil(() => c.btnBatDau.activeSelf && status(0) == "C" && status(1) == "C"), h.Show());
+            Assert.NotEqual("QUAN BAI UP", c.players[1].transform.Find("Pocker").GetChild(0).GetComponent<UISprite>().spriteName);
+            // Raise: the phantom folds and I take the pot.
+            h.Do("call LiengController.batDau");
+            Assert.True(h.RunUntil(() => c.panelAction.activeSelf), h.Show());
+            long before = h.Server.Accounts[0].Money;
+            h.Do("call LiengController.to");
+            Assert.True(h.RunUntil(() => c.btnBatDau.activeSelf && status(1) == "B" && c.lbTienThang.text == "300"), h.Show());
+            Assert.Equal(before + 200, h.Server.Accounts[0].Money);
+            Assert.True(h.RunUntil(() => MoneyOf(c.players[0]) == CommonFunction.FormatMoney(before + 200), 5f), h.Show());
+            // Fold: the phantom takes the pot.
+            h.Do("call LiengController.batDau");
+            Assert.True(h.RunUntil(() => c.panelAction.activeSelf), h.Show());
+            h.Do("call LiengController.bo");
+            Assert.True(h.RunUntil(() => c.btnBatDau.activeSelf && status(0) == "B"), h.Show());
+            h.Do("call LiengController.roiBan");
+            Assert.True(h.RunUntil(() => c.panelChonBan.activeSelf && h.Show().Contains("History/") && h.Show().Contains(Lobby)), h.Show());
+        }
+    }
+
+    // ---- TableCard's hint rules (cards.md §6; the mends of cards.md §3 slips 1-3) ----
+
+    static TableCard Table(byte[] scards, byte[] owners, byte[] onTable)
+    {
+        TableCard t = new TableCard(0, 0, 100, 5, 0, 2, 2, 0);
+        t.Scards = scards;
+        t.Scardsposition = owners;
+        t.Maxcardplayer = 13;
+        t.Turnnum = 1;
+        Invoke(t, "UpdateCardSet", onTable);
+        return t;
+    }
+
+    static object Invoke(TableCard t, string name, params object[] args)
+    {
+        return typeof(TableCard).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(t, args);
+    }
+
+    static int[] Available(TableCard t, params int[] hand)
+    {
+        Invoke(t, "ShowAvailableCard", hand);
+        return hand;
+    }
+
+    [Fact]
+    public void Hints_OverThreePairs_OfferFourOfAKind_NotTwoPairs()
+    {
+        TableCard t = Table(new byte[0], new byte[0], new byte[] { 8, 9, 12, 13, 16, 17 });   // 3-3, 4-4, 5-5
+        Assert.Equal(new[] { -1, -1, -1, -1, -1 }, Available(t, 32, 33, 36, 37, 48));            // 9-9, 10-10, K
+        Assert.Equal(new[] { 44, 45, 46, 47, -1 }, Available(t, 44, 45, 46, 47, 8));             // Q-Q-Q-Q, 3
+        int[] up = (int[])Invoke(t, "GetCardsUp", new[] { 44, 45, 46, 47, 8 }, 1, 45);
+        Assert.Equal(new[] { 0, 1, 2, 3 }, up);
+    }
+
+    [Fact]
+    public void Hints_AceOfValueZero_IsAPairPartner()
+    {
+        TableCard t = Table(new byte[0], new byte[0], new byte[] { 7 });                       // a black 2
+        int[] up = (int[])Invoke(t, "GetCardsUp", new[] { 45, 44, 49, 48, 1, 0 }, 0, 45);       // Q-Q, K-K, A-A
+        Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, up);
+    }
+
+    [Fact]
+    public void PlayedCards_LeaveTheHandAtTheirDeckPosition()
+    {
+        TableCard t = Table(new byte[] { 2, 0, 1 }, new byte[] { 1, 2, 2 }, null);
+        Invoke(t, "UpdateHaBai", new byte[] { 0 });
+        Assert.Equal(new byte[] { 11, 2, 2 }, t.Scardsposition);
+        Assert.Equal(0, t.getcountcard(0));
+        Assert.Equal(2, t.getcountcard(1));
+    }
+}
