@@ -12,7 +12,8 @@ public static partial class Scenes
         EngineHost.RegisterScene("Login",
             new SceneRoot("UserAuth", typeof(UserAuth), typeof(Language), typeof(LoginLayout)),
             new SceneRoot("SoundManager", typeof(SoundManager)),
-            new SceneRoot("PoolAPI", typeof(PoolAPI)));
+            new SceneRoot("PoolAPI", typeof(PoolAPI)),
+            MiniGameRoot(true, typeof(DiceGamesLayout)));
 
         EngineHost.RegisterScene("MenuGame",
             new SceneRoot("MenuGame", typeof(MenuGame), typeof(LanguageMenu))

@@ -74,7 +74,7 @@ public class DataTranhTai {
 	/// </summary>
 	public void ConvertToList(string s)
 	{
-		history = s.Split(',');
+		history = s.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
 	}
     
 }

@@ -789,6 +789,7 @@ public class GameControlTranhTai : MonoBehaviour, slothilowListener
             if (step == 2)
             {
                 data.moneyWin = data.MoneyCenter;
+                card = 52;
             }
             data.ID = idsession;
             data.result = card;

@@ -103,6 +103,7 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 	private long mucdat3;
 
 	private bool isStartVideoPocker = false;
+	private bool isException = false;
 	void Awake ()
 	{
 		// Registers for poker replies before OnEnable sends the start request.
@@ -215,9 +216,7 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 			bool isStoppingGame1 = false;
 			if(numhand == 1 || numhand == 2 || numhand == 0)
 			{
-				// When coderesult is 126, the reel stop animation is skipped. That reply falls
-				// through to the isStoppingGame1 check below.
-				if(coderesult != 126 && state == StateGame.Game1)
+				if(state == StateGame.Game1)
 				{
 				  StartCoroutine(StopGame1(PockerResultGame1(listhand),HoldCardResult(listhand),strresult));
 				  isStoppingGame1 = true;
@@ -234,6 +233,24 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 					StartGame2();
 				}
 			}
+		}
+		//-----------Refused draw------------
+		if(isException)
+		{
+			isException = false;
+			isReceiveData = true;
+			for (int i = 0; i < slotMachines.Length; i++) 
+			{
+				if(holdCard[i] == 0)
+				{
+					slotMachines[i].StopTween(numhand == 1 ? listhand[i + 1] : 0);
+					if(numhand == 0)
+						slotMachines[i].InitCardBack();
+					mask.GetChild(i).gameObject.SetActive(false);
+				}
+			}
+			EnableButtonGame1(numhand == 1 ? 3 : 2);
+			mesageLabel.text = strresult;
 		}
 		//-----------interactive Jackpot--------------
 		if(isJackport)
@@ -299,6 +316,7 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 		// stake the server sent.
 		if(isFirstOpen)
 		   this.moneycuoc = mucdat1;
+		isFirstOpen = false;
 		this.moneycuocbandau = moneycuocbandau;
 		
 		labelMucdat1.text = CommonFunction.ToShortString(mucdat1);
@@ -1484,6 +1502,8 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 	
 	public void exceptionpullslotpoker(string message)
 	{
+		this.strresult = message;
+		isException = true;
 	}
 	/// <summary>
 	/// This works like donepullvideopoker, but it raises isStartVideoPocker. Update then rebuilds

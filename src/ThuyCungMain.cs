@@ -34,7 +34,7 @@ public class ThuyCungMain : MonoBehaviour, slot77777Listener {
 	/// </summary>
 	private float _timeWaitAutoSpin = 6;
 	
-	public int[] listMucDat {set;get;}
+	public int[] listMucDat {set;get;} = new int[1];
 	private bool isSpinning = false;
 	private bool isAutoSpin = false;
 	public int currentMucDat = 0;
@@ -662,7 +662,7 @@ public class ThuyCungMain : MonoBehaviour, slot77777Listener {
 	void CallSideNoti()
 	{
 		PoolAPI poolAPI =  FindObjectOfType<PoolAPI>();
-		poolAPI.ExecuteHuXuThongBao(DoneSideNoti, ShareNetWork.player.userid, currentMucDat);
+		poolAPI.ExecuteHuXuThongBao(DoneSideNoti, ShareNetWork.player.userid, (int)GAMEID.THUY_CUNG);
 	}
 	
 	void DoneSideNoti(ArrayList list)

@@ -1708,7 +1708,7 @@ namespace socketplugin
                 nholenormal, nholehole, nholeball, nholepenaltyhole,
                 holenormal, holehole, holeball, holepenaltyhole,
                 holepenaltyball, typeball, contactwall, casecode,
-                firsttouch, firsttouch, lancer, gamestt, actionstt, _levtgame, localcontact, pingtime, timerecv);
+                firsttouch, ballmove, lancer, gamestt, actionstt, _levtgame, localcontact, pingtime, timerecv);
             lsteventrule.Add(eventshot);
 
             if (actioncode != null)
@@ -1858,7 +1858,7 @@ namespace socketplugin
                 holenormal, holehole, holeball, holepenaltyhole,
                 holepenaltyball, typeball,
                 contactwall, casecode, firsttouch,
-                firsttouch,
+                ballmove,
                 lancer,
                 actionstt, _levtgame, pingtime, timerecv
                 );
@@ -2324,7 +2324,7 @@ namespace socketplugin
                             nholenormal, nholehole, nholeball, nholepenaltyhole,
                             holenormal, holehole, holeball, holepenaltyhole,
                             holepenaltyball, typeball, contactwall, holecasecode,
-                            firsttouch, firsttouch,
+                            firsttouch, ballmove,
                             mtienthang, bidold, pidold, bmoney2, _levtgame, isotheroi, ismeroi);
                     }
                     if (xinroiban != null)
@@ -3040,6 +3040,10 @@ namespace socketplugin
                     if (xinchoi != null)
                     {
                         xinchoi.exceptionxinchoi(messager);
+                    }
+                    if (phanhoi != null)
+                    {
+                        phanhoi.exceptionphanhoiloimoi(messager);
                     }
                 }
             }
@@ -6547,20 +6551,18 @@ namespace socketplugin
 
             else if (codeid == 3) //Khong du tien
             {
-                // Errors from this game are shown through the slot poker listener, not the video
-                // poker one.
                 string msg3 = myIO.readString(message);
-                if (slotpoker != null)
+                if (videopoker != null)
                 {
-                    slotpoker.exceptionpullslotpoker(msg3);
+                    videopoker.exceptionpullslotpoker(msg3);
                 }
             }
             else if (codeid == 4) //Donate
             {
                 string messa = myIO.readString(message);
-                if (slotpoker != null)
+                if (videopoker != null)
                 {
-                    slotpoker.exceptionpullslotpoker(messa);
+                    videopoker.exceptionpullslotpoker(messa);
                 }
             }
         }
