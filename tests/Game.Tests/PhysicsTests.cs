@@ -1,38 +1,24 @@
-using System;
 using System.Linq;
-using System.Reflection;
 using AssemblyCSharp;
 using Xunit;
 
 // The billiards physics, driven the way ClientMoveBall and PhysicCore drive it: rack with
 // myProgram.Init(newpos, newarc, false, …), resetballinformation, PlayShot, then proceed_dt with
-// the fixed 0.0135 s step until it reports that nothing moves. myProgram is internal to the game
-// assembly, so it is reached by name.
+// the fixed 0.0135 s step until it reports that nothing moves.
 public class PhysicsTests
 {
-    static readonly Type P = typeof(vmath).Assembly.GetType("AssemblyCSharp.myProgram", true);
-
-    static object Call(string name, params object[] args)
-    {
-        MethodInfo m = P.GetMethods(BindingFlags.Public | BindingFlags.Static)
-            .Single(x => x.Name == name && x.GetParameters().Length == args.Length);
-        return m.Invoke(null, args);
-    }
-
-    static T Get<T>(string field) { return (T)P.GetField(field).GetValue(null); }
-
     // Racks, breaks straight up the table and steps until the table is still. Returns the frame
     // count (PhysicCore's balllog holds 1000 frames) and the balls.
     static (int frames, BallsType balls, myVec[] racked) Break()
     {
         int[] newpos = Enumerable.Range(0, 16).ToArray();
-        Call("Init", newpos, new double[31], false, null, null, null);
-        Call("resetballinformation");
-        BallsType balls = Get<BallsType>("balls");
+        myProgram.Init(newpos, new double[31], false, null, null, null);
+        myProgram.resetballinformation();
+        BallsType balls = myProgram.balls;
         myVec[] racked = balls.ball.Select(b => new myVec(b.r.x, b.r.y, b.r.z)).ToArray();
-        Call("PlayShot", 0.0, -1.0, 0.0, 0.8, 0.0, 0.0);
+        myProgram.PlayShot(0.0, -1.0, 0.0, 0.8, 0.0, 0.0);
         int frames = 0;
-        while ((int)Call("proceed_dt", balls, Get<BordersType>("walls"), Get<BordersType[]>("outwalls"), 0.0135) == 1 && frames < 5000)
+        while (myProgram.proceed_dt(balls, myProgram.walls, myProgram.outwalls, 0.0135) == 1 && frames < 5000)
             frames++;
         return (frames, balls, racked);
     }
