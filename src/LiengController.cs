@@ -34,6 +34,7 @@ public class LiengController : MonoBehaviour, capnhatroomcardListener
     private int countdown = -1;
     private float countdownstart;
     private string message;
+    private int invitegameid = -1;
 
     private bool isdanhsach;
     private bool isvaoban;
@@ -200,6 +201,11 @@ public class LiengController : MonoBehaviour, capnhatroomcardListener
     public void bo()
     {
         ShareNetWork.centersenddata.callboluotlieng(ShareNetWork.player.tablecardlieng.Turnnum);
+    }
+
+    public void chapNhanLoiMoi()
+    {
+        ShareNetWork.centersenddata.callchapnhanloimoicardlieng(invitegameid);
     }
 
     public void moiChoi()
@@ -503,8 +509,11 @@ public class LiengController : MonoBehaviour, capnhatroomcardListener
         isstartgame = true;
     }
 
+    /// <summary>An invitation to a Liêng table: the notice names the inviter and the stake; chapNhanLoiMoi accepts it.</summary>
     public void donenhanduocloimoi(int iuidinvite, string inickinvite, int itypelogin, string iname, long imuccuoc, string iavatar, int igameid, int itableid)
     {
+        invitegameid = igameid;
+        message = string.Format(DefineLanguage.MenuMessageInvite[GlobalVariable.Instance.indexLanguage], iname, CommonFunction.ToShortString(imuccuoc));
     }
 
     public void doneexception(string strreport)

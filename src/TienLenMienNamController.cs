@@ -38,6 +38,7 @@ public class TienLenMienNamController : MonoBehaviour, capnhatroomcardListener
     private int countdown = -1;
     private float countdownstart;
     private string message;
+    private int invitegameid = -1;
 
     private bool isdanhsach;
     private bool isvaoban;
@@ -222,6 +223,11 @@ public class TienLenMienNamController : MonoBehaviour, capnhatroomcardListener
     public void boLuot()
     {
         ShareNetWork.centersenddata.callboluot(ShareNetWork.player.tablecard.Turnnum);
+    }
+
+    public void chapNhanLoiMoi()
+    {
+        ShareNetWork.centersenddata.callchapnhanloimoicard(invitegameid);
     }
 
     public void moiChoi()
@@ -570,8 +576,11 @@ public class TienLenMienNamController : MonoBehaviour, capnhatroomcardListener
         isstartgame = true;
     }
 
+    /// <summary>An invitation to a table: the notice names the inviter and the stake; chapNhanLoiMoi accepts it.</summary>
     public void donenhanduocloimoi(int iuidinvite, string inickinvite, int itypelogin, string iname, long imuccuoc, string iavatar, int igameid, int itableid)
     {
+        invitegameid = igameid;
+        message = string.Format(DefineLanguage.MenuMessageInvite[GlobalVariable.Instance.indexLanguage], iname, CommonFunction.ToShortString(imuccuoc));
     }
 
     public void doneexception(string strreport)

@@ -509,6 +509,7 @@ namespace GameServer
                 return;
             }
             long top = t.Seats.Where(x => x != null && x.InHand).Max(x => x.Bet);
+            if (code == Raise && top - s.Bet + amount > s.Money) { Refuse(c, t, "RaiseNoMoney"); return; }   // what one can't cover goes all in (xả láng)
             EventCardGame bet = new EventCardGame(EventCardGame.CHANGE_MONEY, EventCardGame.CHARGE_BET, t.Seats.Length);
             s.Code = code;
             s.Acted = true;
@@ -790,19 +791,24 @@ namespace GameServer
             {
                 int uid;
                 Account to = int.TryParse(id, out uid) ? FindAccount(uid) : null;
-                if (to == null || !to.Online) continue;
-                CardInvites[uid] = t;
-                Message r = CardMessage(t, 6);
-                myIO.writeInt(a.UserId, r);
-                myIO.writeString(a.Nick, r);
-                myIO.writeByte(0, r);
-                myIO.writeString(a.Avatar, r);
-                myIO.writeLong(t.Stake, r);
-                myIO.writeString(CardText("InviteText"), r);
-                myIO.writeInt(t.GameId, r);
-                myIO.writeInt(t.Id, r);
-                Push(to, r);
+                if (to != null && to.Online) CardInvite(a, t, to);
             }
+        }
+
+        /// <summary>S->C 6: i32 uid, str nick, u8 login, str name, i64 stake, str avatar, i32 gameid, i32 tableid (as the billiards invitation); 7 then seats the invitee.</summary>
+        public void CardInvite(Account a, CardTable t, Account to)
+        {
+            CardInvites[to.UserId] = t;
+            Message r = CardMessage(t, 6);
+            myIO.writeInt(a.UserId, r);
+            myIO.writeString(a.Nick, r);
+            myIO.writeByte(a.Kind, r);
+            myIO.writeString(SeatOf(a).Name, r);
+            myIO.writeLong(t.Stake, r);
+            myIO.writeString(a.Avatar, r);
+            myIO.writeInt(t.GameId, r);
+            myIO.writeInt(t.Id, r);
+            Push(to, r);
         }
 
         // ---- HTTP ----

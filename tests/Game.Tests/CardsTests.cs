@@ -13,10 +13,11 @@ public class CardsTests
     const string Lobby = "Bàn: 1 Cược: 100";
 
     /// <summary>Guest login, the menu button, then the first table of the list.</summary>
-    static void Sit(Harness h, string menuButton, string row)
+    static void Sit(Harness h, string menuButton, string row, long money = 0)
     {
         h.Do("call UserAuth.ButtonPlayNow");
         Assert.True(h.RunUntil(() => h.Scene == "MenuGame"), h.Show());
+        if (money > 0) h.Server.FindAccount(ShareNetWork.player.userid).Money = money;
         h.Do("call MenuGame." + menuButton);
         Assert.True(h.RunUntil(() => h.Show().Contains(Lobby)), h.Show());
         h.Do("call " + row + ".Button1Pick");
@@ -205,6 +206,63 @@ public class CardsTests
             Assert.True(h.RunUntil(() => c.btnBatDau.activeSelf && status(0) == "B"), h.Show());
             h.Do("call LiengController.roiBan");
             Assert.True(h.RunUntil(() => c.panelChonBan.activeSelf && h.Show().Contains("History/") && h.Show().Contains(Lobby)), h.Show());
+        }
+    }
+
+    [Fact]
+    public void Lieng_RefusedRaiseShowsReason_NewHands_HistoryAndTop()
+    {
+        using (Harness h = new Harness())
+        {
+            Sit(h, "ButtonMenu17", "ItemChonBanLieng", 500);   // just enough to sit at the 100 table
+            LiengController c = h.Find<LiengController>();
+            for (int hand = 0; hand < 5; hand++)
+            {
+                h.Do("call LiengController.batDau");
+                Assert.True(h.RunUntil(() => c.panelAction.activeSelf), h.Show());
+                if (hand == 4)
+                {
+                    // The ante took the last 100: a raise is refused (only all-in is left), the turn stays mine.
+                    h.Do("call LiengController.to");
+                    Assert.True(h.RunUntil(() => h.Show().Contains(h.Server.Data("server/cards")["texts"]["RaiseNoMoney"].ToString())), h.Show());
+                    Assert.True(c.panelAction.activeSelf);
+                }
+                h.Do("call LiengController.bo");
+                Assert.True(h.RunUntil(() => c.btnBatDau.activeSelf && !c.panelAction.activeSelf), h.Show());
+            }
+            Func<int, string> winLose = seat => c.players[seat].transform.Find("WinLose").GetComponent<UISprite>().spriteName;
+            Assert.True(h.RunUntil(() => winLose(0) == "thua_tienlen" && winLose(1) == "thang_tienlen"), h.Show());
+            h.Do("call LiengController.roiBan");
+            Assert.True(h.RunUntil(() => c.panelChonBan.activeSelf && h.Show().Contains("score: -500")), h.Show());
+            Assert.Equal(5, h.Show().Split('\n').Count(l => l.Contains("History/") && l.EndsWith("note: Thua")));
+        }
+    }
+
+    [Fact]
+    public void Lieng_InvitationShownAndAccepted_ReconnectToRunningHand()
+    {
+        using (Harness h = new Harness())
+        {
+            h.Do("call UserAuth.ButtonPlayNow");
+            Assert.True(h.RunUntil(() => h.Scene == "MenuGame"), h.Show());
+            h.Do("call MenuGame.ButtonMenu17");
+            Assert.True(h.RunUntil(() => h.Show().Contains(Lobby)), h.Show());
+            GameServer.Account friend = h.Server.CreateAccount("user:friend", 1);
+            friend.Name = "Friend";
+            h.Server.CardInvite(friend, h.Server.CardTables.First(t => t.Cmd == 36 && t.Id == 1), h.Server.FindAccount(ShareNetWork.player.userid));
+            Assert.True(h.RunUntil(() => h.Show().Contains("Friend đang mời chơi mức cược 500")), h.Show());
+            h.Do("call LiengController.chapNhanLoiMoi");
+            LiengController c = h.Find<LiengController>();
+            Assert.True(h.RunUntil(() => c.panelBan.activeSelf && h.Show().Contains("Bot") && ShareNetWork.player.tablecardid == 1), h.Show());
+            h.Do("call LiengController.batDau");
+            Assert.True(h.RunUntil(() => c.panelAction.activeSelf && c.lbTienThang.text == "1.000"), h.Show());
+            c.lbTienThang.text = string.Empty;
+            c.panelAction.SetActive(false);
+            ShareNetWork.session.disconnectUDP();
+            Assert.True(h.RunUntil(() => h.Find<GameCardNetworkControl>().reconnectscene.activeSelf), h.Show());
+            Assert.True(h.RunUntil(() => !h.Find<GameCardNetworkControl>().reconnectscene.activeSelf && c.panelAction.activeSelf && c.lbTienThang.text == "1.000", 20f), h.Show());
+            h.Do("call LiengController.theo");
+            Assert.True(h.RunUntil(() => c.btnBatDau.activeSelf && !c.panelAction.activeSelf), h.Show());
         }
     }
 
