@@ -131,6 +131,7 @@ public class MiniGameLayout : MonoBehaviour
 
         TranhTaiCaoThap bida = Scenes.PlaceHidden<TranhTaiCaoThap>(mg.tranhTaiCaoThapBida.gameObject);
         Scenes.Point(ref bida.mManager, mg);
+        BallWheel(bida);
 
         GameObject values = new GameObject("ValueInfo");
         values.transform.SetParent(transform, false);
@@ -139,6 +140,38 @@ public class MiniGameLayout : MonoBehaviour
         mg.taixiu.gameObject.SetActive(false);
         mg.zigzag.gameObject.SetActive(false);
         mg.bauCuaTomCa.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Cao Thấp Bida's wheel: balls 1-15 on biQuay, 24° apart and numbered anticlockwise, since a
+    /// clockwise turn of (next - current) × 24° brings the next ball under the arrow
+    /// (TranhTaiCaoThap.DoneLoadData); the arrow's trigger (meeting a ball within about 7° of the
+    /// top) sits above the wheel, its parent shows the ball under it. Update stops the wheel 5-10°
+    /// short of the planned travel, so the stopping ball has entered the trigger only when the ball
+    /// last entered at the result had gone that far past it; ball 1 resting 2° anticlockwise of the
+    /// top puts the first three spins from rest there (later ones drift, as in the code).
+    /// </summary>
+    static void BallWheel(TranhTaiCaoThap bida)
+    {
+        const float Radius = 150, BallOffset = 2;
+        for (int n = 1; n <= 15; n++)
+        {
+            GameObject ball = new GameObject("ball" + n);
+            ball.transform.SetParent(bida.biQuay, false);
+            double a = (90 + BallOffset + 24 * (n - 1)) * System.Math.PI / 180;
+            ball.transform.localPosition = new Vector3(Radius * (float)System.Math.Cos(a), Radius * (float)System.Math.Sin(a), 0);
+            ball.AddComponent<UISprite>().spriteName = "ball" + n + "a";
+            ball.AddComponent<BoxCollider>().size = new Vector3(30, 30, 1);
+            ball.AddComponent<CaoThapBall>().ballID = n;
+        }
+        GameObject shown = new GameObject("BallUnderArrow");
+        shown.transform.SetParent(bida.transform, false);
+        shown.transform.localPosition = bida.biQuay.localPosition + new Vector3(0, Radius, 0);
+        shown.AddComponent<UISprite>();
+        GameObject arrow = new GameObject("Arrow");
+        arrow.transform.SetParent(shown.transform, false);
+        arrow.AddComponent<BoxCollider>().size = new Vector3(6, 30, 1);
+        Scenes.Point(ref arrow.AddComponent<CaoThapArrow>().mainCaoThap, bida);
     }
 
     /// <summary>A game's news ticker: a child of its panel showing that game's items.</summary>

@@ -60,7 +60,8 @@ namespace UnityEngine
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
-        Vector3 localPos, localEuler, scale = Vector3.one;
+        Vector3 localPos, scale = Vector3.one;
+        Quaternion localRot = Quaternion.identity;
 
         internal Transform() { }
 
@@ -107,24 +108,40 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
         public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
 
-        // World position = parent's world position + local position (rotation and scale are ignored).
+        // World = the parents' scale, rotation and position applied in turn to the local position.
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Vector3 position
         {
-            get { return parentT != null ? parentT.position + localPos : localPos; }
-            set { localPos = parentT != null ? value - parentT.position : value; }
+            get { return parentT != null ? parentT.TransformPoint(localPos) : localPos; }
+            set { localPos = parentT != null ? parentT.InverseTransformPoint(value) : value; }
         }
+        internal Vector3 TransformPoint(Vector3 p)
+        {
+            Vector3 q = localPos + localRot * new Vector3(p.x * scale.x, p.y * scale.y, p.z * scale.z);
+            return parentT != null ? parentT.TransformPoint(q) : q;
+        }
+        internal Vector3 InverseTransformPoint(Vector3 world)
+        {
+            Vector3 q = Quaternion.Inverse(localRot) * ((parentT != null ? parentT.InverseTransformPoint(world) : world) - localPos);
+            return new Vector3(Divide(q.x, scale.x), Divide(q.y, scale.y), Divide(q.z, scale.z));
+        }
+        static float Divide(float a, float b) { return b == 0 ? 0 : a / b; }
         public Vector3 localScale { get { return scale; } set { scale = value; } }
-        public Vector3 localEulerAngles { get { return localEuler; } set { localEuler = value; } }
-        public Quaternion localRotation { get { return Quaternion.Euler(localEuler); } set { localEuler = value.eulerAngles; } }
+        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
+        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Quaternion rotation
         {
-            get { return Quaternion.Euler(parentT != null ? parentT.rotation.eulerAngles + localEuler : localEuler); }
-            set { localEuler = parentT != null ? value.eulerAngles - parentT.rotation.eulerAngles : value.eulerAngles; }
+            get { return parentT != null ? parentT.rotation * localRot : localRot; }
+            set { localRot = parentT != null ? Quaternion.Inverse(parentT.rotation) * value : value; }
         }
-        public void Rotate(float xAngle, float yAngle, float zAngle) { localEuler = localEuler + new Vector3(xAngle, yAngle, zAngle); }
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(xAngle, yAngle, zAngle); }
+        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(xAngle, yAngle, zAngle, Space.Self); }
+        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
+        {
+            Quaternion turn = Quaternion.Euler(new Vector3(xAngle, yAngle, zAngle));
+            if (relativeTo == Space.Self) localRot = localRot * turn;
+            else rotation = turn * rotation;
+        }
 
-        internal void CopyFrom(Transform t) { localPos = t.localPos; localEuler = t.localEuler; scale = t.scale; }
+        internal void CopyFrom(Transform t) { localPos = t.localPos; localRot = t.localRot; scale = t.scale; }
     }
 }

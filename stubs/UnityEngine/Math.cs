@@ -39,13 +39,56 @@ namespace UnityEngine
         public override string ToString() { return "(" + x.ToString("F1", CultureInfo.InvariantCulture) + ", " + y.ToString("F1", CultureInfo.InvariantCulture) + ", " + z.ToString("F1", CultureInfo.InvariantCulture) + ")"; }
     }
 
-    // Kept as Euler angles: src only reads identity and eulerAngles.
+    // A unit quaternion; Euler angles in degrees, applied z, then x, then y (as Unity does).
     public struct Quaternion
     {
-        Vector3 euler;
-        public static Quaternion identity { get { return new Quaternion(); } }
-        public static Quaternion Euler(Vector3 angles) { return new Quaternion { euler = angles }; }
-        public Vector3 eulerAngles { get { return euler; } set { euler = value; } }
+        public float x, y, z, w;
+        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+        public static Quaternion Euler(Vector3 angles)
+        {
+            double k = Math.PI / 360;
+            Quaternion qx = new Quaternion((float)Math.Sin(angles.x * k), 0, 0, (float)Math.Cos(angles.x * k));
+            Quaternion qy = new Quaternion(0, (float)Math.Sin(angles.y * k), 0, (float)Math.Cos(angles.y * k));
+            Quaternion qz = new Quaternion(0, 0, (float)Math.Sin(angles.z * k), (float)Math.Cos(angles.z * k));
+            return qy * qx * qz;
+        }
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                double sx = Math.Max(-1, Math.Min(1, 2 * (w * x - y * z)));
+                double ex, ey, ez;
+                ex = Math.Asin(sx);
+                if (Math.Abs(sx) > 0.99999)
+                {
+                    // Gimbal lock: the z turn folds into y.
+                    ey = Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
+                    ez = 0;
+                }
+                else
+                {
+                    ey = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                    ez = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                }
+                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+            }
+            set { this = Euler(value); }
+        }
+        static float Degrees(double radians) { float d = (float)(radians * 180 / Math.PI) % 360f; return d < 0 ? d + 360f : d + 0f; }   // + 0 turns -0 into 0
+        public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+        public static Quaternion operator *(Quaternion a, Quaternion b)
+        {
+            return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+        }
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            // v + 2w(u x v) + 2u x (u x v), u the vector part.
+            Vector3 u = new Vector3(q.x, q.y, q.z), t = Cross(u, v) * 2f;
+            return v + t * q.w + Cross(u, t);
+        }
+        static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
     }
 
     public struct Color

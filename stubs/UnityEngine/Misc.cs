@@ -134,7 +134,12 @@ namespace UnityEngine
     }
 
     public class Collider : Component { public bool enabled = true; }
-    public class BoxCollider : Collider { }
+    // A box (center and size in the object's own units, kept upright in the world) that meets others in OnTriggerEnter.
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+    }
 
     // A circle (offset from the transform's position, radius) that meets others in OnTriggerEnter2D.
     public class Collider2D : Behaviour

@@ -79,7 +79,7 @@ namespace UnityEngine
 
     internal sealed class Messages
     {
-        public MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy, OnTriggerEnter2D;
+        public MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy, OnTriggerEnter2D, OnTriggerEnter;
     }
 
     internal static class Runtime
@@ -139,6 +139,7 @@ namespace UnityEngine
                 Awake = FindMethod(t, "Awake", 0), OnEnable = FindMethod(t, "OnEnable", 0), Start = FindMethod(t, "Start", 0),
                 Update = FindMethod(t, "Update", 0), FixedUpdate = FindMethod(t, "FixedUpdate", 0), LateUpdate = FindMethod(t, "LateUpdate", 0),
                 OnDisable = FindMethod(t, "OnDisable", 0), OnDestroy = FindMethod(t, "OnDestroy", 0), OnTriggerEnter2D = FindMethod(t, "OnTriggerEnter2D", 1),
+                OnTriggerEnter = FindMethod(t, "OnTriggerEnter", 1),
             };
             messageCache[t] = m;
             return m;
@@ -581,40 +582,69 @@ namespace UnityEngine
             invokes.RemoveAll(e => e.cancelled);
         }
 
-        // ---- 2D triggers --------------------------------------------------------------------------
+        // ---- triggers -----------------------------------------------------------------------------
         internal static int colliders2D;
 
+        // Each pair of enabled colliders on active objects that starts to overlap gets OnTriggerEnter2D (circles) or
+        // OnTriggerEnter (boxes) on both objects, once until they part.
         static void Triggers()
         {
-            if (colliders2D == 0) return;
-            var live = new List<Collider2D>();
-            foreach (GameObject go in AllObjects(false))
-                foreach (Component c in go.components)
-                    if (c is Collider2D col && col.enabledFlag && !col.destroyed) live.Add(col);
             var now = new HashSet<long>();
-            for (int i = 0; i < live.Count; i++)
-                for (int j = i + 1; j < live.Count; j++)
-                {
-                    Collider2D a = live[i], b = live[j];
-                    if (a.go == b.go) continue;
-                    Vector2 pa = (Vector2)a.transform.position + a.offset, pb = (Vector2)b.transform.position + b.offset;
-                    float dx = pa.x - pb.x, dy = pa.y - pb.y, r = a.radius + b.radius;
-                    if (dx * dx + dy * dy > r * r) continue;
-                    long key = ((long)Math.Min(a.id, b.id) << 32) | (uint)Math.Max(a.id, b.id);
-                    now.Add(key);
-                    if (touching.Contains(key)) continue;
-                    SendTrigger(a.go, b);
-                    SendTrigger(b.go, a);
-                }
+            if (colliders2D > 0)
+            {
+                var live = new List<Collider2D>();
+                foreach (GameObject go in AllObjects(false))
+                    foreach (Component c in go.components)
+                        if (c is Collider2D col && col.enabledFlag && !col.destroyed) live.Add(col);
+                for (int i = 0; i < live.Count; i++)
+                    for (int j = i + 1; j < live.Count; j++)
+                    {
+                        Collider2D a = live[i], b = live[j];
+                        if (a.go == b.go) continue;
+                        Vector2 pa = (Vector2)a.transform.position + a.offset, pb = (Vector2)b.transform.position + b.offset;
+                        float dx = pa.x - pb.x, dy = pa.y - pb.y, r = a.radius + b.radius;
+                        if (dx * dx + dy * dy > r * r) continue;
+                        if (Entered(now, a, b)) { SendTrigger(a.go, b, "OnTriggerEnter2D"); SendTrigger(b.go, a, "OnTriggerEnter2D"); }
+                    }
+            }
+            // Boxes are checked only while a live behaviour listens for OnTriggerEnter.
+            if (behaviours.Exists(mb => mb.live && MessagesOf(mb.GetType()).OnTriggerEnter != null))
+            {
+                var boxes = new List<BoxCollider>();
+                var centres = new List<Vector3>();
+                foreach (GameObject go in AllObjects(false))
+                    foreach (Component c in go.components)
+                        if (c is BoxCollider box && box.enabled && !box.destroyed) { boxes.Add(box); centres.Add(box.transform.TransformPoint(box.center)); }
+                for (int i = 0; i < boxes.Count; i++)
+                    for (int j = i + 1; j < boxes.Count; j++)
+                    {
+                        BoxCollider a = boxes[i], b = boxes[j];
+                        if (a.go == b.go) continue;
+                        Vector3 d = centres[i] - centres[j], s = (a.size + b.size) * 0.5f;
+                        if (Math.Abs(d.x) > s.x || Math.Abs(d.y) > s.y || Math.Abs(d.z) > s.z) continue;
+                        if (Entered(now, a, b)) { SendTrigger(a.go, b, "OnTriggerEnter"); SendTrigger(b.go, a, "OnTriggerEnter"); }
+                    }
+            }
             touching.Clear();
             touching.UnionWith(now);
         }
 
-        static void SendTrigger(GameObject go, Collider2D other)
+        static bool Entered(HashSet<long> now, Object a, Object b)
+        {
+            long key = ((long)Math.Min(a.id, b.id) << 32) | (uint)Math.Max(a.id, b.id);
+            now.Add(key);
+            return !touching.Contains(key);
+        }
+
+        static void SendTrigger(GameObject go, Object other, string message)
         {
             if (go.destroyed) return;
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour mb && mb.live) Call(mb, MessagesOf(mb.GetType()).OnTriggerEnter2D, other);
+                if (c is MonoBehaviour mb && mb.live)
+                {
+                    Messages m = MessagesOf(mb.GetType());
+                    Call(mb, message == "OnTriggerEnter" ? m.OnTriggerEnter : m.OnTriggerEnter2D, other);
+                }
         }
 
         // ---- the frame ----------------------------------------------------------------------------

@@ -1,5 +1,6 @@
 // Issue 8's jobs, run as the player runs them: the mini games MiniGameManager opens on the menu,
 // the scenes "NoHuThanTaiLarge" and "MainThuyCung", against the stand-in server's rounds.
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using socketplugin;
@@ -232,18 +233,31 @@ public class MiniGamesTests
         {
             h.Do("call MiniGameManager.ShowTranhTaiCaoThapBida");
             TranhTaiCaoThap bida = h.Find<TranhTaiCaoThap>();
-            Assert.True(h.RunUntil(() => bida.muc1.text == "100"), h.Show("TranhTaiCaoThap"));
-            h.Do("call TranhTaiCaoThap.SetHigh");
-            Assert.True(h.RunUntil(() => bida.sprPrevBall.spriteName != "", 20), h.Show("TranhTaiCaoThap"));
+            UILabel progress = bida.progColl.transform.GetChild(0).GetComponent<UILabel>();
+            UILabel result = bida.panelGiai.transform.GetChild(0).GetChild(0).GetComponent<UILabel>();
             GameServer.HiLoRun run = h.Server.MiniOf(a).HiLo[1];
-            Assert.Equal("ball" + (run.Cards[0] + 1) + "a", bida.sprPrevBall.spriteName);
+            // a spin stops the wheel with the server's ball under the arrow (the ball the client judges)
+            System.Func<string, int> spin = call =>
+            {
+                h.Do("call TranhTaiCaoThap." + call);
+                Assert.True(h.RunUntil(() => bida.spriteCao.GetComponent<UIButton>().isEnabled || bida.panelGiai.activeSelf, 20), h.Show("TranhTaiCaoThap"));
+                lock (h.Server.Gate) Assert.Equal((run.Open ? run.Card : int.Parse(LastRow(h, 6)["result"].ToString().Split(',').Last())) + 1, bida.CurrentSpinning);
+                return bida.CurrentSpinning;
+            };
+            Assert.True(h.RunUntil(() => bida.muc1.text == "100"), h.Show("TranhTaiCaoThap"));
+            int first = spin("SetHigh");
+            Assert.Equal("ball" + first + "a", bida.sprPrevBall.spriteName);
             Assert.Equal(100000 - 100, Money(h, a));
-            // the stand-in fires no 3D trigger, so the arrow reads ball 0: a "low" guess is a client win
-            h.Do("call TranhTaiCaoThap.SetLow");
-            Assert.True(h.RunUntil(() => bida.progColl.transform.GetChild(0).GetComponent<UILabel>().text == "1/12", 20), h.Show("TranhTaiCaoThap"));
+            Assert.True(spin("SetHigh") > first && run.Open);              // seed 1: ball 6, then 8, a win
+            Assert.Equal("1/12", progress.text);
             h.Do("call TranhTaiCaoThap.NhanThuong");
-            Assert.StartsWith("+", bida.panelGiai.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text);
-            Assert.True(h.RunUntil(() => LastRow(h, 6) != null || !run.Open), h.Show("TranhTaiCaoThap"));
+            Assert.StartsWith("+", result.text);
+            Assert.True(h.RunUntil(() => LastRow(h, 6) != null), h.Show("TranhTaiCaoThap"));
+            lock (h.Server.Gate) { run.Cards = new List<int> { 5, 7, 14 }; run.Card = 14; run.Prize = 200; }   // a run left at ball 15
+            Assert.True(h.RunUntil(() => bida.sprPrevBall.spriteName == "ball15a", 10), h.Show("TranhTaiCaoThap"));
+            Assert.True(spin("SetHigh") < 15 && !run.Open);                // nothing is higher: a loss
+            Assert.Equal(LastRow(h, 6)["note"].ToString(), result.text);
+            Assert.Equal("2/12", progress.text);
         }
     }
 
