@@ -339,7 +339,7 @@ namespace GameServer
                 myIO.writeLong(r.Session, p);
                 myIO.writeByte(r.Phase, p);
                 myIO.writeByte(0, p);
-                WriteTaiXiuTotals(p);
+                WriteTotals(TaiXiu, 2, p);
                 Send(c, p);
             }
             else if (sub == 0)
@@ -364,10 +364,11 @@ namespace GameServer
             }
         }
 
-        void WriteTaiXiuTotals(Message p)
+        /// <summary>Per bet line: how many players bet on it, then the total staked on it.</summary>
+        static void WriteTotals(DiceRound r, int lines, Message p)
         {
-            for (int s = 0; s < 2; s++) myIO.writeInt(TaiXiu.Bets.Values.Count(b => b[s] > 0), p);
-            for (int s = 0; s < 2; s++) myIO.writeLong(TaiXiu.Bets.Values.Sum(b => b[s]), p);
+            for (int s = 0; s < lines; s++) myIO.writeInt(r.Bets.Values.Count(b => b[s] > 0), p);
+            for (int s = 0; s < lines; s++) myIO.writeLong(r.Bets.Values.Sum(b => b[s]), p);
         }
 
         /// <summary>S->C 42 code 0: status 0 betting / 1 result, totals Xỉu then Tài, my side (255 none) and bet.</summary>
@@ -380,7 +381,7 @@ namespace GameServer
             myIO.writeLong(r.Session, p);
             myIO.writeByte(r.Phase, p);
             myIO.writeByte(0, p);
-            WriteTaiXiuTotals(p);
+            WriteTotals(TaiXiu, 2, p);
             myIO.writeByte(SecondsLeft(r), p);
             myIO.writeByte(mine[1] > 0 ? 1 : mine[0] > 0 ? 0 : 255, p);
             myIO.writeLong(mine[0] + mine[1], p);
@@ -440,7 +441,7 @@ namespace GameServer
                 myIO.writeByte(5, p);
                 myIO.writeLong(r.Session, p);
                 myIO.writeByte(r.Phase, p);
-                WriteBigTotals(p);
+                WriteTotals(BigTaiXiu, 31, p);
                 myIO.writeInt(r.Phase == 0 ? 1 : 0, p);
                 Send(c, p);
             }
@@ -482,12 +483,6 @@ namespace GameServer
             }
         }
 
-        void WriteBigTotals(Message p)
-        {
-            for (int s = 0; s < 31; s++) myIO.writeInt(BigTaiXiu.Bets.Values.Count(b => b[s] > 0), p);
-            for (int s = 0; s < 31; s++) myIO.writeLong(BigTaiXiu.Bets.Values.Sum(b => b[s]), p);
-        }
-
         /// <summary>S->C 48 code 0: status 0 betting / 1 result, the table's totals, my stakes, the last roll and its winning lines.</summary>
         Message BigTaiXiuState(Account a)
         {
@@ -497,7 +492,7 @@ namespace GameServer
             myIO.writeByte(0, p);
             myIO.writeLong(r.Session, p);
             myIO.writeByte(r.Phase, p);
-            WriteBigTotals(p);
+            WriteTotals(BigTaiXiu, 31, p);
             myIO.writeByte(SecondsLeft(r), p);
             myIO.writeString(string.Join(";", mine.Select(s => (s > 0 ? 1 : 0) + "," + s)), p);
             foreach (byte b in r.History) myIO.writeByte(b, p);

@@ -182,6 +182,27 @@ namespace GameServer
         // ---- 40 slot poker ----
 
         /// <summary>
+        /// The head of 40 and 41: userid, u8 sub, u8 level, (u8 auto on a spin), u8 coin. A jackpot
+        /// query (sub 1) is answered here with code 2: u8 level, u8 coin, i64 jackpot.
+        /// </summary>
+        bool JackpotAsked(Client c, Message m, byte cmd, int slot, out int level, out int coin)
+        {
+            myIO.readInt(m);
+            int sub = myIO.readByte(m);
+            level = myIO.readByte(m);
+            if (sub == 0) myIO.readByte(m);
+            coin = myIO.readByte(m) == 1 ? 1 : 0;
+            if (sub != 1) return false;
+            Message r = new Message(cmd);
+            myIO.writeByte(2, r);
+            myIO.writeByte(level, r);
+            myIO.writeByte(coin, r);
+            myIO.writeLong(Jackpot(slot, level, coin), r);
+            Send(c, r);
+            return true;
+        }
+
+        /// <summary>
         /// C->S 40 userid, u8 0, u8 level, u8 auto, u8 coin (spin) | u8 1, u8 level, u8 coin (jackpot).
         /// Spin -> code 0: i64 session, 5 x u8 cards, i64 win, i64 balance, u8 level, u8 coin, u8 hand, str;
         /// code 3: str (not enough). Jackpot -> code 2: u8 level, u8 coin, i64 jackpot.
@@ -189,20 +210,9 @@ namespace GameServer
         void OnSlotPoker(Client c, Message m)
         {
             Account a = c.LoggedIn;
-            myIO.readInt(m);
-            int sub = myIO.readByte(m), level = myIO.readByte(m);
-            if (sub == 0) myIO.readByte(m);
-            int coin = myIO.readByte(m) == 1 ? 1 : 0;
+            int level, coin;
+            if (JackpotAsked(c, m, 40, 0, out level, out coin)) return;
             Message r = new Message((byte)40);
-            if (sub == 1)
-            {
-                myIO.writeByte(2, r);
-                myIO.writeByte(level, r);
-                myIO.writeByte(coin, r);
-                myIO.writeLong(Jackpot(0, level, coin), r);
-                Send(c, r);
-                return;
-            }
             long bet = Stake(0, level, coin);
             if (Balance(a, coin) < bet)
             {
@@ -247,20 +257,9 @@ namespace GameServer
         void OnSlot777(Client c, Message m)
         {
             Account a = c.LoggedIn;
-            myIO.readInt(m);
-            int sub = myIO.readByte(m), level = myIO.readByte(m);
-            if (sub == 0) myIO.readByte(m);
-            int coin = myIO.readByte(m) == 1 ? 1 : 0;
+            int level, coin;
+            if (JackpotAsked(c, m, 41, 1, out level, out coin)) return;
             Message r = new Message((byte)41);
-            if (sub == 1)
-            {
-                myIO.writeByte(2, r);
-                myIO.writeByte(level, r);
-                myIO.writeByte(coin, r);
-                myIO.writeLong(Jackpot(1, level, coin), r);
-                Send(c, r);
-                return;
-            }
             bool[] bet = ReadLines(m);
             long stake = Stake(1, level, coin), total = stake * bet.Count(b => b);
             if (Balance(a, coin) < total)

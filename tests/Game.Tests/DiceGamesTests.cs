@@ -58,7 +58,7 @@ public class DiceGamesTests
             h.Do("call GameControlBauCua.Put_Bau");
             h.Do("call GameControlBauCua.XacNhan");
             Assert.True(h.RunUntil(() => h.Show("UIControlBauCua").Contains("button_Bau/LabelBottom: 5")), h.Show());
-            Assert.Equal(95000, Money(h, a));
+            Assert.True(h.RunUntil(() => Money(h, a) == 95000), Money(h, a).ToString());
 
             lock (h.Server.Gate) a.Money = 1000;   // spent elsewhere: the client still counts 95 000
             h.Do("call GameControlBauCua.Put_Cua");
@@ -67,7 +67,7 @@ public class DiceGamesTests
 
             Assert.True(h.RunUntil(() => LastRow(h, 7) != null, 15), h.Show());
             long reward = (long)LastRow(h, 7)["reward"];
-            Assert.Equal(1000 + reward, Money(h, a));
+            Assert.True(h.RunUntil(() => Money(h, a) == 1000 + reward), Money(h, a) + " for a reward of " + reward);
             int row;
             lock (h.Server.Gate) row = round.Result;
             int[] faces = { GameServer.DiceRound.Face(row, 0) - 1, GameServer.DiceRound.Face(row, 1) - 1, GameServer.DiceRound.Face(row, 2) - 1 };
