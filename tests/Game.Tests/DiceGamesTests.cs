@@ -52,8 +52,9 @@ public class DiceGamesTests
             GameServer.DiceRound round = h.Server.BauCua[0];
             Restart(h, round, h.Server.BauCuaSeconds, new[] { 8, 10, 3 });
             h.Do("call MiniGameManager.ShowBauCua");
-            // The tiers' stakes come from the config: the second chip of tier 1 is 5 x 1000.
-            Assert.True(h.RunUntil(() => h.Show("UIControlBauCua").Contains("checkS2/Label: 5")), h.Show("UIControlBauCua"));
+            // The tiers' stakes come from the config: the second chip of tier 1 is 5 x 1000. Bets
+            // count once the round's state (its id, the player's gold) has come.
+            Assert.True(h.RunUntil(() => h.Show("UIControlBauCua").Contains("checkS2/Label: 5") && h.Show("UIControlBauCua").Contains("LabelID: #") && !h.Show("UIControlBauCua").Contains("LabelID: #0\n")), h.Show("UIControlBauCua"));
             h.Do("call GameControlBauCua.ClickS2");
             h.Do("call GameControlBauCua.Put_Bau");
             h.Do("call GameControlBauCua.XacNhan");
