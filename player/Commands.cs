@@ -101,14 +101,17 @@ public static class Commands
         return (FirstActive(target.Substring(0, dot)), target.Substring(dot + 1));
     }
 
-    /// <summary>The first component of that type whose object is active in the hierarchy.</summary>
+    /// <summary>The first component of that type whose object is active in the hierarchy; "Type#n" the n-th
+    /// (from 1, in the hierarchy's order, as Show lists their labels).</summary>
     public static Component FirstActive(string typeName)
     {
-        Type type = FindType(typeName) ?? throw new ArgumentException("no component type " + typeName);
+        string[] parts = typeName.Split('#');
+        int n = parts.Length > 1 ? int.Parse(parts[1], CultureInfo.InvariantCulture) : 1;
+        Type type = FindType(parts[0]) ?? throw new ArgumentException("no component type " + typeName);
         IEnumerable all = (IEnumerable)typeof(EngineHost).GetMethod("FindAll").MakeGenericMethod(type).Invoke(null, null);
         foreach (Component c in all)
         {
-            if (c.gameObject.activeInHierarchy) return c;
+            if (c.gameObject.activeInHierarchy && --n == 0) return c;
         }
         throw new ArgumentException("no active " + typeName);
     }
