@@ -33,7 +33,7 @@ static partial class Scenes
     }
 }
 
-/// <summary>Friend as its scene file would lay it out: the profile is the dialog kind, the detail panel hidden, each list in its panel with its kind set.</summary>
+/// <summary>Friend as its scene file would lay it out: the profile is the dialog kind, the detail panel and the invite and transfer dialogs (with their labels) hidden, each list in its panel with its kind set.</summary>
 public class FriendLayout : MonoBehaviour
 {
     void Awake()
@@ -41,6 +41,13 @@ public class FriendLayout : MonoBehaviour
         FriendGame friend = GetComponent<FriendGame>();
         friend.infoAcc.infoType = InfoAcc.PanelInfoType.Dialog;
         friend.panelFriendDetail.SetActive(false);
+        LanguageFriend lang = GetComponent<LanguageFriend>();
+        Scenes.PlaceInto(friend.panelDialogInvite, lang.labelPhong, lang.labelCBDuongDan, lang.labelCBCuocLo10, lang.labelCuocLa, lang.labelCuocLo10,
+            lang.labelSoLaBai, lang.labelSoSeo);
+        friend.panelDialogInvite.SetActive(false);
+        Scenes.PlaceInto(friend.panelTransferGold, lang.labelTransferGoldTitle, lang.labelTransferGold, lang.labelButtonTransferGold,
+            lang.labelButtonCancelTransferGold);
+        friend.panelTransferGold.SetActive(false);
         friend.scrollViewListFriend.GetComponent<InfiniteListPopulator>().scrollViewType = InfiniteListPopulator.ScrollViewType.Friend;
         friend.scrollViewFindFriend.GetComponent<InfiniteListPopulator>().scrollViewType = InfiniteListPopulator.ScrollViewType.FindFriend;
         Scenes.PlaceInto(friend.panelFriend, friend.scrollViewListFriend.transform);
@@ -105,17 +112,50 @@ public class HelpLayout : MonoBehaviour
 }
 
 /// <summary>
-/// MenuGame as its scene file would lay it out (for the lead to add to the MenuGame root): the
-/// global chat sits in its hidden chat panel, the settings dialogs start hidden, the guide pages
-/// (PanelTutorial) sit on the hidden guide panel, with their table as the scroll view's first child.
+/// MenuGame as its scene file would lay it out: each menu, panel and dialog holds its own labels; the
+/// global chat sits in its hidden chat panel, the second menu, the settings and their dialogs start
+/// hidden, the guide pages (PanelTutorial) sit on the hidden guide panel, with their table as the
+/// scroll view's first child.
 /// </summary>
 public class MenuLayout : MonoBehaviour
 {
     void Awake()
     {
         MenuGame menu = FindObjectOfType<MenuGame>();
-        Scenes.PlaceInto(menu.panelChat, menu.chat);
+        LanguageMenu lang = menu.GetComponent<LanguageMenu>();
+        Scenes.PlaceInto(menu.menu1, menu.giaidau, lang.labelMenu11, lang.labelMenu12, lang.labelMenu13, lang.labelMenu14, lang.labelMenu15,
+            lang.labelMenu01, lang.labelMenu02);
+        Scenes.PlaceInto(menu.menu2, lang.labelMenu21, lang.labelMenu22, lang.labelMenu23);
+        Scenes.PlaceInto(menu.menu2, menu.labelOnline);
+        Scenes.PlaceInto(menu.panelSetting, lang.labelSettingTitle, lang.labelGroup1Title, lang.labelGroup1Shared, lang.labelGroup1FB,
+            lang.labelGroup1GStudio, lang.labelGroup1Guest, lang.labelGroup1Password, lang.labelGroup1Email, lang.labelGroup2Title,
+            lang.labelGroup2Tutorial, lang.labelGroup2Sound, lang.labelGroup2MessageInvi, lang.labelButtonShare, lang.labelButtonPw,
+            lang.labelButtonEmail, lang.labelButtonTutorial, lang.labelButtonPhone, menu.phoneNumber, menu.buttonSound.transform,
+            menu.buttonAccFB.transform, menu.buttonAccZalraVan.transform, menu.buttonAccGuest.transform);
+        Scenes.PlaceInto(menu.panelResetPw, lang.labelChangePwTitle, lang.labelChangePwOldPw, lang.labelChangePwNewPw, lang.labelChangePwReNewPw,
+            lang.labelChangePwButtonChangePw, lang.labelChangePwButtonCancel, lang.labelChangePwPHOldPw, lang.labelChangePwPHNewPw,
+            lang.labelChangePwPHReNewPw);
+        Scenes.PlaceInto(menu.panelChangeEmail, lang.labelChangeEmailTitle, lang.labelChangeEmailCurrEmail, lang.labelChangeEmailEmail,
+            lang.labelChangeEmailPHEmail, lang.labelChangeEmailPassword, lang.labelChangeEmailPHPassword, lang.labelChangeEmailButtonChange,
+            lang.labelChangeEmailButtonCancel, menu.currEmail);
+        Scenes.PlaceInto(menu.panelChangePhone, lang.labelChangePhoneTitle, lang.labelChangePhoneCurrPhone, lang.labelChangePhonePHPhone,
+            lang.labelChangePhoneButtonChange, lang.labelChangePhoneButtonCancel, menu.currPhone);
+        Scenes.PlaceInto(menu.panelChat, menu.chat, lang.labelButtonSend, lang.labelInputChat);
+        Scenes.PlaceInto(menu.panelTutorial, lang.btnTut, lang.btnRule);
+        Scenes.PlaceInto(menu.panelFacebook, menu.titleFacebookTutorial);
+        Scenes.PlaceInto(menu.panelLogout, lang.labelWarningLogout, lang.labelButtonLogout, lang.labelButtonCancelLogout);
+        Scenes.PlaceInto(menu.dialogConfirmTutorial, lang.LabelDialogTut, lang.LabelAcceptDialogTut, lang.LabelCancelDialogTut);
+        Scenes.PlaceInto(menu.dialogInvite.gameObject, menu.messageInvite, lang.labelButtonAccept, lang.labelButtonCancel);
+        Scenes.PlaceInto(menu.panelDealsInfo, menu.titleDeals, menu.imgDeals, lang.btnGetDeals);
+        Scenes.PlaceInto(menu.dailyRewardBox, menu.Title, menu.Button, menu.RewardButton);
+        menu.menu2.SetActive(false);
+        menu.panelSetting.SetActive(false);
+        menu.panelLogout.SetActive(false);
+        menu.dialogConfirmTutorial.SetActive(false);
+        menu.panelDealsInfo.SetActive(false);
+        menu.dailyRewardBox.SetActive(false);
         menu.panelChat.SetActive(false);
+        menu.panelFacebook.SetActive(false);
         menu.panelResetPw.SetActive(false);
         menu.panelChangeEmail.SetActive(false);
         menu.panelChangePhone.SetActive(false);
