@@ -686,6 +686,7 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
     {
         isDialog = false;
         UserAuth.loginType = lastLoginType;
+        UserAuth.isRelogin = false;
         panelLogout.SetActive(false);
     }
 

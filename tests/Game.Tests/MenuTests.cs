@@ -97,8 +97,10 @@ public class MenuTests
 
             h.Do("call MenuGame.DataDealsButton");
             Assert.True(h.RunUntil(() => menu.panelDealsInfo.activeSelf && menu.titleDeals.text == "Nạp lần đầu"), h.Show());
-            menu.SendMessage("closeDeals");
-            Assert.True(h.RunUntil(() => !menu.panelDealsInfo.activeSelf), h.Show());
+            h.Do("call MenuGame.callGetDeals");
+            Assert.True(h.RunUntil(() => h.Scene == "Shop"), h.Show());
+            h.Run(0.1f);
+            Assert.True(h.Find<ShopGame>().panelBuyGoldDetail.activeSelf, h.Show());
         }
         using (Harness h = new Harness())
         {
@@ -175,10 +177,18 @@ public class MenuTests
             h.Do("call MenuGame.ButtonSound");
             Assert.Equal(1, PlayerPrefs.GetInt("SoundGame"));
 
+            Assert.DoesNotContain(Lang(DefineLanguage.MenuDialogLogout), h.Show());
             h.Do("call MenuGame.ButtonGuest");
             Assert.True(menu.panelLogout.activeSelf);
+            Assert.Contains(Lang(DefineLanguage.MenuDialogLogout), h.Show());
             h.Do("call MenuGame.CancelLogOut");
             Assert.Equal(UserAuth.LoginType.ZalraVan, UserAuth.loginType);
+            Assert.False(UserAuth.isRelogin);
+            h.Do("call MenuGame.ButtonZalraVanAcc");
+            h.Do("call MenuGame.AcceptLogOut");
+            Assert.True(h.RunUntil(() => h.Scene == "Login"), h.Show());
+            h.Run(2f);
+            Assert.True(h.Scene == "Login" && h.Find<UserAuth>().panelLogin.activeSelf, h.Show());
         }
     }
 
