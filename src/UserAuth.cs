@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 using socketplugin;
 using SimpleJSON;
 using Facebook.Unity;
@@ -75,9 +76,9 @@ public class UserAuth : MonoBehaviour, loginListener, updateversionListener
     private float timeLeave = 0f;
 
     /// <summary>
-    /// Warms the PlayerPrefs caches the menu reads, then picks what to show: a re-login of the
-    /// kind chosen in settings, the saved auto-login, the account form when the way back says so
-    /// (22), or the start panel.
+    /// Warms the PlayerPrefs caches the menu reads, then picks what to show: the lock notice when
+    /// the account was locked, a re-login of the kind chosen in settings, the saved auto-login, the
+    /// account form when the way back says so (22), or the start panel.
     /// </summary>
     void Start()
     {
@@ -86,7 +87,11 @@ public class UserAuth : MonoBehaviour, loginListener, updateversionListener
         inputLoginPassword.value = PlayerPrefs.GetString("Password");
         toggleRemember.value = PlayerPrefs.GetString("UserName") != string.Empty;
         ShowPanel(panelStart);
-        if (isRelogin)
+        if (ShareNetWork.islocktaikhoan)
+        {
+            notiMessage.ShowNotification(ShareNetWork.messlocktaikhoan);
+        }
+        else if (isRelogin)
         {
             isRelogin = false;
             switch (loginType)
@@ -264,12 +269,35 @@ public class UserAuth : MonoBehaviour, loginListener, updateversionListener
     }
 
     /// <summary>
-    /// The graph query for the signed-in user gives the Facebook id (the server's nick, used for
-    /// the avatar URL) and the name; without a Facebook sign-in it answers with an error.
+    /// Initialises the SDK once, then signs in with read permissions; only a signed-in user is
+    /// asked the graph for /me, which gives the Facebook id (the server's nick, used for the avatar
+    /// URL) and the name. A failed or cancelled sign-in shows the failure notice.
     /// </summary>
     public void ButtonLoginFB()
     {
         SoundManager.instance.PlayEfxClicked();
+        if (FB.IsInitialized)
+        {
+            LogInFacebook();
+        }
+        else
+        {
+            FB.Init(LogInFacebook);
+        }
+    }
+
+    private void LogInFacebook()
+    {
+        FB.LogInWithReadPermissions(new List<string> { "public_profile" }, OnFacebookLogin);
+    }
+
+    private void OnFacebookLogin(ILoginResult result)
+    {
+        if (result == null || result.Cancelled || !string.IsNullOrEmpty(result.Error))
+        {
+            notiMessage.ShowNotification(DefineLanguage.NotifyLoginFBFail[GlobalVariable.Instance.indexLanguage]);
+            return;
+        }
         FB.API("/me?fields=id,name", HttpMethod.GET, OnFacebookMe);
     }
 

@@ -120,6 +120,7 @@ namespace GameServer
                 else error = "PasswordSent";   // the stand-in has no mail to send; it only answers
             }
             else error = "UnknownUser";
+            if (a != null && a.Locked) { error = "Locked"; a = null; }
             if (a == null)
             {
                 Message no = new Message((byte)1);
@@ -136,6 +137,24 @@ namespace GameServer
             myIO.writeInt(secret, ok);
             Send(c, ok);
             c.Secret = secret;
+        }
+
+        /// <summary>
+        /// A line of the server's standard input: "lock &lt;user name&gt;" locks that account (93 goes to it
+        /// if it is online; its later logins are refused). The answer is printed.
+        /// </summary>
+        public string Command(string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 2);
+            if (words[0] != "lock" || words.Length < 2) return "commands: lock <user name>";
+            lock (Gate)
+            {
+                Account a = Accounts.Find(x => x.Name == words[1]);
+                if (a == null) return "no account " + words[1];
+                a.Locked = true;
+                LockAccount(a, Text(null, "Locked"));
+                return "locked " + a.Name;
+            }
         }
 
         /// <summary>Consecutive login days, for the daily login reward.</summary>

@@ -1,4 +1,5 @@
-// Stand-in game server: the console program (see README): --udp 1111 --http 8186 --data DIR --seed N --old-version --log
+// Stand-in game server: the console program (see README): --udp 1111 --http 8186 --data DIR --seed N --old-version --log;
+// it reads commands on its standard input (Command: "lock <user name>").
 using System;
 using System.IO;
 using System.Threading;
@@ -29,6 +30,7 @@ namespace GameServer
             }
             server.Start(udpPort, httpPort, data, seed);
             Console.WriteLine("game server: udp 127.0.0.1:" + server.UdpPort + ", http " + server.HttpRoot);
+            for (string line; (line = Console.ReadLine()) != null; ) Console.WriteLine(server.Command(line));
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }

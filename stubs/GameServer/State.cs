@@ -23,6 +23,7 @@ namespace GameServer
         public string Avatar = "", Sticks = "";
         public int Secret;             // secret of the current login, 0 before the first
         public bool Online;
+        public bool Locked;            // "lock <name>" on the server's standard input: logins are refused
         public Client Client;          // the link that logged in last
         public List<int> Friends = new List<int>();
         public List<JsonObject> Mails = new List<JsonObject>();

@@ -1,5 +1,5 @@
-// Stands in for the Facebook SDK (Facebook.Unity). There is no Facebook here: the user is never
-// signed in, and every call that answers through a callback answers with an error.
+// Stands in for the Facebook SDK (Facebook.Unity). There is no Facebook here: Init completes at once,
+// the user is never signed in, and every call that answers through a callback answers with an error.
 using System;
 using System.Collections.Generic;
 
@@ -20,7 +20,13 @@ namespace Facebook.Unity
     {
     }
 
+    public interface ILoginResult : IResult
+    {
+    }
+
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
+
+    public delegate void InitDelegate();
 
     public enum HttpMethod
     {
@@ -31,6 +37,25 @@ namespace Facebook.Unity
 
     public static class FB
     {
+        public static bool IsInitialized { get; private set; }
+
+        public static void Init(InitDelegate onInitComplete = null)
+        {
+            IsInitialized = true;
+            if (onInitComplete != null)
+            {
+                onInitComplete();
+            }
+        }
+
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        {
+            if (callback != null)
+            {
+                callback(new NotAvailable());
+            }
+        }
+
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
             if (callback != null)
@@ -51,7 +76,7 @@ namespace Facebook.Unity
         {
         }
 
-        class NotAvailable : IShareResult, IGraphResult
+        class NotAvailable : IShareResult, IGraphResult, ILoginResult
         {
             public string Error { get { return "Facebook is not available"; } }
             public bool Cancelled { get { return false; } }

@@ -317,9 +317,15 @@ public class BilliardsTests
     {
         using (Harness h = new Harness())
         {
-            GameServer.Account a = Lobby(h);
-            lock (h.Server.Gate) h.Server.LockAccount(a, "Tài khoản bị khóa");
-            Assert.True(h.RunUntil(() => h.Scene == "Login"), h.Show());
+            Lobby(h);
+            string locked = h.Server.Text(ShareNetWork.gamelanguage, "Locked");
+            h.Server.Command("lock Bida Tester");
+            Assert.True(h.RunUntil(() => h.Scene == "Login" && h.Show("UserAuth").Contains(locked)), h.Show());
+            h.Run(3.5f);
+            h.Do("call UserAuth.ButtonPlayNow");
+            Assert.True(h.RunUntil(() => h.Show("UserAuth").Contains(locked)), h.Show());
+            h.Run(1f);
+            Assert.Equal("Login", h.Scene);
         }
     }
 }

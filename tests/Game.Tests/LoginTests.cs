@@ -122,6 +122,7 @@ public class LoginTests
         using (Harness h = new Harness())
         {
             h.Do("call UserAuth.ButtonLoginFB");
+            Assert.True(Facebook.Unity.FB.IsInitialized);
             Notice(h, Lang(DefineLanguage.NotifyLoginFBFail));
             Assert.Equal("Login", h.Scene);
         }

@@ -289,6 +289,8 @@ public class ShopTests
             h.Do("call GiaiDau.TheLeButton");
             Assert.Equal("Thể lệ giải đấu", giai.openInfo.lbTitle.text);
 
+            h.Do("call ItemGiaiDau#2.ButtonDK");
+            Assert.Contains("200.000", giai.labelDangKy.text);
             h.Do("call ItemGiaiDau.ButtonDK");
             Assert.Contains("10.000", giai.labelDangKy.text);
             h.Do("call GiaiDau.DongYButton");
