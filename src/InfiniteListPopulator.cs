@@ -1,7 +1,7 @@
 /*
  * Fills a scroll view: one row per entry of listItemsScrollView, made from itemPrefab under the
- * table and bound through BindDataItemScrollView by the kind of list. Rows already there are
- * reused, extra rows removed.
+ * table and bound through BindDataItemScrollView by the kind of list. The rows are made afresh
+ * on each bind: a binder switches on only what its row shows.
  */
 using System.Collections;
 using SimpleJSON;
@@ -61,15 +61,15 @@ public class InfiniteListPopulator : MonoBehaviour
     private void BindRows()
     {
         int count = listItemsScrollView == null ? 0 : listItemsScrollView.Count;
-        while (table.transform.childCount > count)
+        while (table.transform.childCount > 0)
         {
-            Transform extra = table.transform.GetChild(table.transform.childCount - 1);
-            extra.SetParent(null);
-            Destroy(extra.gameObject);
+            Transform old = table.transform.GetChild(0);
+            old.SetParent(null);
+            Destroy(old.gameObject);
         }
         for (int i = 0; i < count; i++)
         {
-            GameObject row = i < table.transform.childCount ? table.transform.GetChild(i).gameObject : NGUITools.AddChild(table.gameObject, itemPrefab);
+            GameObject row = NGUITools.AddChild(table.gameObject, itemPrefab);
             row.GetComponent<InfiniteItemBehavior>().itemDataIndex = i;
             BindRow(row, listItemsScrollView[i], i);
         }

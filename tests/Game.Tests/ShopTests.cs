@@ -36,6 +36,13 @@ public class ShopTests
 
     static string Notice(ShopGame shop) { return shop.notiMessage.label.gameObject.activeSelf ? shop.notiMessage.label.text : ""; }
 
+    /// <summary>The buttons each cue row shows, row by row.</summary>
+    static string CueButtons(ShopGame shop)
+    {
+        return string.Join(" ", shop.scrollViewBuySpinny.GetComponent<InfiniteListPopulator>().table.transform.Cast<Transform>().Select(row =>
+            string.Join("+", row.GetChild(4).Cast<Transform>().Where(b => b.gameObject.activeSelf).Select(b => b.name))));
+    }
+
     [Fact]
     public void Shop_OpensTheTabOfTheScreenId_BackByTheStack()
     {
@@ -135,10 +142,15 @@ public class ShopTests
             Assert.True(h.RunUntil(() => shop.labelsGold[0].text == "60.000"), h.Show("ShopGame"));
             Assert.True(h.RunUntil(() => shop.GetComponentsInChildren<TimeSkinny>().Any(t => t.labelDay.text == "29")), h.Show("ShopGame"));
             Assert.Equal(2, shop.currSpinnyUsed);
+            const string others = " ButtonBuy-gold-3 ButtonBuy-gold-6 ButtonBuy-gold-4 ButtonBuy-gold-5";
+            Assert.True(h.RunUntil(() => CueButtons(shop) == "ButtonReady-jewel-1 ButtonUsed-gold-2" + others),
+                CueButtons(shop));
 
             h.Do("call ShopGame.ReceiveMessageReadySpinny ButtonReady-jewel-1");
             Assert.True(h.RunUntil(() => shop.currSpinnyUsed == 1), h.Show("ShopGame"));
             Assert.StartsWith("1&1", a.Sticks);
+            Assert.True(h.RunUntil(() => CueButtons(shop) == "ButtonUsed-jewel-1 ButtonReady-gold-2" + others),
+                CueButtons(shop));
         }
     }
 
