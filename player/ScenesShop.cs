@@ -68,6 +68,15 @@ public class ShopLayout : MonoBehaviour
             list.GetComponent<InfiniteListPopulator>().shopObj = shop.gameObject;
         Transform buttons = shop.scrollViewBuySpinny.GetComponent<InfiniteListPopulator>().itemPrefab.transform.GetChild(4);
         for (int i = 0; i < 4; i++) buttons.GetChild(i).gameObject.SetActive(false);
+        // A VIP row (a prefab): card, five bonuses, its buy button (child 6) and price, then its
+        // countdown, which shows with groupTime.
+        InfiniteListPopulator vipList = shop.scrview.GetComponent<InfiniteListPopulator>();
+        GameObject vipRow = vipList.itemPrefab = Scenes.PrefabFor(vipList.itemPrefab, "Prefabs/ItemBuyVip");
+        vipRow.transform.GetChild(7);
+        BuyVip_Item vip = vipRow.AddComponent<BuyVip_Item>();
+        vip.buyButton = vipRow.transform.GetChild(6).gameObject;
+        Scenes.PlaceInto(vip.groupTime, vip.Days, vip.Hours, vip.Minutes, vip.Seconds, vip.titleDays, vip.titleHours, vip.titleMinutes,
+            vip.titleSeconds, vip.timeLeftTitle);
         foreach (GameObject hidden in new[] { shop.panelBuyGoldDetail, shop.panelBuyDiamondDetail, shop.panelDialogBuy, shop.panelDialogBuySMS,
             shop.panelDialogBuyDiamon, shop.panelGiftCode, shop.PanelConfirm, shop.panelDealsInfo, shop.panelLoading.gameObject })
             hidden.SetActive(false);

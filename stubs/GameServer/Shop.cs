@@ -258,7 +258,7 @@ namespace GameServer
 
         /// <summary>
         /// C->S 67 userid, u8 id of GetThongTinVip: paid in gold, or diamonds when the gold price is 0;
-        /// the tier is the card's (vipcard3 1 … vipcard1 3), days are added to the time left.
+        /// the tier is the card's (vipcard1 1 day … vipcard3 3 month), days are added to the time left.
         /// S->C 67: u8 1, i32 vip, i64 ms left, i64 money, i64 jewel, str / u8 0, str.
         /// </summary>
         void OnBuyVip(Client c, Message m)
@@ -276,7 +276,7 @@ namespace GameServer
                 return;
             }
             if (byGold) a.Money -= cost; else a.Jewel -= cost;
-            a.Vip = 4 - int.Parse(((string)vip["image"]).Substring("vipcard".Length));
+            a.Vip = int.Parse(((string)vip["image"]).Substring("vipcard".Length));
             a.VipUntil = Math.Max(Now, a.VipUntil) + (long)vip["days"] * 86400000L;
             Message r = new Message((byte)67);
             myIO.writeByte(1, r);

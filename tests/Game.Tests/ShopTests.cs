@@ -178,10 +178,15 @@ public class ShopTests
             h.Do("call ShopGame.BackButton");
             Assert.True(shop.panelBuyVip.activeSelf);
             h.Do("call ShopGame.callConfirm Child6");
+            Assert.Equal(string.Format(Lang(DefineLanguage.BuyVIPConfirm), Lang(DefineLanguage.TypeVIPDay), "50 " + Lang(DefineLanguage.DiamondUnit)),
+                shop.LabelWarning.text);
             h.Do("call ShopGame.callBuyVIP");
             Assert.True(h.RunUntil(() => shop.labelsDiamond[0].text == "50"), h.Show("ShopGame"));
             Assert.Equal(1, ShareNetWork.player.vip);
             Assert.Contains("VIP 1", Notice(shop));
+            Transform vipRows = shop.scrview.GetComponent<InfiniteListPopulator>().table.transform;   // buy button shown / bought shown
+            Assert.True(h.RunUntil(() => string.Join(" ", vipRows.Cast<Transform>().Select(r => r.GetChild(6).gameObject.activeSelf + "/"
+                + r.GetComponent<BuyVip_Item>().buyDone.activeSelf)) == "False/True True/False True/False"), h.Show("ShopGame"));
         }
     }
 
