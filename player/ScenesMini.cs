@@ -72,7 +72,8 @@ static partial class Scenes
 
 /// <summary>
 /// MiniGameManager as the scene holds it: each game's scripts on its (hidden) game object, the
-/// help pages, the jackpot panel with its row prefab, and the dialogs closed.
+/// help pages, the jackpot panel with its list and row prefab, the boards' list with its grid, and
+/// the dialogs closed.
 /// </summary>
 public class MiniGameLayout : MonoBehaviour
 {
@@ -93,6 +94,11 @@ public class MiniGameLayout : MonoBehaviour
         mg.item.transform.SetParent(prefabs.transform, false);
         Item row = mg.item.AddComponent<Item>();
         Scenes.Point(ref row.minigame, mg);
+        Scenes.PlaceInto(mg.panelJackpot, mg.scrollview.transform);
+        // The boards' list: its grid is its first child; the row templates it clones wait with the prefabs.
+        Transform boardList = mg.leaderBoard.leaderBoardList.transform;
+        while (boardList.childCount > 0) boardList.GetChild(0).SetParent(prefabs.transform, false);
+        Scenes.Child(boardList, "Grid").gameObject.AddComponent<UIGrid>();
         // The bet tiers of the jackpot list.
         string[] tiers = { "100", "1000", "10000" };
         for (int i = 0; i < tiers.Length; i++)
@@ -108,6 +114,8 @@ public class MiniGameLayout : MonoBehaviour
         PokerController poker = pokerPanel.AddComponent<PokerController>();
         pokerPanel.AddComponent<PokerNetwork>();
         Scenes.Point(ref poker.MManager, mg);
+        Scenes.PlaceInto(poker.panelResult, poker.labelResult, poker.labelTextResult);
+        poker.panelResult.SetActive(false);
         News(pokerPanel, MovingNotification.MiniGameType.Pocker);
 
         GameObject slotPanel = Panel(mg.slot777, "Slot777");

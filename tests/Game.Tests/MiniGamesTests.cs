@@ -73,6 +73,8 @@ public class MiniGamesTests
             Assert.Equal(100000 - 100 + (long)row["reward"], Money(h, a));
             Assert.Equal(Money(h, a), ShareNetWork.player.money);
             if ((long)row["reward"] > 0) Assert.Equal(CommonFunction.FormatMoney((long)row["reward"]), poker.labelResult.text);
+            Assert.True(h.RunUntil(() => !poker.panelResult.activeSelf), h.Show("PokerController"));
+            Assert.DoesNotContain("labelResult", h.Show("PokerController"));   // closes with its panel
 
             ShareNetWork.player.money = 100;   // the bet must be below the balance
             h.Do("call PokerController.StartSlotMachine");
@@ -267,7 +269,11 @@ public class MiniGamesTests
         GameServer.Account a;
         using (Harness h = Menu(out a))
         {
-            lock (h.Server.Gate) h.Server.RecordSlot(0, a, new JsonObject { ["bet"] = 100, ["reward"] = 5000, ["note"] = "Tứ quý", ["type"] = 0 });
+            lock (h.Server.Gate)
+            {
+                h.Server.RecordSlot(0, a, new JsonObject { ["bet"] = 100, ["reward"] = 5000, ["note"] = "Tứ quý", ["type"] = 0 });
+                h.Server.RecordSlot(1, a, new JsonObject { ["bet"] = 2000, ["reward"] = 9000, ["note"] = "Ba bảy", ["betLine"] = 20, ["rewardLine"] = 1 });
+            }
             MiniGameManager mg = h.Find<MiniGameManager>();
             Assert.Equal(CommonFunction.FormatMoney(100000), h.Find<ValueInfo>().gold.text);
             h.Do("call MyButton.OnClick");                          // tier "100"
@@ -278,11 +284,19 @@ public class MiniGamesTests
             rows[1].SendMessage("OnPress", true);
             Assert.True(mg.slot777.gameObject.activeSelf);
             Assert.False(mg.panelJackpot.activeSelf);
+            Assert.DoesNotContain("Cao Thấp Bida", h.Show("MiniGameManager"));
 
             h.Do("call MiniGameManager.ShowPocker");
             Assert.True(h.RunUntil(() => h.Show("PokerController").Contains("Mini Tester thắng 5000 ở Poker")), h.Show("PokerController"));
             h.Do("call PokerController.Achiement");
             Assert.True(h.RunUntil(() => mg.leaderBoard.gameObject.activeSelf && h.Show("PanelLeaderBoardJackPot").Contains("Tứ quý")), h.Show());
+            h.Do("call PanelLeaderBoardJackPot.Close");
+            System.Func<string> board = () => mg.leaderBoard.gameObject.activeSelf ? h.Show("PanelLeaderBoardJackPot") : "";
+            h.Do("call SlotController.ShowLeaderBoard");            // a board after another board
+            Assert.True(h.RunUntil(() => board().Contains("Ba bảy")), board());
+            Assert.DoesNotContain("Tứ quý", board());
+            h.Do("call PokerController.Achiement");
+            Assert.True(h.RunUntil(() => board().Contains("Tứ quý")), board());
         }
         using (Harness h = new Harness())                            // the list on Login asks to log in first
         {
