@@ -26,6 +26,7 @@ static partial class Scenes
                     { "ThuyCungMain.AllDots", 20 },
                     { "ThuyCungLine.objectsLine", 3 },
                     { "ThuyCungDaoVang.listItem", 3 },
+                    { "ThuyCungPanelLines.lineItems", 20 },
                 }
             });
     }
@@ -217,8 +218,8 @@ public class NoHuThanTaiLargeLayout : MonoBehaviour
 }
 
 /// <summary>
-/// MainThuyCung as its scene file holds it: the dots numbered 1-20 (as the lines they end), the
-/// icons named, the reels and the bonus panel pointing at the main script, the history and top
+/// MainThuyCung as its scene file holds it: the dots and the line picker's items numbered 1-20 (as
+/// the lines they end), the icons named, the reels and the bonus panel pointing at the main script, the history and top
 /// lists on their (closed) panels, the other side panels closed.
 /// </summary>
 public class ThuyCungLayout : MonoBehaviour
@@ -229,6 +230,12 @@ public class ThuyCungLayout : MonoBehaviour
         for (int i = 0; i < main.AllDots.Length; i++) main.AllDots[i].dotID = i + 1;
         for (int i = 0; i < main.AllIcons.Length; i++) main.AllIcons[i] = "icon" + i;
         foreach (ThuyCungLine line in main.ThuyCungLines) Scenes.Point(ref line.thuyCungMainFrame, main);
+        for (int i = 0; i < main.panelLines.lineItems.Length; i++)
+        {
+            main.panelLines.lineItems[i].connectedID = i + 1;
+            Scenes.Point(ref main.panelLines.lineItems[i].ThuyCungMainFrame, main);
+        }
+        main.panelLines.gameObject.SetActive(false);
         Scenes.Point(ref main.PanelDaoVang.mainPanel, main);
         foreach (ThuyCungItemDaoVang card in main.PanelDaoVang.listItem) Scenes.Point(ref card.daoVang, main.PanelDaoVang);
         GameObject banner = new GameObject("WinBanner");    // the win text sits in a banner the round hides

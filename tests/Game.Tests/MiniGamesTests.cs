@@ -168,11 +168,16 @@ public class MiniGamesTests
             ThuyCungMain main = h.Find<ThuyCungMain>();
             Assert.True(h.RunUntil(() => main.MucDat.text == "100"), h.Show());
             Assert.True(h.RunUntil(() => main.lbSide.text.Contains("Mini Tester thắng 7000 ở Thủy Cung")), main.lbSide.text);   // this game's notices
+            h.Do("call ThuyCungMain.OpenSelectLine");
+            h.Do("call ThuyCungPanelLines.Le");                     // the odd lines, 10 of 20
+            h.Do("call ThuyCungMain.CloseSelectLine");
+            Assert.Equal("10", main.numLines.text);
             h.Do("call ThuyCungMain.StartSpin");
             Assert.True(h.RunUntil(() => LastRow(h, 4).ContainsKey("sessionid")), h.Show());
             JsonObject row = LastRow(h, 4);
             Assert.True(h.RunUntil(() => main.playerGold.text == CommonFunction.FormatMoney(Money(h, a)), 8), h.Show());
-            Assert.Equal(100000 - 2000 + (long)row["reward"], Money(h, a));
+            Assert.Equal("10", (string)row["betLine"]);
+            Assert.Equal(100000 - 1000 + (long)row["reward"], Money(h, a));
 
             lock (h.Server.Gate) h.Server.MiniOf(a).MinerTurns = 1;
             h.Do("call ThuyCungMain.OpenDaoVang");
