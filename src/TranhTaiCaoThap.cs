@@ -123,8 +123,7 @@ public class TranhTaiCaoThap : MonoBehaviour, slothilowbidaListener
     private string message;
 
     /// <summary>
-    /// Treated as the wheel's current slot: DoneLoadData measures the travel to the result from it,
-    /// and PlayStopBall compares it with previousBall.
+    /// Treated as the wheel's current slot: DoneLoadData measures the travel to the result from it.
     /// </summary>
     public int CurrentSpinning
     {
@@ -352,8 +351,9 @@ public class TranhTaiCaoThap : MonoBehaviour, slothilowbidaListener
         }
         else
         {
-            // Equal values fail both tests and count as a loss.
-            if ((_isPlayerHigh && CurrentSpinning > previousBall) || (!_isPlayerHigh && CurrentSpinning < previousBall))
+            // The server's ball is judged, not the one the wheel stopped on. Equal values fail
+            // both tests and count as a loss.
+            if ((_isPlayerHigh && card + 1 > previousBall) || (!_isPlayerHigh && card + 1 < previousBall))
             {
                 //Nhanthuong
                 nenBall.spriteName = "6";

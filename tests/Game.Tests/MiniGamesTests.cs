@@ -243,26 +243,38 @@ public class MiniGamesTests
             UILabel progress = bida.progColl.transform.GetChild(0).GetComponent<UILabel>();
             UILabel result = bida.panelGiai.transform.GetChild(0).GetChild(0).GetComponent<UILabel>();
             GameServer.HiLoRun run = h.Server.MiniOf(a).HiLo[1];
-            // a spin stops the wheel with the server's ball under the arrow (the ball the client judges)
-            System.Func<string, int> spin = call =>
+            // a spin stops the wheel with the server's ball under the arrow, or drifts that many degrees
+            // from its plan (the wheel then shows another ball); the client judges the server's ball
+            System.Func<string, float, int> spin = (call, drift) =>
             {
                 h.Do("call TranhTaiCaoThap." + call);
+                if (drift != 0)
+                {
+                    h.Run(3f);                                              // the plan is made, the wheel slows
+                    bida.biQuay.localEulerAngles += new Vector3(0, 0, drift);
+                }
                 Assert.True(h.RunUntil(() => bida.spriteCao.GetComponent<UIButton>().isEnabled || bida.panelGiai.activeSelf, 20), h.Show("TranhTaiCaoThap"));
-                lock (h.Server.Gate) Assert.Equal((run.Open ? run.Card : int.Parse(LastRow(h, 6)["result"].ToString().Split(',').Last())) + 1, bida.CurrentSpinning);
-                return bida.CurrentSpinning;
+                int ball;
+                lock (h.Server.Gate) ball = (run.Open ? run.Card : int.Parse(LastRow(h, 6)["result"].ToString().Split(',').Last())) + 1;
+                if (drift == 0) Assert.Equal(ball, bida.CurrentSpinning);
+                else Assert.NotEqual(ball, bida.CurrentSpinning);
+                bida.biQuay.localEulerAngles -= new Vector3(0, 0, drift);
+                return ball;
             };
             Assert.True(h.RunUntil(() => bida.muc1.text == "100"), h.Show("TranhTaiCaoThap"));
-            int first = spin("SetHigh");
+            int first = spin("SetHigh", 0);
             Assert.Equal("ball" + first + "a", bida.sprPrevBall.spriteName);
             Assert.Equal(100000 - 100, Money(h, a));
-            Assert.True(spin("SetHigh") > first && run.Open);              // seed 1: ball 6, then 8, a win
+            Assert.True(spin("SetHigh", 48) > first && run.Open);          // seed 1: ball 6, then 8, a win; the wheel stops two balls short
             Assert.Equal("1/12", progress.text);
+            Assert.True(bida.buttonNhanThuong.GetComponent<BoxCollider>().enabled);
             h.Do("call TranhTaiCaoThap.NhanThuong");
             Assert.StartsWith("+", result.text);
             Assert.True(h.RunUntil(() => LastRow(h, 6) != null), h.Show("TranhTaiCaoThap"));
+            Assert.Equal("5,7", LastRow(h, 6)["result"].ToString());
             lock (h.Server.Gate) { run.Cards = new List<int> { 5, 7, 14 }; run.Card = 14; run.Prize = 200; }   // a run left at ball 15
             Assert.True(h.RunUntil(() => bida.sprPrevBall.spriteName == "ball15a", 10), h.Show("TranhTaiCaoThap"));
-            Assert.True(spin("SetHigh") < 15 && !run.Open);                // nothing is higher: a loss
+            Assert.True(spin("SetHigh", 0) < 15 && !run.Open);             // nothing is higher: a loss
             Assert.Equal(LastRow(h, 6)["note"].ToString(), result.text);
             Assert.Equal("2/12", progress.text);
         }
