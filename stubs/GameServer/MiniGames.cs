@@ -28,9 +28,11 @@ namespace GameServer
     public class MiniState
     {
         public long VpSession;
-        public int VpHand;              // 0 idle, 1 first hand dealt (waiting for the draw)
+        public int VpHand;              // 0 idle, 1 first hand dealt (waiting for the draw), 2 a win offered
+                                        // double or nothing, 3 a double won (offered again)
         public int[] VpCards = new int[5];
-        public long VpBase, VpStake;
+        public int[] VpDouble;          // the last double's cards: the dealer's, the player's, three more
+        public long VpBase, VpStake, VpPrize;
         public List<int> VpDeck = new List<int>();
         public HiLoRun[] HiLo = { new HiLoRun(), new HiLoRun() };   // 0: cmd 43, 1: cmd 46
         public int MinerTurns, FreeSpins;
@@ -597,11 +599,14 @@ namespace GameServer
         /// <summary>
         /// C->S 45 userid, u8 0, u8 game, i64 session, u8 hand, u8 command, 5 x u8 hold, i64 base stake,
         /// i64 stake (play) | u8 1, u8 game (jackpot) | u8 2, u8 game (start).
-        /// Play and start -> code 0 / 2: u8 game, i64 session, u8 hand (0 idle, 1 dealt), u8 n, n x u8
-        /// hand list ([1..5] cards, [6..10] suggested holds, [11] value of the hand, [12..16] 0), i64 x 3
-        /// stake levels, i64 balance, i64 base stake, i64 stake (the win after a draw), u8 result (0 won,
-        /// 9 lost, 126 jackpot), str. Jackpot -> code 1: u8 game, i64 jackpot. A refused play (stake not
-        /// covered; a draw not matching the dealt hand's session and stake) -> code 3: str.
+        /// Play and start -> code 0 / 2: u8 game, i64 session, u8 hand (0 idle, 1 dealt, 2 a win offered
+        /// double or nothing, 3 a double won), u8 n, n x u8 hand list ([1..5] cards, or a double's: the
+        /// dealer's, the player's, three more; [6..10] suggested holds, [11] value of the hand, [12..16] 0),
+        /// i64 x 3 stake levels, i64 balance, i64 base stake, i64 stake (the win after a draw, the prize in
+        /// play), u8 result (0 won, 9 lost, 126 jackpot), str. A winning hand (not the jackpot) is paid
+        /// only when collected (hand 2 or 3, command 0); command 1 doubles: the player's card above the
+        /// dealer's doubles the prize, else it is lost. Jackpot -> code 1: u8 game, i64 jackpot. A refused
+        /// play (stake not covered; a play not matching the hand's session and stake) -> code 3: str.
         /// </summary>
         void OnVideoPoker(Client c, Message m)
         {
@@ -622,7 +627,8 @@ namespace GameServer
             if (s.VpBase == 0) s.VpBase = s.VpStake = Stake(slot, 0, 0);
             if (sub == 2)
             {
-                VideoPokerReply(r, 2, game, s, a, s.VpHand == 1 ? s.VpStake : s.VpBase, s.VpHand == 1 ? HandText(s.VpCards) : "", 0);
+                VideoPokerReply(r, 2, game, s, a, s.VpHand == 3 ? s.VpDouble : s.VpCards, s.VpHand == 1 ? s.VpStake : s.VpHand > 1 ? s.VpPrize : s.VpBase,
+                    s.VpHand > 0 ? HandText(s.VpCards) : "", 0);
                 Send(c, r);
                 return;
             }
@@ -631,7 +637,7 @@ namespace GameServer
             int[] hold = new int[5];
             for (int i = 0; i < 5; i++) hold[i] = myIO.readByte(m);
             long baseStake = myIO.readLong(m), stake = myIO.readLong(m);
-            if (hand != s.VpHand || (hand == 1 && (session != s.VpSession || stake != s.VpStake)) || command != 1)
+            if (hand != s.VpHand || (hand > 0 && session != s.VpSession) || (hand == 1 && stake != s.VpStake) || (command != 1 && hand < 2))
             {
                 MiniError(c, 45, 3, MiniText("BadHand"));
                 return;
@@ -651,18 +657,48 @@ namespace GameServer
                 s.VpDeck = Deck(52);
                 for (int i = 0; i < 5; i++) s.VpCards[i] = Draw(s.VpDeck);
                 s.VpHand = 1;
-                VideoPokerReply(r, 0, game, s, a, s.VpStake, HandText(s.VpCards), 0);
+                VideoPokerReply(r, 0, game, s, a, s.VpCards, s.VpStake, HandText(s.VpCards), 0);
                 Send(c, r);
                 return;
             }
-            for (int i = 0; i < 5; i++) if (hold[i] == 0) s.VpCards[i] = Draw(s.VpDeck);
-            int kind = PokerHand(s.VpCards);
-            long win = kind == 0 ? TakeJackpot(slot, 0, 0) : kind < 9 ? s.VpStake * (long)Mini["videoPokerPay"][kind] : 0;
-            a.Money += win;
-            s.VpHand = 0;
-            string text = HandText(s.VpCards);
-            VideoPokerReply(r, 0, game, s, a, win, text, kind == 0 ? 126 : kind < 9 ? 0 : 9);
-            Send(c, r);
+            string text;
+            long win;
+            if (hand >= 2 && command == 1)
+            {
+                if (s.VpDeck.Count < 5) s.VpDeck = Deck(52);
+                s.VpDouble = new int[5];
+                for (int i = 0; i < 5; i++) s.VpDouble[i] = Draw(s.VpDeck);
+                bool won = CardValue(s.VpDouble[1]) > CardValue(s.VpDouble[0]);
+                s.VpPrize = won ? s.VpPrize * 2 : 0;
+                s.VpHand = won ? 3 : 0;
+                text = won ? MiniText("Win", s.VpPrize) : MiniText("Lose");
+                VideoPokerReply(r, 0, game, s, a, s.VpDouble, s.VpPrize, text, won ? 0 : 9);
+                Send(c, r);
+                if (won) return;
+                win = 0;
+            }
+            else if (hand >= 2)
+            {
+                win = s.VpPrize;
+                a.Money += win;
+                s.VpHand = 0;
+                text = MiniText("Collect", win);
+                VideoPokerReply(r, 0, game, s, a, s.VpCards, win, text, 0);
+                Send(c, r);
+            }
+            else
+            {
+                for (int i = 0; i < 5; i++) if (hold[i] == 0) s.VpCards[i] = Draw(s.VpDeck);
+                int kind = PokerHand(s.VpCards);
+                win = kind == 0 ? TakeJackpot(slot, 0, 0) : kind < 9 ? s.VpStake * (long)Mini["videoPokerPay"][kind] : 0;
+                text = HandText(s.VpCards);
+                s.VpHand = kind > 0 && kind < 9 ? 2 : 0;
+                if (s.VpHand == 2) s.VpPrize = win;
+                else a.Money += win;
+                VideoPokerReply(r, 0, game, s, a, s.VpCards, win, text, kind == 0 ? 126 : kind < 9 ? 0 : 9);
+                Send(c, r);
+                if (s.VpHand == 2) return;
+            }
             RecordSlot(slot, a, new JsonObject
             {
                 ["sessionid"] = s.VpSession, ["bet"] = s.VpStake, ["reward"] = win, ["note"] = text, ["result"] = string.Join(",", s.VpCards)
@@ -674,18 +710,18 @@ namespace GameServer
             return (string)Mini["hands"][PokerHand(cards)];
         }
 
-        void VideoPokerReply(Message r, int code, int game, MiniState s, Account a, long third, string text, int result)
+        void VideoPokerReply(Message r, int code, int game, MiniState s, Account a, int[] cards, long third, string text, int result)
         {
-            int kind = PokerHand(s.VpCards);
+            int kind = PokerHand(cards);
             myIO.writeByte(code, r);
             myIO.writeByte(game, r);
             myIO.writeLong(s.VpSession, r);
             myIO.writeByte(s.VpHand, r);
             myIO.writeByte(17, r);
             myIO.writeByte(0, r);
-            foreach (int card in s.VpCards) myIO.writeByte(card, r);
+            foreach (int card in cards) myIO.writeByte(card, r);
             // suggested holds: the cards of a pair or better, nothing otherwise
-            int[] v = s.VpCards.Select(CardValue).ToArray();
+            int[] v = cards.Select(CardValue).ToArray();
             for (int i = 0; i < 5; i++) myIO.writeByte(kind < 9 && (kind <= 5 || v.Count(x => x == v[i]) > 1) ? 1 : 0, r);
             myIO.writeByte(kind < 9 ? (int)Math.Min(127, (long)Mini["videoPokerPay"][kind]) : 0, r);
             for (int i = 0; i < 5; i++) myIO.writeByte(0, r);

@@ -142,6 +142,33 @@ public class MiniGamesTests
             Assert.True(h.RunUntil(() => vp.transform.Find("ShowResult").GetChild(1).GetComponent<UILabel>().text == "+" + CommonFunction.FormatMoney(jackpot), 8), h.Show("NoHuThanTaiController"));
             Assert.All(Enumerable.Range(0, 5), i => Assert.False(vp.transform.Find("Game1/Mask").GetChild(i).gameObject.activeSelf));
 
+            h.Run(2.5f);
+            h.Do("call NoHuThanTaiController.ButtonLat");            // a winning hand, then double or nothing
+            Assert.True(h.RunUntil(() => vp.labelBtLat.text == Lang(DefineLanguage.MiniGameNHTTRut), 8), h.Show("NoHuThanTaiController"));
+            for (int i = 0; i < 5; i++)                              // nothing held
+                if (vp.buttonHold[i].transform.GetChild(0).gameObject.activeSelf) h.Do("call NoHuThanTaiController.ButtonHold" + (i + 1));
+            long before;
+            lock (h.Server.Gate)
+            {
+                // drawn from the end: K, K, K, A, 3 (three of a kind, x3); then the double: the dealer's 5, the player's K, three more
+                h.Server.MiniOf(a).VpDeck.AddRange(new[] { 28, 24, 20, 51, 16, 9, 2, 50, 49, 48 });
+                before = a.Money;
+            }
+            h.Do("call NoHuThanTaiController.ButtonLat");
+            Transform buttons = vp.transform.Find("ButtonGo");
+            UILabel won = vp.transform.Find("ShowResult").GetChild(1).GetComponent<UILabel>();
+            Assert.True(h.RunUntil(() => buttons.GetChild(1).gameObject.activeSelf && won.text == "+6.000", 8), h.Show("NoHuThanTaiController"));
+            Assert.Equal(before, Money(h, a));                       // not paid while it is at stake
+            h.Do("call NoHuThanTaiController.ButtonTheo");
+            Assert.True(h.RunUntil(() => vp.rotPocker[0].GetComponent<UISprite>().spriteName == CommonFunction.ListPocker[16], 5), h.Show("NoHuThanTaiController"));
+            h.Do("call NoHuThanTaiController.ButtonHold3");          // the third card is turned: the player's king
+            Assert.True(h.RunUntil(() => vp.labelSoCuoc.text == "12.000", 5), h.Show("NoHuThanTaiController"));
+            Assert.Equal(CommonFunction.ListPocker[51], vp.rotPocker[2].GetComponent<UISprite>().spriteName);
+            h.Do("call NoHuThanTaiController.ButtonHuy");            // collect
+            Assert.True(h.RunUntil(() => won.text == "+12.000" && buttons.GetChild(0).gameObject.activeSelf, 5), h.Show("NoHuThanTaiController"));
+            Assert.Equal(before + 12000, Money(h, a));
+            Assert.Equal(12000, (long)LastRow(h, 5)["reward"]);
+
             lock (h.Server.Gate) a.Money = 0;                       // the server refuses the next deal
             h.Do("call NoHuThanTaiController.ButtonLat");
             Assert.True(h.RunUntil(() => vp.mesageLabel.text == "Bạn không đủ tiền để chơi."), h.Show("NoHuThanTaiController"));
