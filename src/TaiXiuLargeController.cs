@@ -174,14 +174,15 @@ public class TaiXiuLargeController : MonoBehaviour, bigtaixiuListener
     }
 
     /// <summary>
-    /// Adds the typed amount to the chosen line's pending stake.
+    /// Adds the typed amount to the chosen line's pending stake. An empty or non-numeric amount goes
+    /// as a bet of none, as on the other dice screens, and the server refuses it.
     /// </summary>
     public void AddBet()
     {
         long value;
         if (!long.TryParse(inputMoney.value, out value) || value <= 0)
         {
-            notiMessage.ShowNotification(DefineLanguage.MiniGameNotEnoughMoney1[GlobalVariable.Instance.indexLanguage]);
+            ShareNetWork.centersenddata.calldatbigtaixiu(new long[31]);
             return;
         }
         pending[betLine] += value;

@@ -133,6 +133,10 @@ public class DiceGamesTests
             Assert.True(h.RunUntil(() => table.labelMoney.text == "96.000"), h.Show());
             Assert.Contains("Xúc sắc 4: 2.000", table.labelBets.text);
 
+            h.Do("set TaiXiuLargeController.inputMoney 2.000");
+            h.Do("call TaiXiuLargeController.AddBet");
+            Assert.True(h.RunUntil(() => h.Show("NotiMessage").Contains("Mức cược không hợp lệ")), h.Show());
+
             h.Do("set TaiXiuLargeController.inputMoney 500000");
             h.Do("call TaiXiuLargeController.AddBet");
             h.Do("call TaiXiuLargeController.ConfirmBet");
