@@ -26,6 +26,7 @@ static partial class Scenes
                     { "ThuyCungMain.AllDots", 20 },
                     { "ThuyCungLine.objectsLine", 3 },
                     { "ThuyCungDaoVang.listItem", 3 },
+                    { "ThuyCungPanelLines.lineItems", 20 },
                 }
             });
     }
@@ -72,7 +73,8 @@ static partial class Scenes
 
 /// <summary>
 /// MiniGameManager as the scene holds it: each game's scripts on its (hidden) game object, the
-/// help pages, the jackpot panel with its row prefab, and the dialogs closed.
+/// help pages, the jackpot panel with its list and row prefab, the boards' list with its grid, and
+/// the dialogs closed.
 /// </summary>
 public class MiniGameLayout : MonoBehaviour
 {
@@ -93,6 +95,11 @@ public class MiniGameLayout : MonoBehaviour
         mg.item.transform.SetParent(prefabs.transform, false);
         Item row = mg.item.AddComponent<Item>();
         Scenes.Point(ref row.minigame, mg);
+        Scenes.PlaceInto(mg.panelJackpot, mg.scrollview.transform);
+        // The boards' list: its grid is its first child; the row templates it clones wait with the prefabs.
+        Transform boardList = mg.leaderBoard.leaderBoardList.transform;
+        while (boardList.childCount > 0) boardList.GetChild(0).SetParent(prefabs.transform, false);
+        Scenes.Child(boardList, "Grid").gameObject.AddComponent<UIGrid>();
         // The bet tiers of the jackpot list.
         string[] tiers = { "100", "1000", "10000" };
         for (int i = 0; i < tiers.Length; i++)
@@ -108,6 +115,8 @@ public class MiniGameLayout : MonoBehaviour
         PokerController poker = pokerPanel.AddComponent<PokerController>();
         pokerPanel.AddComponent<PokerNetwork>();
         Scenes.Point(ref poker.MManager, mg);
+        Scenes.PlaceInto(poker.panelResult, poker.labelResult, poker.labelTextResult);
+        poker.panelResult.SetActive(false);
         News(pokerPanel, MovingNotification.MiniGameType.Pocker);
 
         GameObject slotPanel = Panel(mg.slot777, "Slot777");
@@ -209,8 +218,8 @@ public class NoHuThanTaiLargeLayout : MonoBehaviour
 }
 
 /// <summary>
-/// MainThuyCung as its scene file holds it: the dots numbered 1-20 (as the lines they end), the
-/// icons named, the reels and the bonus panel pointing at the main script, the history and top
+/// MainThuyCung as its scene file holds it: the dots and the line picker's items numbered 1-20 (as
+/// the lines they end), the icons named, the reels and the bonus panel pointing at the main script, the history and top
 /// lists on their (closed) panels, the other side panels closed.
 /// </summary>
 public class ThuyCungLayout : MonoBehaviour
@@ -221,6 +230,12 @@ public class ThuyCungLayout : MonoBehaviour
         for (int i = 0; i < main.AllDots.Length; i++) main.AllDots[i].dotID = i + 1;
         for (int i = 0; i < main.AllIcons.Length; i++) main.AllIcons[i] = "icon" + i;
         foreach (ThuyCungLine line in main.ThuyCungLines) Scenes.Point(ref line.thuyCungMainFrame, main);
+        for (int i = 0; i < main.panelLines.lineItems.Length; i++)
+        {
+            main.panelLines.lineItems[i].connectedID = i + 1;
+            Scenes.Point(ref main.panelLines.lineItems[i].ThuyCungMainFrame, main);
+        }
+        main.panelLines.gameObject.SetActive(false);
         Scenes.Point(ref main.PanelDaoVang.mainPanel, main);
         foreach (ThuyCungItemDaoVang card in main.PanelDaoVang.listItem) Scenes.Point(ref card.daoVang, main.PanelDaoVang);
         GameObject banner = new GameObject("WinBanner");    // the win text sits in a banner the round hides

@@ -73,6 +73,8 @@ public class MiniGamesTests
             Assert.Equal(100000 - 100 + (long)row["reward"], Money(h, a));
             Assert.Equal(Money(h, a), ShareNetWork.player.money);
             if ((long)row["reward"] > 0) Assert.Equal(CommonFunction.FormatMoney((long)row["reward"]), poker.labelResult.text);
+            Assert.True(h.RunUntil(() => !poker.panelResult.activeSelf), h.Show("PokerController"));
+            Assert.DoesNotContain("labelResult", h.Show("PokerController"));   // closes with its panel
 
             ShareNetWork.player.money = 100;   // the bet must be below the balance
             h.Do("call PokerController.StartSlotMachine");
@@ -140,6 +142,33 @@ public class MiniGamesTests
             Assert.True(h.RunUntil(() => vp.transform.Find("ShowResult").GetChild(1).GetComponent<UILabel>().text == "+" + CommonFunction.FormatMoney(jackpot), 8), h.Show("NoHuThanTaiController"));
             Assert.All(Enumerable.Range(0, 5), i => Assert.False(vp.transform.Find("Game1/Mask").GetChild(i).gameObject.activeSelf));
 
+            h.Run(2.5f);
+            h.Do("call NoHuThanTaiController.ButtonLat");            // a winning hand, then double or nothing
+            Assert.True(h.RunUntil(() => vp.labelBtLat.text == Lang(DefineLanguage.MiniGameNHTTRut), 8), h.Show("NoHuThanTaiController"));
+            for (int i = 0; i < 5; i++)                              // nothing held
+                if (vp.buttonHold[i].transform.GetChild(0).gameObject.activeSelf) h.Do("call NoHuThanTaiController.ButtonHold" + (i + 1));
+            long before;
+            lock (h.Server.Gate)
+            {
+                // drawn from the end: K, K, K, A, 3 (three of a kind, x3); then the double: the dealer's 5, the player's K, three more
+                h.Server.MiniOf(a).VpDeck.AddRange(new[] { 28, 24, 20, 51, 16, 9, 2, 50, 49, 48 });
+                before = a.Money;
+            }
+            h.Do("call NoHuThanTaiController.ButtonLat");
+            Transform buttons = vp.transform.Find("ButtonGo");
+            UILabel won = vp.transform.Find("ShowResult").GetChild(1).GetComponent<UILabel>();
+            Assert.True(h.RunUntil(() => buttons.GetChild(1).gameObject.activeSelf && won.text == "+6.000", 8), h.Show("NoHuThanTaiController"));
+            Assert.Equal(before, Money(h, a));                       // not paid while it is at stake
+            h.Do("call NoHuThanTaiController.ButtonTheo");
+            Assert.True(h.RunUntil(() => vp.rotPocker[0].GetComponent<UISprite>().spriteName == CommonFunction.ListPocker[16], 5), h.Show("NoHuThanTaiController"));
+            h.Do("call NoHuThanTaiController.ButtonHold3");          // the third card is turned: the player's king
+            Assert.True(h.RunUntil(() => vp.labelSoCuoc.text == "12.000", 5), h.Show("NoHuThanTaiController"));
+            Assert.Equal(CommonFunction.ListPocker[51], vp.rotPocker[2].GetComponent<UISprite>().spriteName);
+            h.Do("call NoHuThanTaiController.ButtonHuy");            // collect
+            Assert.True(h.RunUntil(() => won.text == "+12.000" && buttons.GetChild(0).gameObject.activeSelf, 5), h.Show("NoHuThanTaiController"));
+            Assert.Equal(before + 12000, Money(h, a));
+            Assert.Equal(12000, (long)LastRow(h, 5)["reward"]);
+
             lock (h.Server.Gate) a.Money = 0;                       // the server refuses the next deal
             h.Do("call NoHuThanTaiController.ButtonLat");
             Assert.True(h.RunUntil(() => vp.mesageLabel.text == "Bạn không đủ tiền để chơi."), h.Show("NoHuThanTaiController"));
@@ -166,11 +195,16 @@ public class MiniGamesTests
             ThuyCungMain main = h.Find<ThuyCungMain>();
             Assert.True(h.RunUntil(() => main.MucDat.text == "100"), h.Show());
             Assert.True(h.RunUntil(() => main.lbSide.text.Contains("Mini Tester thắng 7000 ở Thủy Cung")), main.lbSide.text);   // this game's notices
+            h.Do("call ThuyCungMain.OpenSelectLine");
+            h.Do("call ThuyCungPanelLines.Le");                     // the odd lines, 10 of 20
+            h.Do("call ThuyCungMain.CloseSelectLine");
+            Assert.Equal("10", main.numLines.text);
             h.Do("call ThuyCungMain.StartSpin");
             Assert.True(h.RunUntil(() => LastRow(h, 4).ContainsKey("sessionid")), h.Show());
             JsonObject row = LastRow(h, 4);
             Assert.True(h.RunUntil(() => main.playerGold.text == CommonFunction.FormatMoney(Money(h, a)), 8), h.Show());
-            Assert.Equal(100000 - 2000 + (long)row["reward"], Money(h, a));
+            Assert.Equal("10", (string)row["betLine"]);
+            Assert.Equal(100000 - 1000 + (long)row["reward"], Money(h, a));
 
             lock (h.Server.Gate) h.Server.MiniOf(a).MinerTurns = 1;
             h.Do("call ThuyCungMain.OpenDaoVang");
@@ -236,26 +270,38 @@ public class MiniGamesTests
             UILabel progress = bida.progColl.transform.GetChild(0).GetComponent<UILabel>();
             UILabel result = bida.panelGiai.transform.GetChild(0).GetChild(0).GetComponent<UILabel>();
             GameServer.HiLoRun run = h.Server.MiniOf(a).HiLo[1];
-            // a spin stops the wheel with the server's ball under the arrow (the ball the client judges)
-            System.Func<string, int> spin = call =>
+            // a spin stops the wheel with the server's ball under the arrow, or drifts that many degrees
+            // from its plan (the wheel then shows another ball); the client judges the server's ball
+            System.Func<string, float, int> spin = (call, drift) =>
             {
                 h.Do("call TranhTaiCaoThap." + call);
+                if (drift != 0)
+                {
+                    h.Run(3f);                                              // the plan is made, the wheel slows
+                    bida.biQuay.localEulerAngles += new Vector3(0, 0, drift);
+                }
                 Assert.True(h.RunUntil(() => bida.spriteCao.GetComponent<UIButton>().isEnabled || bida.panelGiai.activeSelf, 20), h.Show("TranhTaiCaoThap"));
-                lock (h.Server.Gate) Assert.Equal((run.Open ? run.Card : int.Parse(LastRow(h, 6)["result"].ToString().Split(',').Last())) + 1, bida.CurrentSpinning);
-                return bida.CurrentSpinning;
+                int ball;
+                lock (h.Server.Gate) ball = (run.Open ? run.Card : int.Parse(LastRow(h, 6)["result"].ToString().Split(',').Last())) + 1;
+                if (drift == 0) Assert.Equal(ball, bida.CurrentSpinning);
+                else Assert.NotEqual(ball, bida.CurrentSpinning);
+                bida.biQuay.localEulerAngles -= new Vector3(0, 0, drift);
+                return ball;
             };
             Assert.True(h.RunUntil(() => bida.muc1.text == "100"), h.Show("TranhTaiCaoThap"));
-            int first = spin("SetHigh");
+            int first = spin("SetHigh", 0);
             Assert.Equal("ball" + first + "a", bida.sprPrevBall.spriteName);
             Assert.Equal(100000 - 100, Money(h, a));
-            Assert.True(spin("SetHigh") > first && run.Open);              // seed 1: ball 6, then 8, a win
+            Assert.True(spin("SetHigh", 48) > first && run.Open);          // seed 1: ball 6, then 8, a win; the wheel stops two balls short
             Assert.Equal("1/12", progress.text);
+            Assert.True(bida.buttonNhanThuong.GetComponent<BoxCollider>().enabled);
             h.Do("call TranhTaiCaoThap.NhanThuong");
             Assert.StartsWith("+", result.text);
             Assert.True(h.RunUntil(() => LastRow(h, 6) != null), h.Show("TranhTaiCaoThap"));
+            Assert.Equal("5,7", LastRow(h, 6)["result"].ToString());
             lock (h.Server.Gate) { run.Cards = new List<int> { 5, 7, 14 }; run.Card = 14; run.Prize = 200; }   // a run left at ball 15
             Assert.True(h.RunUntil(() => bida.sprPrevBall.spriteName == "ball15a", 10), h.Show("TranhTaiCaoThap"));
-            Assert.True(spin("SetHigh") < 15 && !run.Open);                // nothing is higher: a loss
+            Assert.True(spin("SetHigh", 0) < 15 && !run.Open);             // nothing is higher: a loss
             Assert.Equal(LastRow(h, 6)["note"].ToString(), result.text);
             Assert.Equal("2/12", progress.text);
         }
@@ -267,7 +313,11 @@ public class MiniGamesTests
         GameServer.Account a;
         using (Harness h = Menu(out a))
         {
-            lock (h.Server.Gate) h.Server.RecordSlot(0, a, new JsonObject { ["bet"] = 100, ["reward"] = 5000, ["note"] = "Tứ quý", ["type"] = 0 });
+            lock (h.Server.Gate)
+            {
+                h.Server.RecordSlot(0, a, new JsonObject { ["bet"] = 100, ["reward"] = 5000, ["note"] = "Tứ quý", ["type"] = 0 });
+                h.Server.RecordSlot(1, a, new JsonObject { ["bet"] = 2000, ["reward"] = 9000, ["note"] = "Ba bảy", ["betLine"] = 20, ["rewardLine"] = 1 });
+            }
             MiniGameManager mg = h.Find<MiniGameManager>();
             Assert.Equal(CommonFunction.FormatMoney(100000), h.Find<ValueInfo>().gold.text);
             h.Do("call MyButton.OnClick");                          // tier "100"
@@ -278,11 +328,19 @@ public class MiniGamesTests
             rows[1].SendMessage("OnPress", true);
             Assert.True(mg.slot777.gameObject.activeSelf);
             Assert.False(mg.panelJackpot.activeSelf);
+            Assert.DoesNotContain("Cao Thấp Bida", h.Show("MiniGameManager"));
 
             h.Do("call MiniGameManager.ShowPocker");
             Assert.True(h.RunUntil(() => h.Show("PokerController").Contains("Mini Tester thắng 5000 ở Poker")), h.Show("PokerController"));
             h.Do("call PokerController.Achiement");
             Assert.True(h.RunUntil(() => mg.leaderBoard.gameObject.activeSelf && h.Show("PanelLeaderBoardJackPot").Contains("Tứ quý")), h.Show());
+            h.Do("call PanelLeaderBoardJackPot.Close");
+            System.Func<string> board = () => mg.leaderBoard.gameObject.activeSelf ? h.Show("PanelLeaderBoardJackPot") : "";
+            h.Do("call SlotController.ShowLeaderBoard");            // a board after another board
+            Assert.True(h.RunUntil(() => board().Contains("Ba bảy")), board());
+            Assert.DoesNotContain("Tứ quý", board());
+            h.Do("call PokerController.Achiement");
+            Assert.True(h.RunUntil(() => board().Contains("Tứ quý")), board());
         }
         using (Harness h = new Harness())                            // the list on Login asks to log in first
         {
