@@ -38,7 +38,7 @@ public class TienLenMienNamLSScrollView : MonoBehaviour
     void ExecuteCardGameLog()
     {
         PoolAPI poolAPI = GameObject.FindObjectOfType<PoolAPI>();
-        poolAPI.ExecuteCardGameLog(OnDoneCardGame, OnDoneCardGame, gameid);
+        poolAPI.ExecuteCardGameLog(list => { }, OnDoneCardGame, gameid);
     }
 
     public void OnDoneCardGame(ArrayList list)

@@ -59,6 +59,8 @@ public class CardsTests
 
     static string MoneyOf(Component seat) { return seat.transform.GetChild(1).Find("Money").GetComponent<UILabel>().text; }
 
+    static int HistoryRows(Harness h, string note) { return h.Show().Split('\n').Count(l => l.Contains("History/") && l.EndsWith("note: " + note)); }
+
     [Fact]
     public void Tlmn_LobbyListsTables_SitAndStartDealsThirteen()
     {
@@ -149,7 +151,7 @@ public class CardsTests
             Sit(h, "ButtonMenu16", "ItemChonBan");
             TienLenMienNamController c = h.Find<TienLenMienNamController>();
             h.Do("call TienLenMienNamController.batDau");
-            Assert.True(h.RunUntil(() => Cards(c) == 13), h.Show());
+            Assert.True(h.RunUntil(() => Cards(c) == 13 && MyTurn(c)), h.Show());   // the hand's slots show before the deal
             PlayOut(h, c);
             h.Do("call TienLenMienNamController.roiBan");
             Assert.True(h.RunUntil(() => c.panelChonBan.activeSelf && h.Show().Contains("History/") && h.Show().Contains("Top/")), h.Show());
@@ -157,6 +159,15 @@ public class CardsTests
             Assert.Contains("note: Thắng", shown);
             Assert.Contains("userName: PLAYER" + h.Server.Accounts[0].UserId, shown);
             Assert.Contains(Lobby, shown);
+            // Another hand, then the history again: the two hands, each once.
+            h.Do("call ItemChonBan.Button1Pick");
+            Assert.True(h.RunUntil(() => c.panelBan.activeSelf && c.btnBatDau.activeSelf), h.Show());
+            h.Do("call TienLenMienNamController.batDau");
+            Assert.True(h.RunUntil(() => Cards(c) == 13 && MyTurn(c)), h.Show());
+            PlayOut(h, c);
+            h.Do("call TienLenMienNamController.roiBan");
+            Assert.True(h.RunUntil(() => c.panelChonBan.activeSelf && HistoryRows(h, "Thắng") >= 2), h.Show());
+            Assert.Equal(2, HistoryRows(h, "Thắng"));
         }
     }
 
@@ -234,7 +245,7 @@ public class CardsTests
             Assert.True(h.RunUntil(() => winLose(0) == "thua_tienlen" && winLose(1) == "thang_tienlen"), h.Show());
             h.Do("call LiengController.roiBan");
             Assert.True(h.RunUntil(() => c.panelChonBan.activeSelf && h.Show().Contains("score: -500")), h.Show());
-            Assert.Equal(5, h.Show().Split('\n').Count(l => l.Contains("History/") && l.EndsWith("note: Thua")));
+            Assert.Equal(5, HistoryRows(h, "Thua"));
         }
     }
 
