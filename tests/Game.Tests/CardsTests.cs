@@ -115,8 +115,13 @@ public class CardsTests
             Assert.True(h.RunUntil(() => Cards(c) == 13 && MyTurn(c)), h.Show());
             PlayFirst(h, c);
             Assert.True(h.RunUntil(() => MyTurn(c) && !c.btnBoLuot.activeSelf), h.Show());
-            h.Do("call TienLenMienNamController.boLuot");   // I lead: the server refuses the pass
-            Assert.True(h.RunUntil(() => h.Show().Contains(h.Server.Data("server/cards")["texts"]["CannotPass"].ToString())), h.Show());
+            // I lead freely: my lowest and my highest card, two ranks, are no set; the server refuses them.
+            int cards = Cards(c);
+            h.Do("call TienLenMienNamController.chonBai 0");
+            h.Do("call TienLenMienNamController.chonBai " + (cards - 1));
+            h.Do("call TienLenMienNamController.danhBai");
+            Assert.True(h.RunUntil(() => h.Show().Contains(h.Server.Data("server/cards")["texts"]["Invalid"].ToString())), h.Show());
+            Assert.True(MyTurn(c) && Cards(c) == cards);
         }
     }
 
