@@ -83,7 +83,12 @@ public class TienLenMienNamLayout : MonoBehaviour
     {
         TienLenMienNamController c = FindObjectOfType<TienLenMienNamController>();
         c.players[0].isMainPlayer = true;
-        foreach (InfoPlayerTLMN p in c.players) Scenes.PlaceInto(gameObject, p.ocharacter.transform, p.othoievent.transform, p.ogridxp.transform);
+        foreach (InfoPlayerTLMN p in c.players)
+        {
+            Scenes.PlaceInto(gameObject, p.ocharacter.transform, p.othoievent.transform, p.ogridxp.transform);
+            p.transform.GetChild(0);
+            p.transform.Find("SortInfo");   // child 1: the name and money, which an empty seat hides
+        }
         Scenes.PlaceCards(0, c.panelChonBan, c.panelInvite, c.noti, c.itemChonBan.gameObject, c.itemChonBan.listLabel);
         Scenes.PlaceInto(c.panelChonBan, c.gridChonBan);
         Scenes.PlaceInto(c.panelBan, c.players);
@@ -102,6 +107,10 @@ public class LiengLayout : MonoBehaviour
         foreach (InfoPlayerLIENG p in c.players)
         {
             Scenes.PlaceInto(gameObject, p.ocharacter.transform, p.ogridxp.transform);
+            p.transform.GetChild(0);
+            p.transform.Find("SortInfo");   // child 1: the name and money, which an empty seat hides
+            p.transform.GetChild(2);
+            p.transform.Find("BetInfo");    // child 3: the bet and status, hidden with the cards
             p.transform.Find("Pocker").GetChild(2);   // three card slots
         }
         Scenes.PlaceCards(1, c.panelChonBan, c.panelInvite, c.noti, c.itemChonBan.gameObject, c.itemChonBan.listLabel);

@@ -84,7 +84,7 @@ public class LiengController : MonoBehaviour, capnhatroomcardListener
             PlaySound(9);
             panelChonBan.SetActive(false);
             panelBan.SetActive(true);
-            isupdateseats = true;
+            isnewgame = true;//Ban moi: xoa bai, cuoc, trang thai, ket qua va tien thang cua ban cu
         }
         if (isupdateseats && table != null)
         {
@@ -111,6 +111,7 @@ public class LiengController : MonoBehaviour, capnhatroomcardListener
                 players[i].HidePoker();
                 players[i].UpdateStatus(0);
             }
+            lbTienThang.text = string.Empty;
             ShowSeats(table);
         }
         if (isstartgame && table != null)

@@ -59,6 +59,32 @@ public class CardsTests
 
     static string MoneyOf(Component seat) { return seat.transform.GetChild(1).Find("Money").GetComponent<UILabel>().text; }
 
+    /// <summary>Another player, logged in on the server with a link of its own (its program is not run here).</summary>
+    static GameServer.Client Other(Harness h, string name, long money)
+    {
+        GameServer.Account a = h.Server.CreateAccount("user:" + name.ToLowerInvariant(), 1);
+        a.Name = a.Nick = name;
+        a.Money = money;
+        GameServer.Client other = new GameServer.Client();
+        lock (h.Server.Gate) other.Secret = h.Server.NewSecret(a, other);
+        return other;
+    }
+
+    /// <summary>The other player's card request as its program sends it: i32 userid, u8 sub, then i32s and strings.</summary>
+    static void Request(Harness h, GameServer.Client other, byte cmd, int sub, params object[] args)
+    {
+        Message m = new Message(cmd);
+        myIO.writeInt(other.Account.UserId, m);
+        myIO.writeByte(sub, m);
+        foreach (object a in args)
+        {
+            if (a is string) myIO.writeString((string)a, m);
+            else myIO.writeInt((int)a, m);
+        }
+        m.getBuffer().setPosition(0);
+        lock (h.Server.Gate) h.Server.Udp[cmd](other, m);
+    }
+
     static int HistoryRows(Harness h, string note) { return h.Show().Split('\n').Count(l => l.Contains("History/") && l.EndsWith("note: " + note)); }
 
     [Fact]
@@ -130,9 +156,7 @@ public class CardsTests
     {
         using (Harness h = new Harness())
         {
-            GameServer.Account friend = h.Server.CreateAccount("user:friend", 1);
-            friend.Name = "Friend";
-            friend.Online = true;
+            GameServer.Client friend = Other(h, "Friend", 250000);
             Sit(h, "ButtonMenu16", "ItemChonBan");
             h.Do("set ChatCardGameControl.inputtextchat xin chao");
             h.Do("call ChatCardGameControl.callsend");
@@ -143,8 +167,18 @@ public class CardsTests
             h.Do("set InvitePlayCard.checkBoxAll true");
             h.Do("call InvitePlayCard.CheckAll");
             h.Do("call InvitePlayCard.SendInvite");
-            Assert.True(h.RunUntil(() => h.Server.CardInvites.ContainsKey(friend.UserId)), h.Show());
+            Assert.True(h.RunUntil(() => h.Server.CardInvites.ContainsKey(friend.Account.UserId)), h.Show());
             Assert.False(invite.gameObject.activeSelf);
+            // The friend sits down and chats: its name, money and line show on this player's screen.
+            Request(h, friend, 37, 1, 0, 0);
+            Assert.True(h.RunUntil(() => h.Show("TienLenMienNamController").Contains("Friend") && h.Show("TienLenMienNamController").Contains("250.000")), h.Show());
+            Request(h, friend, 37, 20, "chao ban");
+            int seat = ShareNetWork.player.tablecard.convpos(Array.FindIndex(ShareNetWork.player.tablecard.playerontable, p => p.player != null && p.player.userid == friend.Account.UserId));
+            ChatCardGameControl chat = h.Find<ChatCardGameControl>();
+            Assert.True(h.RunUntil(() => chat.lbmessagechatplayer[seat].text == "chao ban" && chat.sframeshowchatplayer[seat].activeSelf), h.Show());
+            // It leaves: its seat shows empty.
+            Request(h, friend, 37, 10, 0, 0);
+            Assert.True(h.RunUntil(() => !h.Show("TienLenMienNamController").Contains("Friend") && !h.Show("TienLenMienNamController").Contains("250.000")), h.Show());
         }
     }
 
@@ -222,6 +256,21 @@ public class CardsTests
             Assert.True(h.RunUntil(() => c.btnBatDau.activeSelf && status(0) == "B"), h.Show());
             h.Do("call LiengController.roiBan");
             Assert.True(h.RunUntil(() => c.panelChonBan.activeSelf && h.Show().Contains("History/") && h.Show().Contains(Lobby)), h.Show());
+            // A second table: its own player and nothing of the last table's hand (bets, statuses, results, pot).
+            h.Do("call ItemChonBanLieng.Button2Pick");
+            Assert.True(h.RunUntil(() => c.panelBan.activeSelf && ShareNetWork.player.tablecardid == 1), h.Show());
+            string bot = h.Server.CardTables.First(t => t.Cmd == 36 && t.Id == 1).Seats.First(s => s != null && s.Account == null).Name;
+            Assert.True(h.RunUntil(() => h.Show("LiengController").Contains(bot)), h.Show());
+            string shown = h.Show("LiengController");
+            Assert.DoesNotContain("BetMoney", shown);
+            Assert.DoesNotContain("Result", shown);
+            Assert.True(status(0) == string.Empty && status(1) == string.Empty && c.lbTienThang.text == string.Empty, shown);
+            // Another player sits down, then leaves: its seat shows empty.
+            GameServer.Client other = Other(h, "Other", 250000);
+            Request(h, other, 36, 1, 1, 1);
+            Assert.True(h.RunUntil(() => h.Show("LiengController").Contains("Other") && h.Show("LiengController").Contains("250.000")), h.Show());
+            Request(h, other, 36, 10, 1, 1);
+            Assert.True(h.RunUntil(() => !h.Show("LiengController").Contains("Other") && !h.Show("LiengController").Contains("250.000")), h.Show());
         }
     }
 
