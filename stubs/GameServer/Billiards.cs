@@ -1,7 +1,9 @@
 // Stand-in game server, billiards area: the lobby's table lists (cmd 50, 51, 52, 53, 54, 59), a match
 // at a table (start 12 -> 5 and 11/3, shots 7 with acks 21/22, one rule 8 per shot, timeouts 9, the
-// next game 11/4), leaving (29), chat (13), the spin point (23), invitations (18, 120 -> 88) and the
-// account lock notice (93). The shop area's cue handler (91) tells the table through TableOf/ToSeats.
+// next game 11/4, each seat's match recorded), leaving (29), chat (13), the spin point (23),
+// invitations (18, 120 -> 88), back at the table after a reconnect or a new login (55 and 5 with
+// recon 1) and the account lock notice (93). The shop area's cue handler (91) tells the table through
+// TableOf/ToSeats.
 // Rules, rooms and phantom players come from data/server/billiards.json.
 using System;
 using System.Collections.Generic;
@@ -39,6 +41,8 @@ namespace GameServer
         public bool ShotOut;            // a shot was relayed and the shooter's report is awaited
         public byte[] Cards = new byte[52], CardPos = new byte[52];
         public List<int> Pocketed = new List<int>();
+        public int[] BallPos;           // the balls after the last shot: 16 x, then 16 y (x 1e7); null before the first
+        public bool[] InGame;
     }
 
     public partial class GameServer
@@ -222,7 +226,7 @@ namespace GameServer
                 Message w = new Message((byte)54);
                 myIO.writeByte(RoomInfo.UPDATEONOFFLINE, w);
                 myIO.writeInt(t.Id, w);
-                myIO.writeBoolean(t.Status != 1, w);
+                myIO.writeBoolean(t.Status == 1, w);
                 Push(FindAccount(e.Key), w);
             }
         }
@@ -299,7 +303,7 @@ namespace GameServer
             if (t.CuocLa * 20 > a.Money) { TableError(c, "NotEnoughMoney"); return; }
             int old;
             BidaTable was = TableOf(a.UserId, out old);
-            if (was == t) { SendJoined(a, t); return; }
+            if (was == t) { Push(a, Joined(53, a, t)); return; }
             int seat = Array.IndexOf(t.Seats, null);
             if (seat < 0) { TableError(c, "TableFull"); return; }
             if (was != null) LeaveTable(was, old);
@@ -307,14 +311,15 @@ namespace GameServer
             t.Seats[seat] = me;
             if (t.Seats.All(s => s == null || s.Phantom || s == me)) t.Master = a.UserId;
             if (t.Status == 0 && t.CountdownEnd == 0) t.CountdownEnd = Now + Ms(BidaCountdown);
-            SendJoined(a, t);
+            Push(a, Joined(53, a, t));
             ToSeats(t, SatDown(t, seat), a);
             PushTableRow(t);
         }
 
-        void SendJoined(Account a, BidaTable t)
+        /// <summary>53/1 (joined) or 55/1 (the table again after a reconnect): u8 1, i32 master, i32 you, i32 bigroom, i32 room, i32 table, u8 status, i64 cuocla, u8 cuoclo, bool duongdan, i32 soseo, seats, countdown.</summary>
+        Message Joined(byte cmd, Account a, BidaTable t)
         {
-            Message r = new Message((byte)53);
+            Message r = new Message(cmd);
             myIO.writeByte(1, r);
             myIO.writeInt(t.Master, r);
             myIO.writeInt(a.UserId, r);
@@ -328,7 +333,7 @@ namespace GameServer
             myIO.writeInt(t.SoSeo, r);
             WriteSeats(t, r);
             WriteCountdown(t, r);
-            Push(a, r);
+            return r;
         }
 
         /// <summary>4 x Player9: u8 1, u8 seat, u8 status, i32 uid, str name, str nick, i64 xp, i64 money, u8 stick, u8 vip, u8 login, str avatar (or u8 0).</summary>
@@ -423,6 +428,7 @@ namespace GameServer
             t.ShotOut = false;
             t.TienThang = 0;
             t.Pocketed.Clear();
+            t.BallPos = null;
             foreach (BidaSeat s in t.Seats)
                 if (s != null) { s.Status = 1; s.Penalty = 0; }
             // The deck: a shuffle, then each seat takes its cards from the top, skipping cards of a
@@ -452,22 +458,9 @@ namespace GameServer
             for (int i = 1; i < 31; i++) myIO.writeDouble(0, r);
             myIO.writeBoolean(true, r);
             myIO.writeBoolean(false, r);
-            myIO.writeByte(1, r);
-            myIO.writeByte(0, r);
-            myIO.writeByte(52, r);
-            myIO.writeByte(t.SoLa, r);
-            myIO.writeByte(4, r);
-            myIO.writeByte(t.SoSeo, r);
-            myIO.writeByte((int)BidaData["cardsEachPenalty"], r);
-            myIO.writeBoolean(false, r);
+            WriteRules(t, 0, r);
             myIO.writeLong(t.TienThang, r);
-            WriteBytes(SortBall(t), r);
-            myIO.writeByte(CardPointer(t), r);
-            WriteBytes(t.Cards, r);
-            WriteBytes(t.CardPos, r);
-            WriteBytes(ListPlayer(t), r);
-            WriteBytes(ListPenalty(t), r);
-            for (int i = 0; i < 4; i++) myIO.writeBoolean(false, r);
+            WriteDeck(t, r);
             WriteBytes(first, r);
             myIO.writeInt(t.PreTurn, r);
             myIO.writeInt(t.CurTurn, r);
@@ -480,6 +473,108 @@ namespace GameServer
             // The balls are racked (11/3) once the deal has been shown: (0.5 + 0.5 x cards) s per seat.
             t.RackAt = Now + (long)((0.5 + 0.5 * t.SoLa) * Seated(t) * 1000);
             PushTableRow(t);
+        }
+
+        /// <summary>u8 tablestatus 1, u8 dealcard (0 a fresh deal, else the hands are drawn at once), u8 52, u8 cards each, u8 seats, u8 penalties, u8 cards a penalty, bool middle pockets.</summary>
+        void WriteRules(BidaTable t, int dealcard, Message r)
+        {
+            myIO.writeByte(1, r);
+            myIO.writeByte(dealcard, r);
+            myIO.writeByte(52, r);
+            myIO.writeByte(t.SoLa, r);
+            myIO.writeByte(4, r);
+            myIO.writeByte(t.SoSeo, r);
+            myIO.writeByte((int)BidaData["cardsEachPenalty"], r);
+            myIO.writeBoolean(false, r);
+        }
+
+        /// <summary>bytes sortball, u8 card pointer, bytes cards, bytes their places, bytes listPlayer, bytes listPenalty, 4 x bool.</summary>
+        static void WriteDeck(BidaTable t, Message r)
+        {
+            WriteBytes(SortBall(t), r);
+            myIO.writeByte(CardPointer(t), r);
+            WriteBytes(t.Cards, r);
+            WriteBytes(t.CardPos, r);
+            WriteBytes(ListPlayer(t), r);
+            WriteBytes(ListPenalty(t), r);
+            for (int i = 0; i < 4; i++) myIO.writeBoolean(false, r);
+        }
+
+        /// <summary>The login reply's kind: 2, big room, room for a billiards seat the account still holds; 3, game, game id, card XP for a card seat; else 1.</summary>
+        void WriteLoginKind(Account a, Message r)
+        {
+            int seat;
+            BidaTable t = TableOf(a.UserId, out seat);
+            CardTable ct = TableOf(a, out seat);
+            myIO.writeByte(t != null ? 2 : ct != null ? 3 : 1, r);
+            if (t != null)
+            {
+                myIO.writeInt(t.BigRoom, r);
+                myIO.writeInt(t.Room, r);
+            }
+            else if (ct != null)
+            {
+                myIO.writeInt(ct.Cmd == 36 ? 1 : 0, r);
+                myIO.writeInt(ct.GameId, r);
+                myIO.writeLong(a.Xp, r);
+            }
+        }
+
+        /// <summary>
+        /// A seated account on a new link (its reconnect 58, or a login while it holds the seat): 55,
+        /// the table as the client reads it after a reconnect, and while a game runs 5 with recon 1,
+        /// the game so far: the rack before the first shot (RECON_GAME_NUM), else the balls where the
+        /// last shot left them (RECON_SHOOT_VEBONG). False when the account holds no billiards seat.
+        /// </summary>
+        bool BackToBidaTable(Client c, Account a)
+        {
+            BidaTable t = TableOf(a.UserId, out _);
+            if (t == null) return false;
+            Send(c, Joined(55, a, t));
+            if (t.Status != 1) return true;
+            bool shot = t.BallPos != null;
+            Message r = new Message((byte)5);
+            myIO.writeByte(1, r);
+            myIO.writeInt(shot ? TableRecon.RECON_SHOOT_VEBONG : TableRecon.RECON_GAME_NUM, r);
+            // The turn bar's ticks left, 5 a second; the server's turn is 3 s longer than the bar.
+            long left = t.RackAt > 0 ? Ms(BidaTurnTimeout) : t.Deadline - Now;
+            myIO.writeString(Math.Max(0, Math.Min(150, (left - 3000) / 200)).ToString(), r);
+            myIO.writeBoolean(!shot, r);
+            myIO.writeBoolean(shot, r);
+            myIO.writeInt(t.TurnNum, r);
+            myIO.writeInt(t.HitNum, r);
+            if (shot)
+            {
+                foreach (int p in t.BallPos) myIO.writeInt(p, r);
+                foreach (bool b in t.InGame) myIO.writeBoolean(b, r);
+                for (int i = 0; i < 8; i++) myIO.writeInt(0, r);   // the last shot's pockets and first ball touched
+                for (int i = 0; i < 3; i++) myIO.writeBoolean(false, r);
+                myIO.writeByte(0, r);
+            }
+            else
+            {
+                for (int i = 1; i < 16; i++) myIO.writeInt(i, r);
+                for (int i = 1; i < 31; i++) myIO.writeDouble(0, r);
+            }
+            WriteRules(t, 1, r);
+            WriteDeck(t, r);
+            WriteBytes(Enumerable.Repeat((byte)127, 4).ToArray(), r);
+            myIO.writeByte(0, r);
+            myIO.writeByte(0, r);
+            myIO.writeInt(t.PreTurn, r);
+            myIO.writeInt(t.CurTurn, r);
+            myIO.writeInt(0, r);
+            for (int i = 0; i < 4; i++)
+            {
+                BidaSeat s = t.Seats[i];
+                myIO.writeByte(s == null ? 0 : 1, r);
+                if (s == null) continue;
+                myIO.writeByte(i, r);
+                myIO.writeByte(s.Status, r);
+                myIO.writeInt(s.UserId, r);
+            }
+            Send(c, r);
+            return true;
         }
 
         void Rack(BidaTable t)
@@ -607,8 +702,10 @@ namespace GameServer
             int[] inHole = new int[nIn];
             for (int i = 0; i < nIn; i++) inHole[i] = myIO.readInt(m);
             for (int i = 0; i < nIn; i++) myIO.readInt(m);  // their pockets
-            for (int i = 0; i < 32; i++) myIO.readInt(m);   // positions
-            for (int i = 0; i < 16; i++) myIO.readBoolean(m);
+            int[] pos = new int[32];
+            for (int i = 0; i < 32; i++) pos[i] = myIO.readInt(m);
+            bool[] inGame = new bool[16];
+            for (int i = 0; i < 16; i++) inGame[i] = myIO.readBoolean(m);
             int cueX = myIO.readInt(m), cueY = myIO.readInt(m);
             int nPos = myIO.readInt(m);
             int[,] spots = new int[nPos, 2];
@@ -622,6 +719,8 @@ namespace GameServer
             BidaTable t = TableOf(c.LoggedIn.UserId, out seat);
             if (t == null || t.Status != 1 || !t.ShotOut || !shooter || seat != t.CurTurn) return;
             t.ShotOut = false;
+            t.BallPos = pos;
+            t.InGame = inGame;
             Judge(t, seat, cueIn, inHole.Where(b => b > 0).ToList(), cueX, cueY, spots);
         }
 
@@ -648,6 +747,8 @@ namespace GameServer
                 back = balls.Take(spots.GetLength(0)).ToList();
                 foreach (int b in balls.Skip(back.Count)) t.Pocketed.Add(b);
                 ac[seat] = Penalize(t, seat, moves) ? 4 : 2;
+                for (int i = 0; i < back.Count; i++) Place(t, back[i], spots[i, 0], spots[i, 1]);
+                if (cueIn) Place(t, 0, cueX, cueY);
                 next = NextSeat(t, seat);
             }
             else
@@ -664,6 +765,7 @@ namespace GameServer
                 next = balls.Count > 0 ? seat : NextSeat(t, seat);
             }
             int winner = !foul && Hand(t, seat).Count == 0 ? seat : Winner(t);
+            if (winner >= 0) Settle(t, winner);
             if (Log) Console.WriteLine("table " + t.Id + ": seat " + seat + " pocketed [" + string.Join(",", balls) + "]" + (cueIn ? " and the cue ball" : "") + (foul ? ", foul " + dec : "") + ", cards left " + Hand(t, seat).Count + (winner >= 0 ? ", seat " + winner + " wins" : ", next seat " + next));
             t.TurnNum++;
             Message r = new Message((byte)8);
@@ -690,6 +792,14 @@ namespace GameServer
             }
             myIO.writeInt(random.Next(), r);
             FinishTurn(t, seat, next, winner, r);
+        }
+
+        /// <summary>A ball put back on the table at (x, y) x 1e7.</summary>
+        static void Place(BidaTable t, int ball, int x, int y)
+        {
+            t.BallPos[ball] = x;
+            t.BallPos[16 + ball] = y;
+            t.InGame[ball] = true;
         }
 
         static void WriteBytesRaw(byte[] b, Message r)
@@ -732,10 +842,9 @@ namespace GameServer
             return left.Count == 1 ? left[0] : -1;
         }
 
-        /// <summary>Ends a rule (8) or timeout (9) message with the table status and events, sends it, and moves the turn on or ends the game.</summary>
+        /// <summary>Ends a rule (8) or timeout (9) message with the table status and events, sends it, and moves the turn on or ends the game (settled by then).</summary>
         void FinishTurn(BidaTable t, int seat, int next, int winner, Message r)
         {
-            if (winner >= 0) Settle(t, winner);
             myIO.writeByte(winner >= 0 ? 2 : 1, r);
             if (winner >= 0) WriteMoneyEvent(t, winner, r);
             myIO.writeByte(0, r);
@@ -762,9 +871,26 @@ namespace GameServer
                 long pay = Math.Min(s.Account != null ? s.Account.Money : s.Money, t.CuocLa * Math.Max(1, Hand(t, i).Count));
                 Pay(s, -pay);
                 pot += pay;
+                Record(t, s, -pay, false);
             }
             Pay(t.Seats[winner], pot);
             t.TienThang = pot;
+            Record(t, t.Seats[winner], pot, true);
+        }
+
+        /// <summary>An account's finished match (its history, statistics and the money-won board), counted into the match missions.</summary>
+        void Record(BidaTable t, BidaSeat s, long won, bool winner)
+        {
+            if (s.Account == null) return;
+            RecordMatch(s.Account, new MatchRecord { BigRoomId = t.BigRoom, RoomId = t.Room + 1, TableId = t.Id + 1, CuocLa = t.CuocLa, CuocLo = t.CuocLo, DuongDan = t.DuongDan, Won = won, Note = BidaText(winner ? "Won" : "Lost"), Time = Now });
+            foreach (JsonNode d in Data("server/missions").AsArray())
+            {
+                string counts = (string)d["counts"];
+                if (counts != "match" && (counts != "win" || !winner)) continue;
+                int done;
+                s.Account.Progress.TryGetValue((string)d["manv"], out done);
+                s.Account.Progress[(string)d["manv"]] = done + 1;
+            }
         }
 
         static void Pay(BidaSeat s, long amount)
@@ -797,6 +923,7 @@ namespace GameServer
             List<int[]>[] moves = { new List<int[]>(), new List<int[]>(), new List<int[]>(), new List<int[]>() };
             Penalize(t, seat, moves);
             int winner = Winner(t);
+            if (winner >= 0) Settle(t, winner);
             int next = NextSeat(t, seat);
             t.ShotOut = false;
             t.TurnNum++;
@@ -889,19 +1016,22 @@ namespace GameServer
             ToSeats(t, r, c.LoggedIn);
         }
 
-        /// <summary>C->S 29 -> 29/0 to the leaver; the others get 29/5, or 29/2 with the game's end when one seat is left playing.</summary>
+        /// <summary>C->S 29 -> 94 (its money) and 29/0 to the leaver; the others get 29/5, or 29/2 with the game's end when one seat is left playing.</summary>
         void OnLeaveTable(Client c, Message m)
         {
             int seat;
             BidaTable t = TableOf(c.LoggedIn.UserId, out seat);
             if (t == null) return;
+            LeaveTable(t, seat);
+            Message money = new Message((byte)94);    // what leaving a game cost, before the lobby shows the money
+            myIO.writeLong(c.LoggedIn.Money, money);
+            Send(c, money);
             Message r = new Message((byte)29);
             myIO.writeByte(0, r);
             myIO.writeInt(c.LoggedIn.UserId, r);
             myIO.writeByte(seat, r);
             myIO.writeByte(0, r);
             Send(c, r);
-            LeaveTable(t, seat);
         }
 
         void LeaveTable(BidaTable t, int seat)

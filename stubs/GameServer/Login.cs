@@ -131,11 +131,12 @@ namespace GameServer
             CountLoginDay(a);
             int secret = NewSecret(a, c);
             Message ok = new Message((byte)1);
-            myIO.writeByte(1, ok);
+            WriteLoginKind(a, ok);
             WriteProfile(a, ok);
             myIO.writeInt(secret, ok);
             Send(c, ok);
             c.Secret = secret;
+            if (!BackToBidaTable(c, a)) CardReconnect(c);
         }
 
         /// <summary>Consecutive login days, for the daily login reward.</summary>
@@ -159,7 +160,8 @@ namespace GameServer
 
         /// <summary>
         /// C->S 58 userid, deviceid, nick, name, u8 ilogin, channel, lang (with the secret of the login):
-        /// code 1 + Profile14 if that login is still valid, else code 0 (the client goes back to Login).
+        /// code 1 + Profile14 if that login is still valid, else code 0 (the client goes back to Login);
+        /// at a billiards table the table's state instead (BackToBidaTable).
         /// </summary>
         void OnReconnect(Client c, Message m)
         {
@@ -169,6 +171,7 @@ namespace GameServer
             if (a != null && a.UserId == uid)
             {
                 a.Client = c;
+                if (BackToBidaTable(c, a)) return;   // at a billiards table the 58 reply would take it to the menu
                 myIO.writeByte(1, r);
                 WriteProfile(a, r);
             }
