@@ -66,8 +66,9 @@ static partial class Scenes
 
 /// <summary>
 /// ChonPhong as its scene file would lay it out: the reconnect panel is PublicPortal's hidden
-/// panelconnect, the table-info panel starts closed, and in the table row the lỗ-10 label sits in its
-/// own box (the row hides that box when a table has no lỗ-10 bet).
+/// panelconnect, the table-info panel starts closed, in the table row the lỗ-10 label sits in its
+/// own box (the row hides that box when a table has no lỗ-10 bet), and each list of the create-table
+/// dropdowns sits in its popup (child 1), which starts closed.
 /// </summary>
 public class ChonPhongLayout : MonoBehaviour
 {
@@ -79,6 +80,12 @@ public class ChonPhongLayout : MonoBehaviour
         GameObject box = new GameObject("cuoclo");
         box.transform.SetParent(row.transform, false);
         row.GetComponent<ScrollRoom>().lbCuocLo.transform.SetParent(box.transform, false);
+        DropdownControl drop = lobby.createNewTable.GetComponent<DropdownControl>();
+        for (int i = 0; i < drop.dropdowns.Length; i++)
+        {
+            drop.scrView[i].transform.SetParent(drop.dropdowns[i].GetChild(1), false);
+            drop.dropdowns[i].GetChild(1).gameObject.SetActive(false);
+        }
 
         PublicPortal portal = FindObjectOfType<PublicPortal>();
         ReconnectPortal reconnect = Scenes.PlaceHidden<ReconnectPortal>(portal.panelconnect);
@@ -89,8 +96,8 @@ public class ChonPhongLayout : MonoBehaviour
 /// <summary>
 /// Gameplay as its scene file would lay it out: the scripts that the table switches on and off sit
 /// on the objects that switch them (all hidden at first), the fields that name one object point at
-/// it, the profile is the dialog kind, and the main camera shows the whole table (world y within
-/// about ±11, the table being ±10.668 long).
+/// it, the profile is the dialog kind, the start countdown's label sits in the start panel (Batdau),
+/// and the main camera shows the whole table (world y within about ±11, the table being ±10.668 long).
 /// </summary>
 public class GameplayLayout : MonoBehaviour
 {
@@ -112,6 +119,7 @@ public class GameplayLayout : MonoBehaviour
         actions.pannelgold.AddComponent<BillingAndroidIOS>();
         actions.pannelgold.AddComponent<LanguageShopGold>();
         actions.infoacc.infoType = InfoAcc.PanelInfoType.Dialog;
+        table.lbtitlecountdownbatdau.transform.SetParent(table.Batdau.transform, false);
 
         GameplayNetworkControl network = FindObjectOfType<GameplayNetworkControl>();
         network.clientmoveballscript = balls.gameObject;

@@ -1205,8 +1205,8 @@ public class PanelPublic : MonoBehaviour, taidanhsachphongListener, chonchedocho
     }
 
     /// <summary>
-    /// A waiting table is stored as status 1 and any other table as status 0. This is the same
-    /// value the status sort groups on.
+    /// A true flag (the table is playing) is stored as status 1, which the row draws as "dang choi",
+    /// and false as 0. This is the same value the status sort groups on.
     /// </summary>
     void RecallList(int tableid, bool isWait)
     {

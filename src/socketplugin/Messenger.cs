@@ -3041,10 +3041,6 @@ namespace socketplugin
                     {
                         xinchoi.exceptionxinchoi(messager);
                     }
-                    if (phanhoi != null)
-                    {
-                        phanhoi.exceptionphanhoiloimoi(messager);
-                    }
                 }
             }
         }

@@ -171,8 +171,7 @@ public class Table{
 		// turn
 		timeremain = -10;
 		
-		tienthang = 0; // tien for win
-		pretienthang = 0;
+		// tienthang stays: the game-end winnings panel shows it; inittable clears it for the next game.
 		iscountdown = false;
 		timeremaincountdown = -1; // khong count down
 		ranint = -1;
