@@ -586,6 +586,9 @@ namespace GameServer
             for (int i = 0; i < 4; i++) myIO.writeByte(0, rack);
             ToSeats(t, rack);
             SetTurnDeadline(t, 0);
+            // The lobby's row again: a phantom that sat down at the start came in the same frame as
+            // the playing state, and the lobby draws a row of fewer than two players as waiting.
+            PushTableRow(t);
         }
 
         static void WriteBytes(byte[] b, Message r)

@@ -162,14 +162,21 @@ public class BilliardsTests
             Lobby(h);
             Assert.Equal(h.Server.BidaTables.Where(t => t.BigRoom == 0 && t.Room == 0).Select(t => t.Id).OrderBy(i => i), Rows(h).Select(r => r.idphong).OrderBy(i => i));
             Assert.Contains("lbCuocLa: 500", h.Show("PanelPublic"));
-            // The other player sits at the first table (with its phantom) and starts: the row turns to "playing".
-            LoggedIn(h, other);
+            // The other player creates a table, which the list shows once refreshed, and starts it (a
+            // phantom sits down): the row turns to "playing".
+            GameServer.Account friend = LoggedIn(h, other);
+            other.Do("call MenuGame.CancelViewTutorial");
             other.Do("call MenuGame.ButtonMenu21");
             Assert.True(other.Sees(h, "scene ChonPhong"), other.ToString());
-            other.Do("call PanelPublic.callPlay");
+            other.Do("call PanelPublic.callTaoBan");
+            Assert.True(other.Sees(h, "dropdowns2/Child2: 1.000"), other.ToString());
+            other.Do("call PanelPublic.callCreateTable");
             Assert.True(other.Sees(h, "scene Gameplay"), other.ToString());
-            ScrollRoom row = Rows(h).First(r => r.idphong == h.Server.BidaTables[0].Id);
-            Assert.True(h.RunUntil(() => row.songuoi == 2), h.Show());
+            int id;
+            lock (h.Server.Gate) id = h.Server.TableOf(friend.UserId, out _).Id;
+            h.Do("call PanelPublic.callRoom1");
+            ScrollRoom row = null;
+            Assert.True(h.RunUntil(() => (row = Rows(h).FirstOrDefault(r => r.idphong == id)) != null), h.Show());
             Assert.Equal("cho", row.sTrangThai.spriteName);
             other.Do("call ActionGameplaycontrol.callbatdauvandau");
             Assert.True(h.RunUntil(() => row.sTrangThai.spriteName == "dang choi"), h.Show());
