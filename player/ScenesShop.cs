@@ -72,7 +72,7 @@ public class ShopLayout : MonoBehaviour
         // countdown, which shows with groupTime.
         InfiniteListPopulator vipList = shop.scrview.GetComponent<InfiniteListPopulator>();
         GameObject vipRow = vipList.itemPrefab = Scenes.PrefabFor(vipList.itemPrefab, "Prefabs/ItemBuyVip");
-        vipRow.transform.GetChild(7);
+        vipRow.transform.GetChild(7);   // the row's children up to its price
         BuyVip_Item vip = vipRow.AddComponent<BuyVip_Item>();
         vip.buyButton = vipRow.transform.GetChild(6).gameObject;
         Scenes.PlaceInto(vip.groupTime, vip.Days, vip.Hours, vip.Minutes, vip.Seconds, vip.titleDays, vip.titleHours, vip.titleMinutes,

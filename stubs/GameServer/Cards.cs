@@ -134,7 +134,11 @@ namespace GameServer
             CardTable t = TableOf(a, out seat);
             switch (sub)
             {
-                case 0: SendTableList(c, cmd, myIO.readInt(m)); break;
+                case 0:
+                    // A player still seated at a table that is not playing (a new start) is taken back to it.
+                    if (t != null && t.Cmd == cmd && !t.Playing) Send(c, TableInfo(t, 2, a.UserId));
+                    else SendTableList(c, cmd, myIO.readInt(m));
+                    break;
                 case 1: { int g = myIO.readInt(m); int id = myIO.readInt(m); Sit(c, a, cmd, TablesOf(cmd, g).FirstOrDefault(x => x.Id == id)); break; }
                 case 2: { int g = myIO.readInt(m); Sit(c, a, cmd, TablesOf(cmd, g).FirstOrDefault(x => !x.Playing && x.Seats.Any(s => s == null)) ?? TablesOf(cmd, g)[0]); break; }
                 case 7:

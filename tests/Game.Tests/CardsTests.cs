@@ -211,11 +211,14 @@ public class CardsTests
     }
 
     [Fact]
-    public void Tlmn_ReconnectToRunningHand()
+    public void Tlmn_NewStartWhileSeated_ReconnectToRunningHand()
     {
         using (Harness h = new Harness())
         {
             Sit(h, "ButtonMenu16", "ItemChonBan");
+            h.Restart();
+            Assert.True(h.RunUntil(() => h.Scene == "TienLenMienNamLarge" && h.Find<TienLenMienNamController>().panelBan.activeSelf
+                && h.Show().Contains("Bot")), h.Show());
             TienLenMienNamController c = h.Find<TienLenMienNamController>();
             h.Do("call TienLenMienNamController.batDau");
             Assert.True(h.RunUntil(() => Cards(c) == 13 && MyTurn(c)), h.Show());
