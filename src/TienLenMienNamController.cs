@@ -92,7 +92,7 @@ public class TienLenMienNamController : MonoBehaviour, capnhatroomcardListener
             PlaySound(9);
             panelChonBan.SetActive(false);
             panelBan.SetActive(true);
-            isupdateseats = true;
+            isnewgame = true;//Ban moi: xoa bai cac ghe, so bai va bai tren ban cua ban cu
         }
         if (isupdateseats && table != null)
         {

@@ -412,12 +412,16 @@ public class BilliardsTests
             GameServer.Account a = Lobby(h);
             a.Xp = 100000000;
             AtTable(h);
+            // Each row of the table's cue panel shows the one button its state picks.
+            Func<string> buttons = () => string.Join(" ", h.Show("ShopSkinny").Split('\n').Where(l => l.Contains("/Child4/")).Select(l => l.Substring(l.IndexOf("/Child4/") + 8).Split('/')[0]));
             h.Do("call ActionGameplaycontrol.callstick");
-            Assert.True(h.RunUntil(() => EngineHost.FindAll<Transform>().Any(x => x.name == "ButtonBuy-gold-2" && x.gameObject.activeInHierarchy)), h.Show());
+            Assert.True(h.RunUntil(() => buttons() == "ButtonUsed-jewel-1 ButtonBuy-gold-3 ButtonBuy-gold-2"), h.Show());
+            // A double tap: the second buy is refused.
+            h.Do("call ShopSkinny.ReceiveMessageBuySpinny ButtonBuy-gold-2");
             h.Do("call ShopSkinny.ReceiveMessageBuySpinny ButtonBuy-gold-2");
             Assert.True(h.RunUntil(() => ShareNetWork.player.liststick.Contains("2&1") && ShareNetWork.player.idstick == 2), h.Show());
-            h.Do("call ShopSkinny.ReceiveMessageBuySpinny ButtonBuy-gold-2");
             Assert.True(h.RunUntil(() => Message(h) == "Bạn đã có gậy này."), h.Show());
+            Assert.True(h.RunUntil(() => buttons() == "ButtonReady-jewel-1 ButtonUsed-gold-2 ButtonBuy-gold-3"), h.Show());
         }
     }
 

@@ -98,6 +98,14 @@ public class CardsTests
             h.Do("call TienLenMienNamController.batDau");
             Assert.True(h.RunUntil(() => Cards(c) == 13 && h.Show().Contains("TotalCard:")), h.Show());
             Assert.False(c.btnBatDau.activeSelf);
+            // Leaving the running hand for another table, where none runs: no seat shows the old hand.
+            h.Do("call TienLenMienNamController.roiBan");
+            Assert.True(h.RunUntil(() => c.panelChonBan.activeSelf && h.Show().Contains(Lobby)), h.Show());
+            h.Do("call ItemChonBan#2.Button1Pick");
+            Assert.True(h.RunUntil(() => c.panelBan.activeSelf && c.btnBatDau.activeSelf && h.Show().Contains("Bot")), h.Show());
+            h.Run(0.5f);
+            Assert.DoesNotContain("TotalCard:", h.Show());
+            Assert.True(Cards(c) == 0 && c.listCardTable.All(s => !s.gameObject.activeSelf), h.Show());
         }
     }
 
