@@ -114,10 +114,7 @@ public class GameplayLayout : MonoBehaviour
         playcontrol table = FindObjectOfType<playcontrol>();
         ActionGameplaycontrol actions = FindObjectOfType<ActionGameplaycontrol>();
         Scenes.PlaceHidden<InvitePlay>(actions.framemoichoi);
-        // A cue row shows only the button its state picks, as in the shop.
-        ShopSkinny stick = Scenes.PlaceHidden<ShopSkinny>(actions.panelstick);
-        Transform buttons = stick.scrollViewBuySpinny.GetComponent<InfiniteListPopulator>().itemPrefab.transform.GetChild(4);
-        for (int i = 0; i < 4; i++) buttons.GetChild(i).gameObject.SetActive(false);
+        Scenes.CueButtonsOff(Scenes.PlaceHidden<ShopSkinny>(actions.panelstick).scrollViewBuySpinny);
         Scenes.PlaceHidden<ShopGold>(actions.pannelgold);
         actions.pannelgold.AddComponent<BillingAndroidIOS>();
         actions.pannelgold.AddComponent<LanguageShopGold>();

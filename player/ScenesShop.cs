@@ -4,6 +4,13 @@ using UnityEngine;
 
 static partial class Scenes
 {
+    /// <summary>A cue list's row starts its buttons (buy, use, in use, locked) off: it shows only the one its state picks.</summary>
+    public static void CueButtonsOff(GameObject cueList)
+    {
+        Transform buttons = cueList.GetComponent<InfiniteListPopulator>().itemPrefab.transform.GetChild(4);
+        for (int i = 0; i < 4; i++) buttons.GetChild(i).gameObject.SetActive(false);
+    }
+
     static void RegisterShop()
     {
         // BillingAndroidIOS sits on the shop's own object (ShopGame fetches it with GetComponent).
@@ -62,12 +69,10 @@ public class ShopLayout : MonoBehaviour
         Scenes.PlaceInto(shop.panelGiftCode, shop.inputGiftCode);
         Scenes.PlaceInto(shop.PanelConfirm, shop.LabelWarning, shop.LabelWarning2);
         Scenes.PlaceInto(shop.panelDealsInfo, shop.titleDeals, shop.imgDeals);
-        // The price and cue lists report to the shop; a cue row shows only the button its state
-        // picks (buy, use, in use, locked).
+        // The price and cue lists report to the shop.
         foreach (GameObject list in new[] { shop.scrollViewBuyGold, shop.scrollViewBuyDiamond, shop.scrollViewBuySpinny })
             list.GetComponent<InfiniteListPopulator>().shopObj = shop.gameObject;
-        Transform buttons = shop.scrollViewBuySpinny.GetComponent<InfiniteListPopulator>().itemPrefab.transform.GetChild(4);
-        for (int i = 0; i < 4; i++) buttons.GetChild(i).gameObject.SetActive(false);
+        Scenes.CueButtonsOff(shop.scrollViewBuySpinny);
         // A VIP row (a prefab): card, five bonuses, its buy button (child 6) and price, then its
         // countdown, which shows with groupTime.
         InfiniteListPopulator vipList = shop.scrview.GetComponent<InfiniteListPopulator>();
