@@ -267,7 +267,7 @@ namespace AssemblyCSharp {
 		/// Builds a randomised game: per-ball rolling-acceleration memory is zeroed, fresh ball and
 		/// border sets are made, then the rack, cushions, pockets and nudges. create_6hole_walls
 		/// also copies the cushion coefficients, so it must run before any stepping. This overload
-		/// does not call create_ball_roll_pos, so ballroll stays empty after it.
+		/// also calls create_ball_roll_pos, so ballroll is filled after it.
 		/// </summary>
 		public static void Init() {
 			for (int i = 0; i < 16; i++) {
@@ -281,6 +281,7 @@ namespace AssemblyCSharp {
 			create_penalty_ball_pos();
 
 			create_8ball_scene(balls);
+			create_ball_roll_pos();
 			
 			create_6hole_walls(walls);
 				
@@ -1167,12 +1168,12 @@ namespace AssemblyCSharp {
 			
 			// Straight cushions 0 to 5 are thin triangles whose points at z = ±BALL_D/2 sit at one
 			// end and whose z = 0 point sits at the other end. A ball centre at z = 0 is therefore
-			// inside the triangle across the cushion's whole length; here that is y from 0.080 to
-			// 0.999 on x = +0.5334, with n pointing onto the cloth.
+			// inside the triangle across the cushion's whole length; here that is y from 0.070 to
+			// 0.989 on x = +0.5334, with n pointing onto the cloth.
 			walls.border[0].pnr=3;
-			walls.border[0].r1=vmath.vec_xyz(TABLE_L/4,0.9990182540654595,-BALL_D/2);
-			walls.border[0].r2=vmath.vec_xyz(TABLE_L/4,0.08023895,0);
-			walls.border[0].r3=vmath.vec_xyz(TABLE_L/4,0.9990182540654595,BALL_D/2);
+			walls.border[0].r1=vmath.vec_xyz(TABLE_L/4,0.9890182540654595,-BALL_D/2);
+			walls.border[0].r2=vmath.vec_xyz(TABLE_L/4,HOLE2_WH,0);
+			walls.border[0].r3=vmath.vec_xyz(TABLE_L/4,0.9890182540654595,BALL_D/2);
 			walls.border[0].n=vmath.vec_xyz(-1,0,0);
 			
 			walls.border[1].pnr=3;
@@ -1407,10 +1408,10 @@ namespace AssemblyCSharp {
 				if(balls.ball[i].in_game == 1 && balls.ball[i].in_hole == 0){
 					deltar = vmath.vec_scale(balls.ball[i].v, dt);
 					balls.ball[i].r = vmath.vec_add(balls.ball[i].r, deltar);
-					// Turning by an angle of 1e-30 or less is skipped, so resting balls are not
-					// normalised or rotated for nothing.
+					// Turning by an angle of magnitude 1e-30 or less is skipped, so resting balls
+					// are not normalised or rotated for nothing.
 					double scalar = vmath.vec_abs(balls.ball[i].w) * dt;
-					if (scalar > 1.0e-30) {
+					if (Math.Abs(scalar) > 1.0e-30) {
 						vmath.rot_ax(balls.ball[i].w, balls.ball[i].b, 3, scalar);
 					}
 				}
@@ -1554,7 +1555,7 @@ namespace AssemblyCSharp {
 			deltar = vmath.vec_scale(ballinhole.v, dt);
 			ballinhole.r = vmath.vec_add(ballinhole.r, deltar);
 			double scalar = vmath.vec_abs(ballinhole.w) * dt;
-			if (scalar > 1.0e-30) {
+			if (Math.Abs(scalar) > 1.0e-30) {
 				vmath.rot_ax(ballinhole.w, ballinhole.b, 3, scalar);
 			}
 		}
