@@ -205,9 +205,9 @@ namespace AssemblyCSharp
 			int i = (int)f;
 
 			// sin is odd, so for a negative angle the entry 512 - (|i| & 511) is read. When |i| is
-			// a multiple of 512 this index is 512, which lies outside the table.
+			// a multiple of 512 this index is 512, so it is masked back to entry 0.
 			if (i < 0)
-				return fast_cossin_table [ -(-i & MASK_MAX_CIRCLE_ANGLE) + MAX_CIRCLE_ANGLE];
+				return fast_cossin_table [ (-(-i & MASK_MAX_CIRCLE_ANGLE) + MAX_CIRCLE_ANGLE) & MASK_MAX_CIRCLE_ANGLE];
 			return fast_cossin_table [ (i) & MASK_MAX_CIRCLE_ANGLE];
 		}
 
