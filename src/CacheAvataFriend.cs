@@ -9,17 +9,18 @@ using System.Collections.Generic;
 public static class CacheAvataFriend
 {
 static Dictionary<int, Texture2D> cacheImage = new Dictionary<int, Texture2D>();
+static List<int> cacheOrder = new List<int>();
 
 public static void CacheImage(int id, Texture2D texture)
 {
 	if(!cacheImage.ContainsKey(id) && texture != null){
 		cacheImage.Add(id, texture);
+		cacheOrder.Add(id);
 				
-		// Over 50 entries, one key is removed; Dictionary key order is not guaranteed to be
-		// insertion order, so which entry goes is not defined.
+		// Over 50 entries, the oldest added key is removed, tracked in insertion order.
 		if(cacheImage.Count > 50){
-			List<int> l = new List<int>(cacheImage.Keys);
-			cacheImage.Remove(l[0]);	
+			cacheImage.Remove(cacheOrder[0]);
+			cacheOrder.RemoveAt(0);
 		}
 	}
 }
@@ -65,14 +66,17 @@ Debug.Log("xxxxxx facebook");
 	{
 		WWW url = new WWW("https://graph.facebook.com/" + uidFB + "/picture?height=64&type=normal&width=64");
 		yield return url;
-		// A failed image load is only logged, so the 64x64 texture is still cached and yielded.
+		// A failed image load is not cached; the 64x64 texture is still yielded.
 		Texture2D textFbOther = new Texture2D(64, 64, TextureFormat.RGB24, false);
+		bool loaded = false;
 		try{
 			url.LoadImageIntoTexture(textFbOther);
+			loaded = string.IsNullOrEmpty(url.error);
 		}catch(System.Exception ex){
 			Debug.Log(ex.Message);
 		}
-		CacheImage(id,textFbOther);
+		if(loaded)
+			CacheImage(id,textFbOther);
 		yield return textFbOther;
 	}
 	else if(avataID != string.Empty)
@@ -84,6 +88,11 @@ Debug.Log("xxxxxx facebook");
 		{
 			WWW image = new WWW(urlAvata);
 			yield return image;
+			if(!string.IsNullOrEmpty(image.error))
+			{
+				yield return null;
+				yield break;
+			}
 			if(image != null)
 				yield return image.texture;
 			// The saved "AvataAcc" list holds one file name per avatar id; a changed name means
@@ -120,7 +129,7 @@ private static string CheckAvataChange(string fileName)
 	string temp = PlayerPrefs.GetString("AvataAcc");
 	if(temp != string.Empty)
 	{
-		int index = temp.IndexOf(arrFile[0]);
+		int index = (":" + temp).IndexOf(":" + arrFile[0] + "=");
 		if(index != -1)
 		{
 			string nameOld = string.Empty;
@@ -140,7 +149,7 @@ private static string CheckAvataChange(string fileName)
 private static void DeleteFileNameTutorial(string fileName)
 {
 	string temp = PlayerPrefs.GetString("AvataAcc");
-	temp = temp.Replace(fileName + ":", string.Empty);
+	temp = (":" + temp).Replace(":" + fileName + ":", ":").Substring(1);
 	PlayerPrefs.SetString("AvataAcc",temp);
 }
 private static void AddNewFileNameAvata(string fileName)
