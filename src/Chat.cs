@@ -68,6 +68,8 @@ public class Chat : MonoBehaviour
             // The key must match the name AddMessage is later given, including the "Player" plus
             // userid fallback for an empty name.
             colorNick.Add(ShareNetWork.player.name == string.Empty ? ("Player" + ShareNetWork.player.userid) : ShareNetWork.player.name, new Color(1, UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f)));
+            // In-game chat rows sent locally are labelled "Tôi", so that key needs a colour too.
+            if (chatType == ChatType.InGame && !colorNick.ContainsKey("Tôi")) colorNick.Add("Tôi", new Color(1, UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f)));
         }
         else
         {
@@ -145,7 +147,7 @@ public class Chat : MonoBehaviour
     public void ResetTable()
     {
         SoundManager.instance.PlayEfxClicked();
-        if(inputChatBox.value == string.Empty)
+        if(inputChatBox.value.Trim() == string.Empty)
         {
             notiMessage.ShowNotification(DefineLanguage.NotifyEmptyChat[GlobalVariable.Instance.indexLanguage]);
             return;
