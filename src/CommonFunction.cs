@@ -163,6 +163,7 @@ public static class CommonFunction {
 			gObjAvata.GetComponent<UIWidget>().width = 64;
 			gObjAvata.transform.localPosition = Vector3.zero;
 		}
+		url.Dispose();
 		yield return textFbOther;
 	}
 	
@@ -370,7 +371,7 @@ public static class CommonFunction {
 				fail = true;
 		}
 		
-		if (!fail) {
+		if (!fail && launchIntent != null) {
 			ca.Call("startActivity",launchIntent);
 		}
 		
@@ -403,8 +404,12 @@ public static class CommonFunction {
 		{
 			WWW image = new WWW(urlImg);
 			yield return image;
-			if(image != null)
-				avata.sprite2D = Sprite.Create(image.texture, new Rect(0, 0, 64, 64), Vector2.zero);
+			if(!string.IsNullOrEmpty(image.error))
+			{
+				avata.sprite2D = Sprite.Create(defaultAvata, new Rect(0, 0, 64, 64), Vector2.zero);
+				yield break;
+			}
+			avata.sprite2D = Sprite.Create(image.texture, new Rect(0, 0, 64, 64), Vector2.zero);
 			string oldFileName = CheckAvataChange(fileName);
 			if(oldFileName != string.Empty)
 			{
@@ -432,7 +437,7 @@ public static class CommonFunction {
 	string temp = PlayerPrefs.GetString("AvataAcc");
 	if(temp != string.Empty)
 	{
-		int index = temp.IndexOf(arrFile[0]);
+		int index = (":" + temp).IndexOf(":" + arrFile[0] + "=");
 		if(index != -1)
 		{
 			string nameOld = string.Empty;
@@ -452,7 +457,7 @@ public static class CommonFunction {
 private static void DeleteFileNameTutorial(string fileName)
 {
 	string temp = PlayerPrefs.GetString("AvataAcc");
-	temp = temp.Replace(fileName + ":", string.Empty);
+	temp = (":" + temp).Replace(":" + fileName + ":", ":").Substring(1);
 	PlayerPrefs.SetString("AvataAcc",temp);
 }
 private static void AddNewFileNameAvata(string fileName)
