@@ -206,7 +206,7 @@ public class EightBallTimeLine : MonoBehaviour {
 
             // First stage: after 12 s a warning is shown and the threshold moves to 20. The
             // wording depends on whether the rule was already acknowledged.
-            if (checklownetworkgoi8 == 12)
+            else if (checklownetworkgoi8 == 12)
             {
                 checklownetworkgoi8 = 20f;
                 if (EightBallClientGamePlay.isdoneackrule)
