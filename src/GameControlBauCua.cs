@@ -779,9 +779,10 @@ public class GameControlBauCua : MonoBehaviour, baucuatomListener {
 			getHis = true;
 		}
 
-		// A difference between ListMoneyGoldPutCheck and ListMoneyGoldPut means a bet was sent
-		// since the last sync. The server's placed amounts for the tier then become the confirmed
-		// stakes and the next repeat source, and the unconfirmed stakes are cleared.
+		// A difference between ListMoneyGoldPutCheck and ListMoneyGoldPut for the synced tier means
+		// a bet was sent for it since the last sync. The server's placed amounts for the tier then
+		// become the confirmed stakes and the next repeat source, and the unconfirmed stakes are
+		// cleared.
 		if (CheckPutOk(otypebet, odadattien)) {
 			switch (otypebet)
             {
@@ -809,9 +810,9 @@ public class GameControlBauCua : MonoBehaviour, baucuatomListener {
             }
 			putMoney = true;
 		} else {
-			// No pending send, so the check array is realigned with the confirmed one. That keeps
-			// the next comparison limited to new sends.
-			for (int i = 0; i < 18; i++) {
+			// No pending send for the synced tier, so its check slots are realigned with the
+			// confirmed ones; a send pending on another tier waits for that tier's sync.
+			for (int i = otypebet * 6; i < otypebet * 6 + 6 && i < 18; i++) {
 				data.ListMoneyGoldPutCheck[i] = data.ListMoneyGoldPut[i];
 			}
 		}
@@ -903,15 +904,24 @@ public class GameControlBauCua : MonoBehaviour, baucuatomListener {
     }
 
     /// <summary>
-    /// Compares all 18 slots across every tier and returns true on the first difference.
+    /// Compares only the synced tier's six slots. Returns true when a send is pending for that tier
+    /// and the server's placed amounts differ from the confirmed stakes.
     /// </summary>
     bool CheckPutOk(byte otypebet, long[] odadattien) {
-		for (int i = 0; i < 18; i++) {
-			if (data.ListMoneyGoldPutCheck[i] != data.ListMoneyGoldPut[i]) {
-				return true;
+		if (otypebet > 2) {
+			return false;
+		}
+		int a = otypebet * 6;
+		bool pending = false, changed = false;
+		for (int i = 0; i < 6; i++) {
+			if (data.ListMoneyGoldPutCheck[a + i] != data.ListMoneyGoldPut[a + i]) {
+				pending = true;
+			}
+			if (odadattien[i] != data.ListMoneyGoldPut[a + i]) {
+				changed = true;
 			}
 		}
-		return false;
+		return pending && changed;
 	}
 
     /// <summary>
