@@ -69,9 +69,11 @@ public class GiaiDau : MonoBehaviour,updatemoneyslotmenuListener,tournamentListe
 		// Clears the previous items before rebuilding, because this list is reloaded when
 		// returning from the registrant panel.
 		Transform trans = this.panelGiaiDau.transform.Find("Grid").GetChild(0);
-		for(int i = 0; i < trans.childCount; i++)
+		for(int i = trans.childCount - 1; i >= 0; i--)
 		{
-			Destroy(trans.GetChild(i).gameObject);
+			Transform child = trans.GetChild(i);
+			child.parent = null;
+			Destroy(child.gameObject);
 		}
 		for(int i = 0; i < result.Count; i++)
 		{
