@@ -275,7 +275,7 @@ public class InfoAcc : MonoBehaviour, updateavatarListener
 
 
     /// <summary>
-    /// Shows the loading panel; OnDoneLoadInfo stops it, except when the result is empty, where it
+    /// Shows the loading panel; OnDoneLoadInfo stops it, also when the result is empty, where it
     /// returns early.
     /// </summary>
     public void LoadingDataInfo(int userId)
@@ -321,6 +321,7 @@ public class InfoAcc : MonoBehaviour, updateavatarListener
 
         if (result.Count == 0)
         {
+            panelLoading.StopLoad();
             return;
         }
 
