@@ -11,7 +11,7 @@ public class InvitePlay : MonoBehaviour, socketplugin.danhsachnguoichoingoaiphon
 {
     private string listUserOnline = string.Empty;
 
-    private bool isHasList = false;
+    private volatile bool isHasList = false;
 
     public NotiMessage notiMessage;
     public UIToggle checkBoxAll;
@@ -268,9 +268,9 @@ public class InvitePlay : MonoBehaviour, socketplugin.danhsachnguoichoingoaiphon
     /// </summary>
     public void donelaydanhsach(string liuser)
     {
-        isHasList = true;
-
         listUserOnline = liuser;
+
+        isHasList = true;
     }
 
     #endregion
