@@ -11,7 +11,7 @@ public class InvitePlayCard : MonoBehaviour, socketplugin.danhsachnguoichoingoai
 {
     private string listUserOnline = string.Empty;
 
-    private bool isHasList = false;
+    private volatile bool isHasList = false;
 
     /// <summary>
     /// 0 and 1 pick the two card-game server calls; any other value makes both the list request and
@@ -279,9 +279,9 @@ public class InvitePlayCard : MonoBehaviour, socketplugin.danhsachnguoichoingoai
     public void donelaydanhsach(string liuser)
     {
         Debug.Log("Danh sach ve:" + liuser);
-        isHasList = true;
-
         listUserOnline = liuser;
+
+        isHasList = true;
     }
 
     #endregion
