@@ -451,9 +451,8 @@ public class MiniGameManager : MonoBehaviour
         {
             bauCuaTomCa.GetComponent<UIPanel>().depth = 60;
             bauCuaTomCa.localPosition = new Vector3(bauCuaTomCa.localPosition.x, bauCuaTomCa.localPosition.y, -150);
-            // At rest this child goes to 101, which is in the same range as another game's band,
-            // not in the 60s like its siblings.
-            bauCuaTomCa.Find("SlideHori").GetChild(0).GetComponent<UIPanel>().depth = 101;
+            // At rest this child goes to 61, which is in the 60s like its siblings.
+            bauCuaTomCa.Find("SlideHori").GetChild(0).GetComponent<UIPanel>().depth = 61;
             bauCuaTomCa.Find("ScrollCau").GetComponent<UIPanel>().depth = 62;
             bauCuaTomCa.Find("XucXac").GetComponent<UIPanel>().depth = 63;
         }
