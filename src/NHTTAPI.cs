@@ -14,6 +14,10 @@ public class NHTTAPI : MonoBehaviour,updatemoneyslotmenuListener {
         poolAPI = FindObjectOfType<PoolAPI>();
     }
 
+    void OnDestroy() {
+        ShareNetWork.session.itsMessenger.setUpdateMoneySlotMenu(null);
+    }
+
     void Start() {
         // Each call reports cached data first and then live data; both fill the same grid, which
         // is cleared before each fill.
