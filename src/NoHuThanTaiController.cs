@@ -192,6 +192,10 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 		}
 		mesageLabel.text = "Lật để chơi";
 	}
+	void OnDisable ()
+	{
+		CancelInvoke ("RepeatQuy");
+	}
 	void Update ()
 	{
 		// Escape goes back only once, and only in full-screen mode.
@@ -312,9 +316,9 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 		this.strresult = strresult;
 
 		this.moneycuoc = moneycuoc;
-		// While isFirstOpen is set, the stake shown defaults to the lowest level instead of the
-		// stake the server sent.
-		if(isFirstOpen)
+		// While isFirstOpen is set and no hand is open, the stake shown defaults to the lowest level
+		// instead of the stake the server sent.
+		if(isFirstOpen && numhand == 0)
 		   this.moneycuoc = mucdat1;
 		isFirstOpen = false;
 		this.moneycuocbandau = moneycuocbandau;
@@ -559,10 +563,10 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 	private void InitMoneyCuoc ()
 	{
 		// Restores the stake to the base stake. Drawing is allowed only if it is above zero and
-		// strictly below the balance.
+		// at most the balance.
 		labelSoCuoc.text = CommonFunction.FormatMoney (moneycuocbandau);
 		moneycuoc = moneycuocbandau;
-		if (moneycuoc > 0 && moneycuoc < ShareNetWork.player.money) {
+		if (moneycuoc > 0 && moneycuoc <= ShareNetWork.player.money) {
 			EnableButtonGame1 (2);
 		} else {
 			EnableButtonGame1 (1);
@@ -680,7 +684,7 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 		}
 		if (isCountUp) {
 			oldquy ++;
-		} else {
+		} else if (countCache > 0) {
 			oldquy --;
 		}
 		if (isMiniGame) {
@@ -697,6 +701,9 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 		if (lockUI)
 		{
 			MManager.ShowMessage(DefineLanguage.MiniGameWait[GlobalVariable.Instance.indexLanguage]);
+			return;
+		}
+		if(!isReceiveData){
 			return;
 		}
 		if(numhand == 1)
@@ -722,7 +729,7 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 			}
 			ChangeSpriteHoldPocker(0, holdCard[0] == 1 ? true : false);
 		}
-		// ButtonHold1 has no isReceiveData/isRotation guard and no Game2 pick, unlike the other
+		// ButtonHold1 has no isRotation guard and no Game2 pick, unlike the other
 		// four hold buttons.
 		if(numhand >= 2){
 			mesageLabel.text = strresult;
@@ -973,7 +980,8 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 
 		// The stake is reset first, so the result equals the whole balance instead of balance plus
 		// stake.
-		moneycuoc = 0;
+		if (numhand == 0)
+			moneycuoc = 0;
 		AddMoney (ShareNetWork.player.money);
 		
 		SoundButton();
