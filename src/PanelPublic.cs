@@ -176,6 +176,7 @@ public class PanelPublic : MonoBehaviour, taidanhsachphongListener, chonchedocho
         if (isLoadRoomError)
         {
             isLoadRoomError = false;
+            loadList.StopLoad();
             notiMessage.ShowNotification(message);
         }
 
@@ -218,15 +219,15 @@ public class PanelPublic : MonoBehaviour, taidanhsachphongListener, chonchedocho
         if(isUpdateStatus)
         {
             isUpdateStatus = false;
-            // tableID is shared by status and player-count pushes. If both arrive in one frame,
-            // both updates use the tableID written last.
+            // Status pushes use tableID. Player-count pushes keep their own table id, so both can
+            // arrive in one frame.
             RecallList(tableID, isWait);
         }
 
         if(isUpdateNumPlayers)
         {
             isUpdateNumPlayers = false;
-            RecallList(tableID, numPlayers);
+            RecallList(numPlayersTableID, numPlayers);
         }
 
         // Money pushes only raise a flag. The labels are read from the shared player data when the
@@ -1163,6 +1164,7 @@ public class PanelPublic : MonoBehaviour, taidanhsachphongListener, chonchedocho
     bool isWait;
 
     byte numPlayers;
+    int numPlayersTableID;
 
 
     public void capnhattrangthaiban(int tableid, bool iswait)
@@ -1174,7 +1176,7 @@ public class PanelPublic : MonoBehaviour, taidanhsachphongListener, chonchedocho
 
     public void capnhatsoluongonline(int tableid, byte soluong)
     {
-        tableID = tableid;
+        numPlayersTableID = tableid;
         numPlayers = soluong;
         isUpdateNumPlayers = true;
     }
