@@ -157,29 +157,33 @@ public class PanelTutorial : MonoBehaviour
 		if (texture2D == null)
 		{
 			WWW image = new WWW(tut.urlImage);
-			// The request is not checked for an error before its texture is used and saved.
+			// The texture is only saved to the cache when the request finished without an error.
 			yield return image;
 			if (image != null)
 			{
 				tut.imageTexture= image.texture;
 			}
 
-			// If this id is already stored under a different name, its image has changed, so the
-			// old file and list entry are replaced.
-			string oldFileName = CheckImageTutorialChange(fileName);
-
-			if (oldFileName != string.Empty)
+			if (string.IsNullOrEmpty(image.error))
 			{
-				CommonFunction.DeleteFileFromResource(oldFileName);
-				DeleteFileNameTutorial(oldFileName);
-				AddNewFileNameTutorial(fileName);
-			}
-			else
-			{
-				AddNewFileNameTutorial(fileName);
-			}
+				// If this id is already stored under a different name, its image has changed, so the
+				// old file and list entry are replaced.
+				string oldFileName = CheckImageTutorialChange(fileName);
 
-			CommonFunction.SaveImageToResource(image.texture, fileName);
+				if (oldFileName != string.Empty)
+				{
+					CommonFunction.DeleteFileFromResource(oldFileName);
+					DeleteFileNameTutorial(oldFileName);
+					AddNewFileNameTutorial(fileName);
+				}
+				else
+				{
+					AddNewFileNameTutorial(fileName);
+				}
+
+				CommonFunction.SaveImageToResource(image.texture, fileName);
+			}
+			image.Dispose();
 		}
 		else
 		{
@@ -336,9 +340,9 @@ public class PanelTutorial : MonoBehaviour
 		if(previousIndex == curIndex)
 			return;
 		
-		// A dot may not exist yet while images are still loading; an index out of range is caught
-		// below and the selection falls back to the first dot.
-		if (TopDot.GetChildList().Count >= curIndex)
+		// A dot may not exist yet while images are still loading; then the selection is left as it
+		// is. An index out of range is caught below and the selection falls back to the first dot.
+		if (TopDot.GetChildList().Count > curIndex)
 		{
 			try
 			{
@@ -353,8 +357,8 @@ public class PanelTutorial : MonoBehaviour
 			}
 			catch (IndexOutOfRangeException e)
 			{
-				previousIndex = 0;
-				setImageSelection(0);
+				previousIndex = -1;
+				if (curIndex != 0) setImageSelection(0);
 				print(e.Message);
 			}
 		}
@@ -385,7 +389,7 @@ public class PanelTutorial : MonoBehaviour
 		string tutorialList = PlayerPrefs.GetString("TutorialImg");
 		// Entries are stored as "name:" one after another, so removing "name:" drops a single
 		// entry.
-		tutorialList = tutorialList.Replace(fileName + ":", string.Empty);
+		tutorialList = (":" + tutorialList).Replace(":" + fileName + ":", ":").Substring(1);
 		PlayerPrefs.SetString("TutorialImg", tutorialList);
 	}
 
@@ -408,9 +412,9 @@ public class PanelTutorial : MonoBehaviour
 		string tutorialList = PlayerPrefs.GetString("TutorialImg");
 		if (tutorialList != string.Empty)
 		{
-			// Finds the first place where the id text appears, then reads up to the next ':' to
+			// Finds the first entry that starts with the id, then reads up to the next ':' to
 			// get the stored name for that id.
-			int index = tutorialList.IndexOf(arrStr[0]);
+			int index = (":" + tutorialList).IndexOf(":" + arrStr[0] + "=");
 			if(index != -1)
 			{
 				string name = string.Empty;
