@@ -99,11 +99,11 @@ public class PokerController : MonoBehaviour
 
         // Slot3 sends a jackpot request and sets isSwitchBet, so the first jackpot reply starts
         // the counter from the new value.
-        Slot3();
         isDoneTurn = true;
+        Slot3();
 
-        // Polls the jackpot every 15 seconds after a 1 second delay; OnDisable does not cancel
-        // this repeat.
+        // Polls the jackpot every 15 seconds after a 1 second delay; OnDisable cancels this
+        // repeat.
         InvokeRepeating("RepeatQuy", 1, 15);
 
         int index = UnityEngine.Random.Range(0, 5);
@@ -127,6 +127,7 @@ public class PokerController : MonoBehaviour
     {
         CancelInvoke("StartCountQuy");
         CancelInvoke("TimeOutPocker");
+        CancelInvoke("RepeatQuy");
     }
 
     /// <summary>
@@ -506,7 +507,7 @@ public class PokerController : MonoBehaviour
         {
             oldquy++;
         }
-        else
+        else if (countCache > 0)
         {
             oldquy--;
         }
