@@ -54,7 +54,7 @@ public class PokerNetwork : MonoBehaviour, slotpokerListener
         {
             isPullPocker = false;
             if (onPullPockerReceiveDataListenner != null)
-                onPullPockerReceiveDataListenner(idsession, listcards, slotwin, moneyplayer, betcoin, cointype, coderesult, strresult);
+                onPullPockerReceiveDataListenner(idsession, listcards, slotwin, moneyplayer, betcoinPull, cointypePull, coderesult, strresult);
         }
 
         if (isMessageServer)
@@ -95,16 +95,15 @@ public class PokerNetwork : MonoBehaviour, slotpokerListener
         this.listcards = listcards;
         this.slotwin = slotwin;
         this.moneyplayer = moneyplayer;
-        this.betcoin = betcoin;
-        this.cointype = cointype;
+        this.betcoinPull = betcoin;
+        this.cointypePull = cointype;
         this.coderesult = coderesult;
         this.strresult = strresult;
         isPullPocker = true;
     }
 
     /// <summary>
-    /// Shares betcoin and cointype with the pull result, so a jackpot reply in the same frame
-    /// overwrites those values.
+    /// Stores the jackpot values for delivery in the next LateUpdate.
     /// </summary>
     public void donegetjackpotslotpoker(long jackport, int betcoin, int cointype)
     {
