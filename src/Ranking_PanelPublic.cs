@@ -105,7 +105,7 @@ public class Ranking_PanelPublic : MonoBehaviour {
             lbTitleScore.text = DefineLanguage.RankingTitleOnlineTime[GlobalVariable.Instance.indexLanguage];
 
         }
-        checkButton(sortType);
+        checkButton(sortType == 3 ? 2 : sortType);
 		PoolAPI poolApi = FindObjectOfType<PoolAPI>();
 		poolApi.ExecuteRank(sortType, OnDoneLoadDataRank);
     }
@@ -216,6 +216,7 @@ public class Ranking_PanelPublic : MonoBehaviour {
     void OnDoneRequestNow(string result)
     {
         long.TryParse(result, out timeAtLoad);
+        runTime = 0;
     }
 
     void OnErrorRequestNow()
