@@ -83,6 +83,7 @@ public class SessionHistoryXXL : MonoBehaviour
                 currSession--;
 
             }
+        currSession += history.Length;
     }
 
     void ClearGrid()
