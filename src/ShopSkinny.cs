@@ -147,9 +147,10 @@ public class ShopSkinny : MonoBehaviour, shopListener
         InfiniteListPopulator infinityListScroll = scrollViewBuySpinny.GetComponent<InfiniteListPopulator>();
         infinityListScroll.shopObj = gameObject;
         infinityListScroll.onDoneLoadData = OnDoneLoadDataSkinny;
-        SortDataSkinny(skinnyData);
-        RefineDataSkinny(skinnyData);
-        infinityListScroll.listItemsScrollView = skinnyData;
+        ArrayList shownSkinny = new ArrayList(skinnyData);
+        SortDataSkinny(shownSkinny);
+        RefineDataSkinny(shownSkinny);
+        infinityListScroll.listItemsScrollView = shownSkinny;
         infinityListScroll.scrollViewType = InfiniteListPopulator.ScrollViewType.SkinnyInGame;
         infinityListScroll.StartDemo();
     }
@@ -168,9 +169,9 @@ public class ShopSkinny : MonoBehaviour, shopListener
         for (int i = 0; i < str.Length; i++) {
             if (str[i] == null || str[i] == string.Empty) continue;
             if (str[i].Split('&')[1] == "0") {
-                // currStore is never cleared here, so each refresh adds owned ids again as
-                // duplicates.
-                currStore.Add(int.Parse(str[i].Split('&')[0]));
+                // currStore is never cleared here; an id already held is not added again.
+                int ownedId = int.Parse(str[i].Split('&')[0]);
+                if (!currStore.Contains(ownedId)) currStore.Add(ownedId);
             }
             if (str[i].Split('&')[1] == "1") {
                 currSpinnyUsed = int.Parse(str[i].Split('&')[0]);
@@ -232,11 +233,11 @@ public class ShopSkinny : MonoBehaviour, shopListener
         JSONNode skinnyDefault = dataSkinny[1] as JSONNode;
 
         if (isTutorial == 0) {
-            int index = 0;
+            int index = 1;
             for (int i = 1; i < dataSkinny.Count; i++) {
                 JSONNode stick = dataSkinny[i] as JSONNode;
                 // Picks the cheapest stick with a jewel price above zero; if none is cheaper,
-                // index stays 0 and element 0 is removed, not the candidate.
+                // index stays 1 and the candidate there is removed.
                 if (stick["jewel"].AsDouble < skinnyDefault["jewel"].AsDouble && stick["jewel"].AsDouble > 0) {
                     skinnyDefault = stick;
                     index = i;
