@@ -623,7 +623,7 @@ public class SlotController : MonoBehaviour, slot777Listener{
 		if (isCountUp) {
 			oldquy ++;
 		}
-		else {
+		else if (countCache > 0) {
 			oldquy --;
 		}
 
