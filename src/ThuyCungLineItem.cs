@@ -53,8 +53,8 @@ public class ThuyCungLineItem : MonoBehaviour {
 	
 	public void Select()
 	{
-		// Always reports state 1 to the main screen even when the local flag flips to unselected.
-		ThuyCungMainFrame.SelectDot(connectedID, 1);
+		// Reports the state the local flag is about to flip to, so the main screen stays in step.
+		ThuyCungMainFrame.SelectDot(connectedID, _isSelected ? 0 : 1);
 		if(_isSelected)
 		{
 			_isSelected = false;
