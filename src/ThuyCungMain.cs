@@ -270,6 +270,7 @@ public class ThuyCungMain : MonoBehaviour, slot77777Listener {
 		if(isAutoSpin)
 		{
 			isAutoSpin = false;
+			CancelInvoke("StartSpin");
 			spriteTuDong.spriteName = "20";
 			spriteTuDong.transform.parent.GetChild(1).GetComponent<UILabel>().text = "TỰ ĐỘNG";
 		}
