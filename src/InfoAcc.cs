@@ -498,8 +498,8 @@ public class InfoAcc : MonoBehaviour, updateavatarListener
          if (timeLeft > 0)
         {
             timeLeftSkinny.gameObject.SetActive(true);
-            timeLeftSkinny.StartReduceTime(timeLeft);
             timeLeftSkinny.doneTimeLeft = DoneTimeLeft;
+            timeLeftSkinny.StartReduceTime(timeLeft);
         }
         else
         {

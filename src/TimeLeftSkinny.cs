@@ -44,10 +44,11 @@ public class TimeLeftSkinny : MonoBehaviour {
 				// rather than from now.
 				ts = new TimeSpan (ts.Ticks - CommonFunction.TimeFromLogin ());
 				tickLeft = ts.Ticks;
-				// When already expired, isDoneTimeLeft stays false, so Update calls doneTimeLeft a
-				// second time on the next frame.
+				// When already expired, isDoneTimeLeft is set, so Update does not call doneTimeLeft
+				// a second time on the next frame.
 				if (ts.Ticks < 0) {
 						tickLeft = 0;
+						isDoneTimeLeft = true;
 						doneTimeLeft ();
 				}
 		}
