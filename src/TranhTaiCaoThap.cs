@@ -47,8 +47,8 @@ public class TranhTaiCaoThap : MonoBehaviour, slothilowbidaListener
     private int currentPlay = 0;
     private int winLevels = 0;
     /// <summary>
-    /// Raised by PlayStopBall, so the timeout countdown in Update runs during the following spin
-    /// until a result position is loaded.
+    /// Raised when a spin starts and by PlayStopBall, so the timeout countdown in Update runs during
+    /// the spin until a result position is loaded.
     /// </summary>
     private bool _isWaitData = false;
     private bool _isPlaying = false;
@@ -144,6 +144,12 @@ public class TranhTaiCaoThap : MonoBehaviour, slothilowbidaListener
         StartGame();
     }
 
+    private void OnDisable()
+    {
+        CancelInvoke("CallJackpotHilow");
+        CancelInvoke("StartGame");
+    }
+
     //Hiển thị kết quả trên panelgiai 
     void ShowWin(long win, string str, bool isWin)
     {
@@ -226,6 +232,7 @@ public class TranhTaiCaoThap : MonoBehaviour, slothilowbidaListener
                                                                //getstart hi/low
         ShareNetWork.centersenddata.callgetstarthilowbida(currentmuccuoc);
         // Polls the jackpot for the current stake level after 1 second and then every 15 seconds.
+        CancelInvoke("CallJackpotHilow");
         InvokeRepeating("CallJackpotHilow", 1f, 15f);
         PoolAPI poolApi = FindObjectOfType<PoolAPI>();
         // The same handler is given for both outcomes, so a reply of any kind goes through
@@ -290,6 +297,7 @@ public class TranhTaiCaoThap : MonoBehaviour, slothilowbidaListener
         _maxTimeWait = 15;
         _nextGocQuay = 1080;
         _doneLoadViTri = false;
+        _isWaitData = true;
 
         isMoveToward = false;
 
@@ -631,6 +639,9 @@ public class TranhTaiCaoThap : MonoBehaviour, slothilowbidaListener
                 if (_nextGocQuay < 360)
                 {
                     _velocity = Mathf.Lerp(_velocity, 0, Time.deltaTime * 0.7f);
+                    // Keeps the speed within what the remaining angle allows, so the wheel reaches
+                    // the stop window slowly.
+                    _velocity = Mathf.Max(_velocity, _baseSpinVelocity * _nextGocQuay / 360f);
                 }
 
                 //Khi da bit dau quay, phai quay tu tu cho quay 1 vong roi dung tai vi tri
