@@ -42,33 +42,37 @@ public class TweenRotPocker : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the flag if the tween ends before the angle check fires, so a later frame cannot swap
-    /// the sprite.
+    /// Swaps the face if the tween ends before the angle check fires, and clears the flag so a
+    /// later frame cannot swap the sprite again.
     /// </summary>
     private void OnFinishTween()
     {
-        isStart = false;
+        if (isStart)
+        {
+            isStart = false;
+            SwitchPocker(index);
+        }
     }
 
     public void Tween(int index)
     {
         isStart = true;
         this.index = index;
-        currSprite.spriteName = CommonFunction.ListPocker[index];
+        currSprite.spriteName = "QUAN BAI UP";
         tweenRotation.PlayForward();
     }
 
     /// <summary>
-    /// Only runs when the tween reference is missing, so after Awake this does nothing.
+    /// Initialises first if the tween reference is missing, then rewinds the tween and shows the card back.
     /// </summary>
     public void ResetValue()
     {
         if (!tweenRotation)
         {
             Init();
-            tweenRotation.ResetToBeginning();
-            currSprite.spriteName = "QUAN BAI UP";
         }
+        tweenRotation.ResetToBeginning();
+        currSprite.spriteName = "QUAN BAI UP";
     }
 
     public void ChangeCardWithOutRot(int index)
