@@ -124,6 +124,7 @@ namespace bidamodel
 			if (www.isNetworkError) {
 				Debug.Log (www.downloadHandler.text);
 			}
+			www.Dispose ();
 		}
 		/// <summary>
 		/// Room data as parallel arrays: entry i of each array describes the same room, so the

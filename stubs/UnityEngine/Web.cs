@@ -89,5 +89,7 @@ namespace UnityEngine.Networking
         {
             return new AsyncOperation { task = Http.Fetch(url, form, (b, e, n) => { downloadHandler.data = b; isNetworkError = n; }) };
         }
+
+        public void Dispose() { }
     }
 }
