@@ -52,11 +52,9 @@ namespace gameplaysources
 					input /= 1000000000;
 					output = string.Empty + input + "Tỉ";
 				}else{
-					float f = ((float)input)/1000000000;
-					int a = (int)f;
-					// The float division can land just under the true value, so the truncated
-					// digits may come out one lower than exact.
-					int b = (int)((f-a) * 100);
+					int a = (int)(input / 1000000000);
+					// Whole and truncated digits come from integer division, so they are exact.
+					int b = (int)((input % 1000000000) / 10000000);
 					if (b == 0)
 						output = a + "Tỉ";
 					else {
@@ -74,9 +72,8 @@ namespace gameplaysources
 					input /= 1000000;
 					output = string.Empty + input + "T";
 				} else {
-					float f = ((float)input) / 1000000;
-					int a = (int)f;
-					int b = (int)((f - a) * 100);
+					int a = (int)(input / 1000000);
+					int b = (int)((input % 1000000) / 10000);
 					if (b == 0)
 						output = a + "T";
 					else {
@@ -92,9 +89,8 @@ namespace gameplaysources
 					input /= 1000;
 					output = string.Empty + input + "N";
 				} else {
-					float f = ((float)input) / 1000;
-					int a = (int)f;
-					int b = (int)((f - a) * 100);
+					int a = (int)(input / 1000);
+					int b = (int)((input % 1000) / 10);
 					if (b == 0)
 						output = a + "N";
 					else {
