@@ -19,6 +19,8 @@ namespace gameplaysources
 
 		public static CallGUI callgui=new CallGUI();
 
+		private const string AvatarTextureName = "LoadAvatarTexture";
+
 		/// <summary>
 		/// Coroutine. It fetches a 70x70 Facebook profile picture and shows it as a 64x64 sprite.
 		/// On a request error the avatar is left as it was.
@@ -29,14 +31,27 @@ namespace gameplaysources
 			WWW url = new WWW("https://graph.facebook.com/" + uid + "/picture?height=70&type=normal&width=70");
 			yield return url;
 			Texture2D textFbOther = new Texture2D(64, 64, TextureFormat.RGB24, false);
+			textFbOther.name = AvatarTextureName;
 			url.LoadImageIntoTexture(textFbOther);
 			if (textFbOther != null && url.error == null)
 			{
-				gObjAvata.GetComponent<UI2DSprite>().sprite2D = Sprite.Create(textFbOther, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+				UI2DSprite avatarSprite = gObjAvata.GetComponent<UI2DSprite>();
+				Sprite oldSprite = avatarSprite.sprite2D;
+				avatarSprite.sprite2D = Sprite.Create(textFbOther, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+				if (oldSprite != null && oldSprite.texture != null && oldSprite.texture.name == AvatarTextureName)
+				{
+					UnityEngine.Object.Destroy(oldSprite.texture);
+					UnityEngine.Object.Destroy(oldSprite);
+				}
 				gObjAvata.GetComponent<UIWidget>().width = 64;
                 gObjAvata.transform.localPosition = Vector3.zero;
 				
 			}
+			else
+			{
+				UnityEngine.Object.Destroy(textFbOther);
+			}
+			url.Dispose();
 		}
 
 		/// <summary>
