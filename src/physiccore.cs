@@ -27,13 +27,13 @@ public class PhysicCore : MonoBehaviour {
 
             if (balls_moving == 1)
             {
-                for (int i2 = 0; i2 < 16; i2++)
+                for (int i2 = 0; i2 < 16 && count < balllog.Length; i2++)
                 {
                     balllog[count].registerPosLog(i2, myProgram.balls.ball[i2].r, myProgram.balls.ball[i2].outwallfirstcollision);
                     balllog[count].registerRotateLog(i2, myProgram.balls.ball[i2].w);
                     balllog[count].registerIngame(i2, myProgram.balls.ball[i2].in_game);
                 }
-                count++;
+                if (count < balllog.Length) count++;
             }
             else
             {
@@ -74,13 +74,13 @@ public class PhysicCore : MonoBehaviour {
 
                 if (balls_moving == 1)
             {
-                for (int i2 = 0; i2 < 16; i2++)
+                for (int i2 = 0; i2 < 16 && count < balllog.Length; i2++)
                 {
                     balllog[count].registerPosLog(i2, myProgram.balls.ball[i2].r, myProgram.balls.ball[i2].outwallfirstcollision);
                     balllog[count].registerRotateLog(i2, myProgram.balls.ball[i2].w);
                     balllog[count].registerIngame(i2, myProgram.balls.ball[i2].in_game);
                 } 
-                count++;
+                if (count < balllog.Length) count++;
             }
             else
             {
