@@ -935,13 +935,11 @@ namespace socketplugin
                     byte[] localCardPositionrecon = myIO.readBytes(message);
                     byte[] listPlayerrecon = myIO.readBytes(message);
                     byte[] listPenaltyrecon = myIO.readBytes(message);
-                    // The array is sized by the table's current numMaxPlayer, not by
-                    // numMaxPlayerrecon, which was read just above but is only assigned later. The
-                    // number of bools read therefore follows the value that was already on the
-                    // table.
-                    bool[] nhbihPlayerrecon = new bool[ShareNetWork.player.table.numMaxPlayer];
+                    // The array is sized by numMaxPlayerrecon, which was read just above from this
+                    // packet and is only assigned to the table later.
+                    bool[] nhbihPlayerrecon = new bool[numMaxPlayerrecon];
                     i = 0;
-                    for (i = 0; i < ShareNetWork.player.table.numMaxPlayer; i++)
+                    for (i = 0; i < numMaxPlayerrecon; i++)
                     {
                         nhbihPlayerrecon[i] = myIO.readBoolean(message);
                     }
@@ -1092,9 +1090,9 @@ namespace socketplugin
                     byte[] localCardPositionrecon = myIO.readBytes(message);
                     byte[] listPlayerrecon = myIO.readBytes(message);
                     byte[] listPenaltyrecon = myIO.readBytes(message);
-                    bool[] nhbihPlayerrecon = new bool[ShareNetWork.player.table.numMaxPlayer];
+                    bool[] nhbihPlayerrecon = new bool[numMaxPlayerrecon];
                     i = 0;
-                    for (i = 0; i < ShareNetWork.player.table.numMaxPlayer; i++)
+                    for (i = 0; i < numMaxPlayerrecon; i++)
                     {
                         nhbihPlayerrecon[i] = myIO.readBoolean(message);
                     }
@@ -1271,9 +1269,9 @@ namespace socketplugin
                     byte[] localCardPositionrecon = myIO.readBytes(message);
                     byte[] listPlayerrecon = myIO.readBytes(message);
                     byte[] listPenaltyrecon = myIO.readBytes(message);
-                    bool[] nhbihPlayerrecon = new bool[ShareNetWork.player.table.numMaxPlayer];
+                    bool[] nhbihPlayerrecon = new bool[numMaxPlayerrecon];
                     i = 0;
-                    for (i = 0; i < ShareNetWork.player.table.numMaxPlayer; i++)
+                    for (i = 0; i < numMaxPlayerrecon; i++)
                     {
                         nhbihPlayerrecon[i] = myIO.readBoolean(message);
                     }
@@ -1394,9 +1392,9 @@ namespace socketplugin
                     byte[] localCardPositionrecon = myIO.readBytes(message);
                     byte[] listPlayerrecon = myIO.readBytes(message);
                     byte[] listPenaltyrecon = myIO.readBytes(message);
-                    bool[] nhbihPlayerrecon = new bool[ShareNetWork.player.table.numMaxPlayer];
+                    bool[] nhbihPlayerrecon = new bool[numMaxPlayerrecon];
                     i = 0;
-                    for (i = 0; i < ShareNetWork.player.table.numMaxPlayer; i++)
+                    for (i = 0; i < numMaxPlayerrecon; i++)
                     {
                         nhbihPlayerrecon[i] = myIO.readBoolean(message);
                     }
