@@ -505,8 +505,10 @@ namespace socketplugin
 				// ko
 				message1.setIDAck (-1); // id = -1
 			}
-			if (ack == 1 && !lack.ContainsKey (message1.ID) && message1.ID >= 0) {
-				lack.Add (message1.ID, new Ack (message1, DateTime.Now,message1.ID));
+			lock (lack) {
+				if (ack == 1 && !lack.ContainsKey (message1.ID) && message1.ID >= 0) {
+					lack.Add (message1.ID, new Ack (message1, DateTime.Now,message1.ID));
+				}
 			}
 			// check quicklz
 			byte[] quzip = null;

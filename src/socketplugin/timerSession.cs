@@ -94,6 +94,7 @@ namespace socketplugin
 				}
 			}
 			//Check gui lai
+			lock(session.lack){
 			ICollection valueColl = session.lack.Values;
 			foreach(Ack a in valueColl){
 				// Each unacknowledged message is resent at most once per second until 24 s after
@@ -117,6 +118,7 @@ namespace socketplugin
 				int id = (int)session.lidtimeout[0];
 				session.lidtimeout.RemoveAt(0);
 				session.lack.Remove(id);
+			}
 			}
 			//Check goi tin timeout
 			for(int j =0 ;j < session.limessagechecktimeout.Count;j++)
@@ -149,7 +151,9 @@ namespace socketplugin
 
 		public void doneack(int ida)
         {
-            session.lack.Remove(ida);
+            lock(session.lack){
+                session.lack.Remove(ida);
+            }
         }
 	}
 }
