@@ -2104,20 +2104,24 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
             {
                 deals.imageTexture = image.texture;
             }
-            string oldFileName = CheckImageDealChange(fileName);
-            if (!string.IsNullOrEmpty(oldFileName))
+            // Only an image that downloaded without an error is stored.
+            if (string.IsNullOrEmpty(image.error))
             {
-                CommonFunction.DeleteFileFromResource(oldFileName);
-                DeleteFileNameDeal(oldFileName);
-                AddNewFileNameDeal(fileName);
+                string oldFileName = CheckImageDealChange(fileName);
+                if (!string.IsNullOrEmpty(oldFileName))
+                {
+                    CommonFunction.DeleteFileFromResource(oldFileName);
+                    DeleteFileNameDeal(oldFileName);
+                    AddNewFileNameDeal(fileName);
+                }
+                else
+                {
+                    AddNewFileNameDeal(fileName);
+                }
+                // Saves the downloaded texture even when the old-file check above found nothing, so
+                // the cache always holds the newest image for this name.
+                CommonFunction.SaveImageToResource(image.texture, fileName);
             }
-            else
-            {
-                AddNewFileNameDeal(fileName);
-            }
-            // Saves the downloaded texture even when the old-file check above found nothing, so
-            // the cache always holds the newest image for this name.
-            CommonFunction.SaveImageToResource(image.texture, fileName);
         }
         else
         {
@@ -2244,7 +2248,7 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
     private void DeleteFileNameDeal(string fileName)
     {
         string ls = PlayerPrefs.GetString("DealImg");
-        ls = ls.Replace(fileName + ":", "");
+        ls = (":" + ls).Replace(":" + fileName + ":", ":").Substring(1);
         PlayerPrefs.SetString("DealImg", ls);
     }
 
@@ -2277,9 +2281,8 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
 
         if (ls != string.Empty)
         {
-            // The deal id is found with IndexOf over the whole list, not matched per entry. The
-            // first place that text appears decides which entry is read.
-            int index = ls.IndexOf(words[0]);
+            // The entry is the one that starts with the deal id followed by '='.
+            int index = (":" + ls).IndexOf(":" + words[0] + "=");
             if (index != -1)
             {
                 string ret = string.Empty;
