@@ -1000,7 +1000,8 @@ public class ShopGame : MonoBehaviour, shopListener, luckyboxListener, muavipLis
 						continue;
 				}
 				if (savedStick [i].Split ('&').Length > 0 && savedStick [i].Split ('&') [1] == "0") {
-						currStore.Add (int.Parse (savedStick [i].Split ('&') [0]));
+						int ownedId = int.Parse (savedStick [i].Split ('&') [0]);
+						if (!currStore.Contains (ownedId)) currStore.Add (ownedId);
 				} 
 				if (savedStick [i].Split ('&').Length > 0 && savedStick [i].Split ('&') [1] == "1") {
 						currSpinnyUsed = int.Parse (savedStick [i].Split ('&') [0]);
@@ -1060,7 +1061,7 @@ public class ShopGame : MonoBehaviour, shopListener, luckyboxListener, muavipLis
 		int tutorialStatus = PlayerPrefs.GetInt ("TutorialStatus");
 		JSONNode cost = dataSkinny[1] as JSONNode;
 		if (tutorialStatus == 0) {
-				int costIndex=0;
+				int costIndex=1;
 				for(int i=1;i<dataSkinny.Count;i++){
 					JSONNode nextCost  = dataSkinny[i] as JSONNode;
 					if(nextCost["jewel"].AsDouble<cost["jewel"].AsDouble && nextCost["jewel"].AsDouble>0){
@@ -1797,15 +1798,18 @@ public class ShopGame : MonoBehaviour, shopListener, luckyboxListener, muavipLis
 			if(www!=null){
 				deals.imageTexture = www.texture;
 			}
-			string oldFileName = CheckImageDealChange(fileName);
-			if(!string.IsNullOrEmpty(oldFileName)){
-				CommonFunction.DeleteFileFromResource(oldFileName);
-				DeleteFileNameDeal(oldFileName);
-				AddNewFileNameDeal(fileName);
-			}else{
-				AddNewFileNameDeal(fileName);
+			// Only an image that downloaded without an error is stored.
+			if(string.IsNullOrEmpty(www.error)){
+				string oldFileName = CheckImageDealChange(fileName);
+				if(!string.IsNullOrEmpty(oldFileName)){
+					CommonFunction.DeleteFileFromResource(oldFileName);
+					DeleteFileNameDeal(oldFileName);
+					AddNewFileNameDeal(fileName);
+				}else{
+					AddNewFileNameDeal(fileName);
+				}
+				CommonFunction.SaveImageToResource (www.texture, fileName);
 			}
-			CommonFunction.SaveImageToResource (www.texture, fileName);
 		} else {
 			deals.imageTexture = texture2D;
 			yield return null;
@@ -1889,7 +1893,7 @@ public class ShopGame : MonoBehaviour, shopListener, luckyboxListener, muavipLis
 	/// </summary>
 	void DeleteFileNameDeal(string fileName){
 		string value = PlayerPrefs.GetString (FILE_DEAL_SAVE);
-		value = value.Replace (fileName + ":", string.Empty);
+		value = (":" + value).Replace (":" + fileName + ":", ":").Substring (1);
 		PlayerPrefs.SetString (FILE_DEAL_SAVE, value);
 	}
 	
@@ -1912,7 +1916,7 @@ public class ShopGame : MonoBehaviour, shopListener, luckyboxListener, muavipLis
 		string[] tempName = fileName.Split ('=');
 		string value = PlayerPrefs.GetString (FILE_DEAL_SAVE);
 		if(value != string.Empty){
-			int indexSplit = value.IndexOf(tempName[0]);
+			int indexSplit = (":" + value).IndexOf(":" + tempName[0] + "=");
 			if(indexSplit != -1){
 				string fileNameFromPref = string.Empty;
 				for(int i=indexSplit;i<value.Length;i++){
