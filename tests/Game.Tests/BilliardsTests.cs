@@ -414,8 +414,10 @@ public class BilliardsTests
             AtTable(h);
             // Each row of the table's cue panel shows the one button its state picks.
             Func<string> buttons = () => string.Join(" ", h.Show("ShopSkinny").Split('\n').Where(l => l.Contains("/Child4/")).Select(l => l.Substring(l.IndexOf("/Child4/") + 8).Split('/')[0]));
+            PlayerPrefs.SetInt("TutorialStatus", 0);                // in the tutorial one cue heads the list
             h.Do("call ActionGameplaycontrol.callstick");
-            Assert.True(h.RunUntil(() => buttons() == "ButtonUsed-jewel-1 ButtonBuy-gold-3 ButtonBuy-gold-2"), h.Show());
+            Assert.True(h.RunUntil(() => buttons() == "ButtonBuy-gold-2 ButtonUsed-jewel-1 ButtonBuy-gold-3"), buttons());
+            PlayerPrefs.SetInt("TutorialStatus", 1);
             // A double tap: the second buy is refused.
             h.Do("call ShopSkinny.ReceiveMessageBuySpinny ButtonBuy-gold-2");
             h.Do("call ShopSkinny.ReceiveMessageBuySpinny ButtonBuy-gold-2");
@@ -499,5 +501,15 @@ public class BilliardsTests
             h.Run(1f);
             Assert.Equal("Login", h.Scene);
         }
+    }
+
+    // The table's money labels: thousands, millions and billions with two decimals cut after a comma.
+    [Fact]
+    public void Money_labels_keep_two_cut_decimals()
+    {
+        Assert.Equal("1,05N", gameplaysources.Provider.toShortString(1050));
+        Assert.Equal("1,05T", gameplaysources.Provider.toShortString(1050000));
+        Assert.Equal("1,05Tỉ", gameplaysources.Provider.toShortString(1050000000));
+        Assert.Equal("2,50T", gameplaysources.Provider.toShortString(2509999));     // cut, not rounded
     }
 }

@@ -152,6 +152,10 @@ public class DiceGamesTests
             h.Do("call TaiXiuLargeController.ShowSessionHistory");
             h.Run(0.2f);
             Assert.Contains("#" + h.Server.BigTaiXiu.Session + "\n", h.Show("SessionHistoryXXL"));
+            h.Do("call TaiXiuLargeController.CloseSessionHistory");   // reopened, the rounds keep their numbers
+            h.Do("call TaiXiuLargeController.ShowSessionHistory");
+            h.Run(0.2f);
+            Assert.Contains("#" + h.Server.BigTaiXiu.Session + "\n", h.Show("SessionHistoryXXL"));
             h.Do("call TaiXiuLargeController.ShowLog");
             Assert.True(h.RunUntil(() => h.Show("XucXacHistoryXXL").Contains("cuadat: Xúc sắc 4")), h.Show("XucXacHistoryXXL"));
         }

@@ -213,12 +213,14 @@ public class MenuTests
         {
             GameServer.Account a = Login(h);
             h.Server.RecordMatch(a, new GameServer.MatchRecord { BigRoomId = 1, RoomId = 2, TableId = 3, CuocLa = 1000, Won = 4000, Note = "won", Time = GameServer.GameServer.Now });
+            ShareNetWork.player.liststick = "2&1&1";               // the cue in use ran out since login
             h.Do("call MenuGame.GoInfoUser");
             Assert.True(h.RunUntil(() => h.Scene == "InfoAcc" && h.Find<InfoAcc>().labelID.text == a.UserId.ToString()), h.Show());
             InfoAcc info = h.Find<InfoAcc>();
             Assert.Equal("Menu Tester", info.labelAccName.text);
             Assert.Equal("[CDFE02]1", info.valueTongSoTranDau.text);
             Assert.Equal("[CDFE02]100%", info.valueTiLeTranU.text);
+            Assert.False(info.timeLeftSkinny.gameObject.activeSelf);
 
             h.Do("call InfoAcc.ButtonSchedule");
             Assert.True(h.RunUntil(() => h.Show("InfoAcc").Contains("won")), h.Show("InfoAcc"));

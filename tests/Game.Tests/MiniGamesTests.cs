@@ -116,10 +116,14 @@ public class MiniGamesTests
             h.Do("call MiniGameManager.ShowNoHuThanTai");
             NoHuThanTaiController vp = h.Find<NoHuThanTaiController>();
             Assert.True(h.RunUntil(() => vp.labelSoCuoc.text == CommonFunction.FormatMoney(1000)), h.Show("NoHuThanTaiController"));
+            long pot;
+            lock (h.Server.Gate) pot = h.Server.Jackpot(5, 0, 0);
+            Assert.True(h.RunUntil(() => vp.labelSoQuy.text == CommonFunction.FormatMoney(pot)), vp.labelSoQuy.text);
             h.Do("call NoHuThanTaiController.Button10k");          // stake 1000 + 1000
             h.Do("call NoHuThanTaiController.ButtonLat");
             Assert.True(h.RunUntil(() => vp.labelBtLat.text == Lang(DefineLanguage.MiniGameNHTTRut), 8), h.Show("NoHuThanTaiController"));
             Assert.Equal(100000 - 2000, Money(h, a));
+            h.Do("call NoHuThanTaiController.ButtonMax");            // in a hand: the stake stays
             h.Do("call NoHuThanTaiController.ButtonHold1");
             h.Do("call NoHuThanTaiController.ButtonLat");
             Assert.True(h.RunUntil(() => LastRow(h, 5) != null && vp.labelBtLat.text == Lang(DefineLanguage.MiniGameNHTTLat), 8), h.Show("NoHuThanTaiController"));
@@ -205,6 +209,15 @@ public class MiniGamesTests
             Assert.True(h.RunUntil(() => main.playerGold.text == CommonFunction.FormatMoney(Money(h, a)), 8), h.Show());
             Assert.Equal("10", (string)row["betLine"]);
             Assert.Equal(100000 - 1000 + (long)row["reward"], Money(h, a));
+
+            h.Do("call ThuyCungMain.SetAutoSpin");                  // auto on spins at once
+            Assert.True(h.RunUntil(() => main.IsInvoking("StartSpin"), 10), h.Show());
+            JsonObject auto = LastRow(h, 4);
+            long left = Money(h, a);
+            h.Do("call ThuyCungMain.SetAutoSpin");                  // off before the next spin
+            h.Run((long)auto["reward"] == 0 ? 4f : 8f);              // the next would go out after 2 s or 6 s and the reels' 1.25 s
+            Assert.Same(auto, LastRow(h, 4));
+            Assert.Equal(left, Money(h, a));
 
             lock (h.Server.Gate) h.Server.MiniOf(a).MinerTurns = 1;
             h.Do("call ThuyCungMain.OpenDaoVang");

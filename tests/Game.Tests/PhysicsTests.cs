@@ -42,6 +42,24 @@ public class PhysicsTests
         Assert.True(moved >= 5, moved + " balls moved; a break scatters the rack");
     }
 
+    // The cue ball alone beside a side pocket, fired square at the long cushion on its side: each
+    // long cushion reaches to the side pocket's mouth, so the ball comes straight back on both.
+    [Fact]
+    public void A_ball_beside_the_side_pocket_comes_straight_back_off_either_long_cushion()
+    {
+        foreach (int side in new[] { 1, -1 })
+        {
+            myProgram.Init(Enumerable.Range(0, 16).ToArray(), new double[31], false, null, null, null);
+            myProgram.resetballinformation();
+            BallsType balls = myProgram.balls;
+            balls.ball[0].r = new myVec(0.2 * side, 0.075, balls.ball[0].r.z);
+            myProgram.PlayShot(-side, 0.0, 0.0, 0.3, 0.0, 0.0);
+            for (int frames = 0; myProgram.proceed_dt(balls, myProgram.walls, myProgram.outwalls, 0.0135) == 1 && frames < 5000; frames++) { }
+            Assert.Equal(1, balls.ball[0].in_game);
+            Assert.Equal(0.075, balls.ball[0].r.y, 3);
+        }
+    }
+
     [Fact]
     public void Break_shot_gives_the_same_positions_every_time()
     {
