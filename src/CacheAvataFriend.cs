@@ -101,7 +101,7 @@ Debug.Log("xxxxxx facebook");
 			if(oldFileName != string.Empty)
 			{
 				CommonFunction.DeleteFileFromResource(oldFileName);
-				DeleteFileNameTutorial(oldFileName);
+				DeleteFileNameAvata(oldFileName);
 				AddNewFileNameAvata(fileName);
 			}else{
 				AddNewFileNameAvata(fileName);
@@ -146,7 +146,7 @@ private static string CheckAvataChange(string fileName)
 	}
 	return string.Empty;
 }
-private static void DeleteFileNameTutorial(string fileName)
+private static void DeleteFileNameAvata(string fileName)
 {
 	string temp = PlayerPrefs.GetString("AvataAcc");
 	temp = (":" + temp).Replace(":" + fileName + ":", ":").Substring(1);

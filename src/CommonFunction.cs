@@ -414,7 +414,7 @@ public static class CommonFunction {
 			if(oldFileName != string.Empty)
 			{
 				CommonFunction.DeleteFileFromResource(oldFileName);
-				DeleteFileNameTutorial(oldFileName);
+				DeleteFileNameAvata(oldFileName);
 				AddNewFileNameAvata(fileName);
 			}else{
 				AddNewFileNameAvata(fileName);
@@ -454,7 +454,7 @@ public static class CommonFunction {
 	}
 	return string.Empty;
 }
-private static void DeleteFileNameTutorial(string fileName)
+private static void DeleteFileNameAvata(string fileName)
 {
 	string temp = PlayerPrefs.GetString("AvataAcc");
 	temp = (":" + temp).Replace(":" + fileName + ":", ":").Substring(1);
