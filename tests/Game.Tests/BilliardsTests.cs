@@ -1,4 +1,4 @@
-// Issue 6's jobs, run as the player runs them against the stand-in server: the table list of a big
+// The jobs, run as the player runs them against the stand-in server: the table list of a big
 // room (ChonPhong) and everything at a table (Gameplay). The physics keeps its rule tests (PhysicsTests).
 // A second player, where a job needs one, is the player program in its own process (Peer).
 using System;

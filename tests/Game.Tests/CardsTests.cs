@@ -1,4 +1,4 @@
-// Issue 7's jobs, run as the player runs them: the menu's card buttons, the table list, the table,
+// The jobs, run as the player runs them: the menu's card buttons, the table list, the table,
 // against the stand-in server (a phantom player sits with a lone player; it passes or folds).
 // Then TableCard's hint rules, directly (CardSet's own rules are in CardSetTests).
 using System;

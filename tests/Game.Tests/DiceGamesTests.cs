@@ -1,4 +1,4 @@
-// Issue 9's jobs, run as the player runs them: Bầu Cua, Tài Xỉu and Zigzag on MiniGameManager, the
+// The jobs, run as the player runs them: Bầu Cua, Tài Xỉu and Zigzag on MiniGameManager, the
 // scenes "TaiXiuLarge" and "DatCuoc", against the stand-in server's rounds (phases shortened here).
 using System.Linq;
 using System.Text.Json.Nodes;

@@ -1,4 +1,4 @@
-// Issue 3's jobs, run as the player runs them: UserAuth's buttons in scene "Login", MenuGame after it.
+// The jobs, run as the player runs them: UserAuth's buttons in scene "Login", MenuGame after it.
 using socketplugin;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 4's jobs, run as the player runs them: a guest (or own account) logs in, then MenuGame's
+// The jobs, run as the player runs them: a guest (or own account) logs in, then MenuGame's
 // buttons and the screens they open (InfoAcc, Friend, MailBox, Ranking, Help), against the stand-in server.
 using System.Linq;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Issue 8's jobs, run as the player runs them: the mini games MiniGameManager opens on the menu,
+// The jobs, run as the player runs them: the mini games MiniGameManager opens on the menu,
 // the scenes "NoHuThanTaiLarge" and "MainThuyCung", against the stand-in server's rounds.
 using System.Collections.Generic;
 using System.Linq;

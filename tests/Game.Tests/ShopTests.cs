@@ -1,4 +1,4 @@
-// Issue 5's jobs, run as the player runs them: a guest logs in, then the shop, the lucky wheel, the
+// The jobs, run as the player runs them: a guest logs in, then the shop, the lucky wheel, the
 // coin exchange, the tournaments and the in-game top-up, against the stand-in server.
 using System;
 using System.Linq;
