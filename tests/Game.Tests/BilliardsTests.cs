@@ -414,16 +414,19 @@ public class BilliardsTests
             AtTable(h);
             // Each row of the table's cue panel shows the one button its state picks.
             Func<string> buttons = () => string.Join(" ", h.Show("ShopSkinny").Split('\n').Where(l => l.Contains("/Child4/")).Select(l => l.Substring(l.IndexOf("/Child4/") + 8).Split('/')[0]));
-            PlayerPrefs.SetInt("TutorialStatus", 0);                // in the tutorial one cue heads the list
             h.Do("call ActionGameplaycontrol.callstick");
-            Assert.True(h.RunUntil(() => buttons() == "ButtonBuy-gold-2 ButtonUsed-jewel-1 ButtonBuy-gold-3"), buttons());
-            PlayerPrefs.SetInt("TutorialStatus", 1);
+            Assert.True(h.RunUntil(() => buttons() == "ButtonUsed-jewel-1 ButtonBuy-gold-3 ButtonBuy-gold-2"), h.Show());
             // A double tap: the second buy is refused.
             h.Do("call ShopSkinny.ReceiveMessageBuySpinny ButtonBuy-gold-2");
             h.Do("call ShopSkinny.ReceiveMessageBuySpinny ButtonBuy-gold-2");
             Assert.True(h.RunUntil(() => ShareNetWork.player.liststick.Contains("2&1") && ShareNetWork.player.idstick == 2), h.Show());
             Assert.True(h.RunUntil(() => Message(h) == "Bạn đã có gậy này."), h.Show());
             Assert.True(h.RunUntil(() => buttons() == "ButtonReady-jewel-1 ButtonUsed-gold-2 ButtonBuy-gold-3"), h.Show());
+            PlayerPrefs.SetInt("TutorialStatus", 0);                // in the tutorial one cue heads the list
+            lock (h.Server.Gate) a.Money += 10000;
+            ShareNetWork.player.money += 10000;
+            h.Do("call ShopSkinny.ReceiveMessageBuySpinny ButtonBuy-gold-3");
+            Assert.True(h.RunUntil(() => buttons() == "ButtonReady-gold-2 ButtonReady-jewel-1 ButtonUsed-gold-3"), buttons());
         }
     }
 
