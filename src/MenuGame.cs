@@ -91,7 +91,6 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
 
         CheckDoiQuaAndConfig();
         LoadInfoMenu2();
-        CheckEvent();
         // Static, so the tutorial prompt is offered at most once per app run, and only while
         // TutorialStatus reads 0.
         if (isFirstConfirmTut)
@@ -1962,7 +1961,7 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
         listDeals.Clear();
         if (isOnEvent)
         {
-            for (int i = 0; i < result.Count; i++)
+            for (int i = 0; i < result.Count && i < ShareNetWork.player.liquangcao.Count; i++)
             {
                 JSONNode nodeJson = result[i] as JSONNode;
 
@@ -1971,8 +1970,7 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
                     nodeJson["vip"].AsInt, nodeJson["cue"].AsInt, nodeJson["mail"].AsInt, nodeJson["rank"].AsInt, nodeJson["active"].AsInt);
 
                 // Indexes liquangcao with the server list position, so event mode relies on both
-                // lists being in the same order and on liquangcao being at least as long as the
-                // number of results scanned before a match.
+                // lists being in the same order; results past the end of liquangcao are not scanned.
                 if (ShareNetWork.player.liquangcao[i].idquangcao == nodeJson["id"].Value)
                 {
                     listDeals.Add(deal);
@@ -2185,8 +2183,11 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
         }
         panelDealsInfo.SetActive(false);
         // Removes the front item, which is assumed to be the deal stored in tempDeals when the
-        // dialog opened.
+        // dialog opened, and moves the dialog queue on, as closeDeals does.
         listDeals.Remove(listDeals[0]);
+        RemoveDialogQueue();
+        GetDialogQueue();
+        isShowDialogDeals = false;
 
         if (listDeals.Count == 0)
         {
@@ -2610,8 +2611,8 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
     }
     /// <summary>
     /// Marks the first login of the day when no time is saved for this user, or when CheckOverDay
-    /// finds a new day since the saved time. The time is saved again in that case. Deals are then
-    /// reloaded and the mission list requested.
+    /// finds a new day since the saved time. The time is saved again in that case. Event deals are
+    /// then checked, deals reloaded and the mission list requested.
     /// </summary>
     public void OnDoneLoadDataTime(string time)
     {
@@ -2627,6 +2628,7 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
         {
             isFirstLog = false;
         }
+        CheckEvent();
         reloadDialogDeals();
         loadListMission();
     }

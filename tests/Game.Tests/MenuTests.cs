@@ -97,6 +97,12 @@ public class MenuTests
 
             h.Do("call MenuGame.DataDealsButton");
             Assert.True(h.RunUntil(() => menu.panelDealsInfo.activeSelf && menu.titleDeals.text == "Nạp lần đầu"), h.Show());
+            h.Do("call MenuGame.closeDeals");
+            Assert.True(h.RunUntil(() => menu.panelDealsInfo.activeSelf && menu.titleDeals.text == "Sự kiện tháng"), h.Show());
+            h.Do("call MenuGame.callGetDeals");                  // a link: the player stays in the menu
+            Assert.False(menu.panelDealsInfo.activeSelf);
+            h.Do("call MenuGame.DataDealsButton");               // and the deals still open
+            Assert.True(h.RunUntil(() => menu.panelDealsInfo.activeSelf && menu.titleDeals.text == "Nạp lần đầu"), h.Show());
             h.Do("call MenuGame.callGetDeals");
             Assert.True(h.RunUntil(() => h.Scene == "Shop"), h.Show());
             h.Run(0.1f);
@@ -111,6 +117,22 @@ public class MenuTests
             h.Do("call MenuGame.CancelViewTutorial");
             Assert.False(menu.dialogConfirmTutorial.activeSelf);
             Assert.Equal(1, PlayerPrefs.GetInt("TutorialStatus"));
+
+            // A stored ad waits on the day's first visit, which shows the day's deals; the next
+            // visit shows the ad's deal, here none, as the server's list holds no "qcX".
+            ShareNetWork.player.liquangcao.Add(new quangcao("qcX", 1));
+            PlayerPrefs.SetString("FirstLogin" + ShareNetWork.player.userid, string.Empty);
+            for (int visit = 0; visit < 2; visit++)
+            {
+                h.Do("call MenuGame.FeedBack");
+                Assert.True(h.RunUntil(() => h.Scene == "Help"), h.Show());
+                h.Do("call HelpIntro.ButtonBack");
+                Assert.True(h.RunUntil(() => h.Scene == "MenuGame"), h.Show());
+                menu = h.Find<MenuGame>();
+                Assert.True(h.RunUntil(() => visit == 0 ? menu.titleDeals.text == "Nạp lần đầu"    // queued behind the daily reward
+                    : ShareNetWork.player.liquangcao.Count == 0), h.Show());
+                Assert.Equal(1 - visit, ShareNetWork.player.liquangcao.Count);
+            }
         }
     }
 
