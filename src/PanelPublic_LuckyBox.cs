@@ -115,15 +115,16 @@ public class PanelPublic_LuckyBox : MonoBehaviour,luckyboxListener
             tong_goc_quay_duoc = 0;
             van_toc_quay = Mathf.Sqrt (2f * gia_toc_quay * Mathf.Abs(gocquay));
         }
-        // A failed spin shows the server message. Zero speed makes the next FixedUpdate take the
-        // stop branch at once.
+        // A failed spin shows the server message, stops the wheel and unlocks the screen with
+        // no prize, as initNewSpin does after a spin.
         if(isErrorLoadGocQuay){
             isErrorLoadGocQuay = false;
             noti.ShowNotification(message);
             sVongQuay.GetComponent<Transform>().localEulerAngles = new Vector3 (0f, 0f, 0f);
             van_toc_quay = 0;
-            isstartspin = true;
-            isendspin = false;
+            blocker.SetActive(false);
+            updateLabel ();
+            initNewSpin ();
         }
     }
 

@@ -229,6 +229,7 @@ public class ShopTests
 
             lock (h.Server.Gate) a.NumSpin = 1;
             Assert.True(h.RunUntil(() => !box.blocker.activeSelf), h.Show());
+            Assert.False(box.panelReward.activeSelf);                  // a refused spin wins nothing
             h.Do("call PanelPublic_LuckyBox.callStart Button");
             UILabel title = box.ketquathuong.GetComponent<UILabel>();
             Assert.True(h.RunUntil(() => !box.blocker.activeSelf, 20f), h.Show());
