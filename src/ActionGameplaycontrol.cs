@@ -188,14 +188,13 @@ public class ActionGameplaycontrol : MonoBehaviour,xinroibanListener,startgameno
         var path = "/mnt/sdcard/DCIM/Inde/bidadoithuong-Screenshot.png";
         Debug.Log("Path save is " + path);
 
-        // The bytes are written only when a file already exists at the origin path; the success
-        // message shows regardless.
+        // A file already at the origin path is moved out first; the bytes are written either way.
         if (File.Exists(origin_path))
         {
             File.Move(origin_path, path);
             Debug.Log("Path_move save is " + path);
-            File.WriteAllBytes(path, bytes);
         }
+        File.WriteAllBytes(path, bytes);
         MessageGameplayControl.messagetext = "Chụp màn hình thành công, ảnh đã được lưu !";
         MessageGameplayControl.iscallopenmessage = true;
     }
@@ -345,8 +344,7 @@ public class ActionGameplaycontrol : MonoBehaviour,xinroibanListener,startgameno
         if (ShareNetWork.player.table.playerontable [0].player.userid>0)
         {
 			infoacc.LoadingDataInfo(ShareNetWork.player.table.playerontable [0].player.userid);
-			// Only this seat hooks the loaded callback that opens the detail panel; the other
-			// seats load data without opening it.
+			// Each seat hooks the loaded callback that opens the detail panel.
 			infoacc.doneLoadData=DoneLoadDataInfo;
 		}
 	}
@@ -367,6 +365,7 @@ public class ActionGameplaycontrol : MonoBehaviour,xinroibanListener,startgameno
         if (ShareNetWork.player.table.playerontable [1].player.userid>0)
         {
 			infoacc.LoadingDataInfo(ShareNetWork.player.table.playerontable [1].player.userid);
+			infoacc.doneLoadData=DoneLoadDataInfo;
 		}
 	}
 
@@ -376,6 +375,7 @@ public class ActionGameplaycontrol : MonoBehaviour,xinroibanListener,startgameno
         if (ShareNetWork.player.table.playerontable [2].player.userid>0)
         {
 			infoacc.LoadingDataInfo(ShareNetWork.player.table.playerontable [2].player.userid);
+			infoacc.doneLoadData=DoneLoadDataInfo;
 		}
 	}
 
@@ -385,6 +385,7 @@ public class ActionGameplaycontrol : MonoBehaviour,xinroibanListener,startgameno
         if (ShareNetWork.player.table.playerontable [3].player.userid>0)
         {
 			infoacc.LoadingDataInfo(ShareNetWork.player.table.playerontable [3].player.userid);
+			infoacc.doneLoadData=DoneLoadDataInfo;
 		}
 	}
 

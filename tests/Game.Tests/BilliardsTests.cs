@@ -382,7 +382,7 @@ public class BilliardsTests
     }
 
     [Fact]
-    public void Chat_ShowsTheLineOverTheSeat_AlsoToTheOtherPlayer()
+    public void Chat_ShowsTheLineOverTheSeat_AlsoToTheOtherPlayer_WhoseSeatOpensTheirProfile()
     {
         using (Harness h = new Harness())
         using (Peer other = new Peer(h))
@@ -401,6 +401,10 @@ public class BilliardsTests
             int me = Array.FindIndex(ShareNetWork.player.table.playerontable, p => p.player.userid == ShareNetWork.player.userid);
             Assert.Equal("xin chào bàn", h.Find<ChatGameplayControl>().lbmessagechatplayer[me].text);
             Assert.True(other.Sees(h, "lbmessagechatplayer" + me + ": xin chào bàn"), other.ToString());
+            int seat = Array.FindIndex(ShareNetWork.player.table.playerontable, p => p.player.userid == friend.UserId);
+            GameObject detail = h.Find<ActionGameplaycontrol>().infoacc.transform.Find("PanelFriendDetail").gameObject;
+            h.Do("call ActionGameplaycontrol.callprofileplayer" + (seat + 1));
+            Assert.True(h.RunUntil(() => detail.activeSelf && h.Show("InfoAcc").Contains("labelID: " + friend.UserId)), h.Show("InfoAcc"));
         }
     }
 
