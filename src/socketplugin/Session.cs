@@ -53,7 +53,7 @@ namespace socketplugin
 		public double systemtime = 0;
 		public bool ispause = false;
 		//receive
-		private static ManualResetEvent receiveDone = new ManualResetEvent(false);
+		private ManualResetEvent receiveDone = new ManualResetEvent(false);
 		public class StateObject
 		{
 			public int idsocket = 0;
@@ -112,6 +112,7 @@ namespace socketplugin
 		private void connectudpipv4(IPAddress ip)
 		{
 			NGUIDebug.Log("Call connect ipv4");
+			receiveDone.Set();
 			UDPSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 			ipsupport = 1;
 			try
@@ -127,9 +128,10 @@ namespace socketplugin
 						NGUIDebug.Log("connect thanh cong"+ip);
 						iconnectudp = 3;
 						//
+						receiveDone.Reset();
 						ReceiveUDP();
-						// This blocks the completion thread until a zero-length receive signals
-						// receiveDone. That event is static, so it is shared by every Session.
+						// This blocks the completion thread until a zero-length receive, the next
+						// connect or disconnectUDP signals this Session's receiveDone.
 						receiveDone.WaitOne();
 						
 					}
@@ -152,6 +154,7 @@ namespace socketplugin
 		private void connectudpipv6(IPAddress ip)
 		{
 			NGUIDebug.Log("Call connect ipv6");
+			receiveDone.Set();
 			UDPSocket = new Socket(AddressFamily.InterNetworkV6, SocketType.Dgram, ProtocolType.Udp);
 			ipsupport = 2;
 			try
@@ -165,6 +168,7 @@ namespace socketplugin
 						NGUIDebug.Log("connect thanh cong"+ip);
 						iconnectudp = 3;
 						//
+						receiveDone.Reset();
 						ReceiveUDP();
 						receiveDone.WaitOne();
 						//							
@@ -201,7 +205,9 @@ namespace socketplugin
 			{
 				NGUIDebug.Log("create new socket");
 				isupportsuccess = 0;
-				istatusconnect = 1;
+				// A reconnect of a socket that failed to connect keeps alternating the families.
+				if (iscreateudp)
+					istatusconnect = 1;
 				//
 				numbsendudp105 = numbreceiveudp105 = 0;
 				//
@@ -263,6 +269,7 @@ namespace socketplugin
 			{
 				NGUIDebug.Log("disconnectUDP:" + ShareNetWork.errmessage);
 				UDPSocket.Close();
+				receiveDone.Set();
 				iconnectudp = 4;
 			}
 		}
