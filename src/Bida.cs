@@ -181,6 +181,9 @@ public class Bida : MonoBehaviour
         {
             Destroy(lbGrid.GetChild(i).gameObject);
         }
+        // Destroy waits for the frame's end, so the old rows are taken out of the grid now and
+        // Reposition lays out the new rows alone.
+        lbGrid.DetachChildren();
         for (int i = 0; i < result.Count; i++)
         {
             JSONNode item = result[i] as JSONNode;

@@ -106,6 +106,7 @@ namespace UnityEngine
         }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
         public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
 
         // World = the parents' scale, rotation and position applied in turn to the local position.
