@@ -829,7 +829,7 @@ namespace socketplugin
 						}
 					}
 					
-					//4 doi thong
+					//tu quy
 					if (!found2)
 					{
 						tmpcards = GetACardSet(aryCurrHandCard, CardSet.TYPE_TUQUY, cardselected, 4);
