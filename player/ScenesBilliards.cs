@@ -96,8 +96,9 @@ public class ChonPhongLayout : MonoBehaviour
 /// <summary>
 /// Gameplay as its scene file would lay it out: the scripts that the table switches on and off sit
 /// on the objects that switch them (all hidden at first), the fields that name one object point at
-/// it, the profile is the dialog kind with its detail panel hidden, the start countdown's label sits in the start panel (Batdau),
-/// and the main camera shows the whole table (world y within about ±11, the table being ±10.668 long).
+/// it, the profile is the dialog kind with its detail panel hidden, the start countdown's label sits
+/// in the start panel (Batdau), and the main camera shows the whole table (world y within about ±11,
+/// the table being ±10.668 long).
 /// </summary>
 public class GameplayLayout : MonoBehaviour
 {

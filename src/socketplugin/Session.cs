@@ -205,7 +205,8 @@ namespace socketplugin
 			{
 				NGUIDebug.Log("create new socket");
 				isupportsuccess = 0;
-				// A reconnect of a socket that failed to connect keeps alternating the families.
+				// Only a new socket asked for by the caller starts again from IPv4; a reconnect of a
+				// socket that failed to connect keeps alternating the families.
 				if (iscreateudp)
 					istatusconnect = 1;
 				//
