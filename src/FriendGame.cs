@@ -417,7 +417,9 @@ public class FriendGame : MonoBehaviour, banbeListener, moibanListener, xinchoiL
     /// </summary>
     void OnDoneLoadReCallDataFriend(ArrayList result)
     {
-        listFriend = result;
+        // An empty list is cached as an empty string, which comes back as null; a friend added
+        // later still goes into a list.
+        listFriend = result ?? new ArrayList();
         panelLoading.StopLoad();
         if (result == null || result.Count == 0)
         {

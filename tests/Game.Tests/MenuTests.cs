@@ -263,9 +263,14 @@ public class MenuTests
             Login(h);
             GameServer.Account f = Other(h, "Buddy");
             f.Online = true;
-            h.Do("call MenuGame.ButtonFriend");
-            Assert.True(h.RunUntil(() => h.Scene == "Friend"), h.Show());
-            h.Run(0.2f);
+            for (int visit = 0; visit < 2; visit++)     // the second visit of the day reads the cached, empty list
+            {
+                if (visit > 0) h.Do("call FriendGame.ButtonBack");
+                Assert.True(h.RunUntil(() => h.Scene == "MenuGame"), h.Show());
+                h.Do("call MenuGame.ButtonFriend");
+                Assert.True(h.RunUntil(() => h.Scene == "Friend"), h.Show());
+                h.Run(0.2f);
+            }
             FriendGame friend = h.Find<FriendGame>();
             h.Do("call FriendGame.FindFriend");
             h.Do("set FriendGame.inputFindFriend Budd");
