@@ -1610,6 +1610,7 @@ public class MenuGame : MonoBehaviour, soluongonlineListener, logoutListener,  s
         SoundManager.instance.PlayEfxClicked();
         panelResetPw.SetActive(false);
         notiMessage.countTimeDeActiveNoti = -1;
+        isDialog = false;
     }
 
     private void ClearChangePasswordDialog()

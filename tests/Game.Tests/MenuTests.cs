@@ -199,6 +199,11 @@ public class MenuTests
             h.Do("call MenuGame.ButtonSound");
             Assert.Equal(1, PlayerPrefs.GetInt("SoundGame"));
 
+            h.Do("call MenuGame.ButtonPassword");               // opened and cancelled, the back key still works
+            h.Do("call MenuGame.CancelChangePassWord");
+            h.Do("key Escape");
+            Assert.True(h.RunUntil(() => !menu.panelSetting.activeSelf), h.Show());
+
             Assert.DoesNotContain(Lang(DefineLanguage.MenuDialogLogout), h.Show());
             h.Do("call MenuGame.ButtonGuest");
             Assert.True(menu.panelLogout.activeSelf);
