@@ -338,6 +338,9 @@ public class NoHuThanTaiController : MonoBehaviour, slotvideopokerListener
 		// A negative numhand leaves the screen untouched and input stays locked.
 		if (numhand < 0)
 			return;
+		// A hand resumed after the window closed while its reels were stopping shows its cards.
+		for (int i = 0; i < slotMachines.Length; i++)
+			mask.GetChild(i).gameObject.SetActive(false);
 		if (numhand == 0) {
 
 			if(moneycuoc <= 0)

@@ -121,7 +121,11 @@ public class MiniGamesTests
             Assert.True(h.RunUntil(() => vp.labelSoQuy.text == CommonFunction.FormatMoney(pot)), vp.labelSoQuy.text);
             h.Do("call NoHuThanTaiController.Button10k");          // stake 1000 + 1000
             h.Do("call NoHuThanTaiController.ButtonLat");
+            h.Run(0.5f);
+            h.Do("call NoHuThanTaiController.ButtonClose");          // closed while the reels stop, then opened: the hand shows
+            h.Do("call MiniGameManager.ShowNoHuThanTai");
             Assert.True(h.RunUntil(() => vp.labelBtLat.text == Lang(DefineLanguage.MiniGameNHTTRut), 8), h.Show("NoHuThanTaiController"));
+            Assert.All(Enumerable.Range(0, 5), i => Assert.False(vp.transform.Find("Game1/Mask").GetChild(i).gameObject.activeSelf));
             Assert.Equal(100000 - 2000, Money(h, a));
             h.Do("call NoHuThanTaiController.ButtonMax");            // in a hand: the stake stays
             h.Do("call NoHuThanTaiController.ButtonHold1");
